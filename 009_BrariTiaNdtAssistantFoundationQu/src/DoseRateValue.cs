@@ -1,0 +1,27 @@
+namespace BrariTia.NdtAssistant.Foundation.QuantityValues
+{
+    /// <summary>
+    /// Dose rates are held in nanosievert per hour; each factor gives nSv/h per unit.
+    /// </summary>
+    public class DoseRateValue : ProportionallyConvertedUnit<DoseRateUnit>
+    {
+        public DoseRateValue(double value, DoseRateUnit inUnit) : base(value, inUnit)
+        {
+        }
+
+        protected override double GetConversionToBaseUnitFactor(DoseRateUnit inUnit)
+        {
+            const double remFactor = 1.0 / 100;
+
+            switch (inUnit)
+            {
+                case DoseRateUnit.NanoSievertPerHour:
+                    return 1;
+                case DoseRateUnit.RoentgenEquivalantManPerHour:
+                    return remFactor;
+                default:
+                    throw QuantityConversionException.ForNotImplementedUnit(inUnit);
+            }
+        }
+    }
+}

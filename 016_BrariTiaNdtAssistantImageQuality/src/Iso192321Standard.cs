@@ -1,0 +1,9 @@
+namespace BrariTia.NdtAssistant.ImageQualityStandards.Domain.Impl.Tables
+{
+    /// <summary>
+    /// Registered in the container but declares no members.
+    /// </summary>
+    public class Iso192321Standard
+    {
+    }
+}

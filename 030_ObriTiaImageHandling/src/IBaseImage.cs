@@ -1,0 +1,11 @@
+namespace ObriTia.ImageHandling
+{
+    /// <summary>
+    /// Size in pixels shared by all images.
+    /// </summary>
+    public interface IBaseImage
+    {
+        int Height { get; }
+        int Width { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ObriTia.ImageHandling.ImageOperations
+{
+    /// <summary>
+    /// Conversion of ushort pixels to doubles; it has no members yet.
+    /// </summary>
+    public class UshortToDoubleConversion
+    {
+    }
+}
