@@ -8,4 +8,12 @@ namespace ObriTia.ImageHandling
         int Height { get; }
         int Width { get; }
     }
+
+    /// <summary>
+    /// Image whose pixels of type T are held in a buffer.
+    /// </summary>
+    public interface IBaseImage<T> : IBaseImage where T : struct
+    {
+        IVCImageBuffer<T> GetBuffer();
+    }
 }

@@ -1,5 +1,6 @@
 using System;
 using ObriTia.ImageHandling.ImageRendering;
+using ObriTia.ImageHandling.Primitives;
 
 namespace ObriTia.ImageHandling
 {
@@ -34,6 +35,11 @@ namespace ObriTia.ImageHandling
         public Histogram GetHistogram(int bins)
         {
             return new Histogram(_buffer, bins);
+        }
+
+        public Histogram GetHistogram(Rectangle rectangle, int resolution)
+        {
+            return new Histogram(_buffer, rectangle, resolution);
         }
 
         public Image16Slim Clone()

@@ -10,8 +10,8 @@ namespace ObriTia.ImageHandling.Tiff
     public class MonochromeTiff16ImageLoader : IImageLoader<ushort>
     {
         /// <summary>
-        /// Reads 16-bit TIFFs into a ushort buffer, then shifts signed sample values into the
-        /// unsigned range.
+        /// Reads 16-bit TIFFs into a ushort buffer, then shifts signed sample values (SampleFormat
+        /// INT) into the unsigned range.
         /// </summary>
         private readonly IBufferOperation<IVCImageBuffer<ushort>, ushort> _signedToUnsignedConverter =
             new SignedToUnsignedIntConversion();
@@ -23,7 +23,7 @@ namespace ObriTia.ImageHandling.Tiff
                 throw new FileNotFoundException("Couldn't find TIFF file at " + filename + ".");
             }
 
-            Tiff tiff = Tiff.Open(filename, "r");
+            using Tiff tiff = Tiff.Open(filename, "r");
 
             if (tiff == null)
             {
@@ -67,8 +67,9 @@ namespace ObriTia.ImageHandling.Tiff
             }
 
             // The conversion runs once, after all rows are copied, so it applies to every pixel
-            // exactly once.
-            _signedToUnsignedConverter.Apply(buf);
+            // exactly once, and only when the file's sample format says the data is signed.
+            if (IsSigned(tiff))
+                _signedToUnsignedConverter.Apply(buf);
             return buf;
         }
 
@@ -87,9 +88,14 @@ namespace ObriTia.ImageHandling.Tiff
             return tiff.ScanlineSize();
         }
 
+        private bool IsSigned(Tiff tiff)
+        {
+            return tiff.GetFieldDefaulted(TiffTag.SAMPLEFORMAT)[0].ToInt() == (int)SampleFormat.INT;
+        }
+
         private bool Is16BitImage(Tiff tiff)
         {
-            return tiff.GetField(TiffTag.BITSPERSAMPLE)[0].ToShort() == 16;
+            return tiff.GetFieldDefaulted(TiffTag.BITSPERSAMPLE)[0].ToShort() == 16;
         }
     }
 }

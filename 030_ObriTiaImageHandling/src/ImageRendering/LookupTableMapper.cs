@@ -88,7 +88,7 @@ namespace ObriTia.ImageHandling.ImageRendering
     public class Grayscale16To32Bit : LookupTableMapper
     {
         public Grayscale16To32Bit()
-            : base((l, i) => new Linear16To32RgbGrayscaleLut(l, i ? InversionMode.Inverted : InversionMode.Regular))
+            : base((l, i) => new Linear16To32RgbGrayscaleLut(l, i ? InversionMode.Inverting : InversionMode.NotInverting))
         { }
     }
 }
