@@ -11,7 +11,8 @@ namespace BrariTia.NdtAssistant.Foundation.QuantityValues
 
         protected override double GetConversionToBaseUnitFactor(DoseRateUnit inUnit)
         {
-            const double remFactor = 1.0 / 100;
+            // 1 rem/h = 0.01 Sv/h = 10^7 nSv/h.
+            const double remFactor = 1e7;
 
             switch (inUnit)
             {
