@@ -1,0 +1,67 @@
+// Stand-in for Xamarin.Forms' Android platform: the system styles (Device.Styles) and the store that
+// keeps Application.Properties in the app's files folder (PropertyStore.forms), as on Android.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Serialization;
+using System.Threading.Tasks;
+using Xamarin.Forms.Internals;
+
+namespace Xamarin.Forms.Platform.Android
+{
+    public class ResourcesProvider : ISystemResourcesProvider
+    {
+        public IResourceDictionary GetSystemResources()
+        {
+            return new ResourceDictionary
+            {
+                [Device.Styles.TitleStyleKey] = LabelStyle(22),
+                [Device.Styles.SubtitleStyleKey] = LabelStyle(16),
+                [Device.Styles.BodyStyleKey] = LabelStyle(14),
+                [Device.Styles.CaptionStyleKey] = LabelStyle(12),
+                [Device.Styles.ListItemTextStyleKey] = LabelStyle(16),
+                [Device.Styles.ListItemDetailTextStyleKey] = LabelStyle(14),
+            };
+        }
+
+        private static Style LabelStyle(double fontSize)
+            => new Style(typeof(Label)) { Setters = { new Setter { Property = Label.FontSizeProperty, Value = fontSize } } };
+    }
+
+    public class Deserializer : IDeserializer
+    {
+        private const string PropertyStoreFile = "PropertyStore.forms";
+
+        private static string StorePath => Path.Combine(global::Android.App.Application.Context.FilesDir.AbsolutePath, PropertyStoreFile);
+
+        public Task<IDictionary<string, object>> DeserializePropertiesAsync()
+        {
+            return Task.Run(() =>
+            {
+                if (!File.Exists(StorePath))
+                {
+                    return (IDictionary<string, object>)new Dictionary<string, object>(4);
+                }
+
+                using var stream = File.OpenRead(StorePath);
+                var serializer = new DataContractSerializer(typeof(Dictionary<string, object>));
+                return (IDictionary<string, object>)serializer.ReadObject(stream)!;
+            });
+        }
+
+        public Task SerializePropertiesAsync(IDictionary<string, object> properties)
+        {
+            properties = new Dictionary<string, object>(properties);
+            return Task.Run(() =>
+            {
+                var temporary = StorePath + ".tmp";
+                using (var stream = File.Create(temporary))
+                {
+                    new DataContractSerializer(typeof(Dictionary<string, object>)).WriteObject(stream, properties);
+                }
+
+                File.Move(temporary, StorePath, true);
+            });
+        }
+    }
+}
