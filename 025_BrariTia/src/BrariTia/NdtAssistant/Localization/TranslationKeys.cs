@@ -153,6 +153,10 @@ namespace BrariTia.NdtAssistant.Localization
         /// </summary>
         OptimalMagnificationDefinition = 125,
         OptimalMagnificationGeometricDefinition = 126,
+        CopyrightNotice = 127,
+        MaximumTubeVoltage = 128,
+        SelectDefinition = 129,
+        UnpinnedTools = 130,
     }
 
     /// <summary>
@@ -162,8 +166,8 @@ namespace BrariTia.NdtAssistant.Localization
     {
         /// <summary>
         /// Order must match the enum values exactly: entry n is the name of the key whose value is
-        /// n, for example entry 0 is "AppName" and entry 126 is
-        /// "OptimalMagnificationGeometricDefinition", 127 entries in all. Each string must also
+        /// n, for example entry 0 is "AppName" and entry 130 is
+        /// "UnpinnedTools", 131 entries in all. Each string must also
         /// match the key column of the embedded translation table.
         /// </summary>
         private static string[] _enumValuesToStrings = new []
@@ -334,10 +338,14 @@ namespace BrariTia.NdtAssistant.Localization
             
             "OptimalMagnificationDefinition",
             "OptimalMagnificationGeometricDefinition",
+            "CopyrightNotice",
+            "MaximumTubeVoltage",
+            "SelectDefinition",
+            "UnpinnedTools",
         };
         
         /// <summary>
-        /// A value outside 0 to 126, such as a cast integer, throws IndexOutOfRangeException rather
+        /// A value outside 0 to 130, such as a cast integer, throws IndexOutOfRangeException rather
         /// than returning a fallback.
         /// </summary>
         public static string FromEnumKey(TranslationEnumKey enumKey)
