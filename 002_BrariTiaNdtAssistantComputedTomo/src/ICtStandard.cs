@@ -17,8 +17,8 @@ namespace BrariTia.NdtAssistant.ComputedTomography.Domain.Contracts
         public ThicknessToCtValues(double materialThicknessInMilliMeters, double tubeVoltageInKiloVolts,
             string scintillator, string filter)
         {
-            MaterialThickness = new DistanceValue(materialThicknessInMilliMeters, DistanceUnit.Millimeter);
-            TubeVoltage = new VoltageValue(tubeVoltageInKiloVolts, VoltageUnit.Kilovolt);
+            MaterialThickness = new DistanceValue(materialThicknessInMilliMeters, DistanceUnit.MilliMeter);
+            TubeVoltage = new VoltageValue(tubeVoltageInKiloVolts, VoltageUnit.KiloVolts);
             Scintillator = scintillator;
             Filter = filter;
         }

@@ -15,12 +15,12 @@ namespace BrariTia.NdtAssistant.ComputedTomography.Domain.Impl
         public IQuantityValue<DistanceUnit> EffectiveVoxelSize(IQuantityValue<DistanceUnit> pixelPitch, double magnification)
         {
             // Result is always expressed in millimetres regardless of the input unit.
-            var pixelPitchInMillimeters = pixelPitch.GetValueAs(DistanceUnit.Millimeter);
+            var pixelPitchInMillimeters = pixelPitch.GetValueAs(DistanceUnit.MilliMeter);
             var magnificationValue = magnification;
 
             // For example a 0.2 mm pitch at magnification 4 gives a 0.05 mm voxel.
             return new DistanceValue(
-                (pixelPitchInMillimeters / magnificationValue), DistanceUnit.Millimeter);
+                (pixelPitchInMillimeters / magnificationValue), DistanceUnit.MilliMeter);
         }
 
         /// <inheritdoc />
@@ -37,10 +37,10 @@ namespace BrariTia.NdtAssistant.ComputedTomography.Domain.Impl
         public IQuantityValue<DataUnit> EstimatedStorageSpace(int horizontalPixelCount, int verticalPixelCount)
         {
             // Scales as width squared times height; 2000 x 1000 pixels gives 400 * 10 * 2 / 10 /
-            // 100 = 0.8 GB.
+            // 100 = 8 GB.
             return new DataValue(((MathUtils.Square(horizontalPixelCount / 100.0
                 ) * verticalPixelCount / 100.0
-                     * 2.0) / 10.0) / 100.0, DataUnit.Gigabyte);
+                     * 2.0) / 10.0) / 100.0, DataUnit.GigaByte);
         }
     }
 }

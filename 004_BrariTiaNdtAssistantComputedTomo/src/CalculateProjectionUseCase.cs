@@ -38,7 +38,7 @@ internal class CalculateProjectionUseCase : ICalculateProjectionUseCase
             var dda = await _ddaProvider.GetDetectorArrayAsync(ddaId);
             // The stored pitch is in micrometers, so the unit is attached here; the input pitch is
             // replaced along with both pixel counts.
-            pixelPitch = new DistanceValue(dda.PixelPitchInMicroMeters, DistanceUnit.Micrometer);
+            pixelPitch = new DistanceValue(dda.PixelPitchInMicroMeters, DistanceUnit.MicroMeter);
             horizontalPixelCount = dda.HorizontalPixelCount;
             verticalPixelCount = dda.VerticalPixelCount;
         }

@@ -8,6 +8,7 @@ namespace BrariTia.NdtAssistant.Foundation.QuantityValues
     public enum DoseRateUnit
     {
         [InvariantEnumMember("nSv/h")] NanoSievertPerHour,
-        [InvariantEnumMember("rem")] RoentgenEquivalantManPerHour
+        [InvariantEnumMember("rem")] RoentgenEquivalantManPerHour,
+        [InvariantEnumMember("µSv/h")] MicrosievertPerHour
     }
 }

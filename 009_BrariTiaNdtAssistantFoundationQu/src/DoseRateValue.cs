@@ -13,6 +13,8 @@ namespace BrariTia.NdtAssistant.Foundation.QuantityValues
         {
             // 1 rem/h = 0.01 Sv/h = 10^7 nSv/h.
             const double remFactor = 1e7;
+            // 1 µSv/h = 1000 nSv/h.
+            const double microsievertFactor = 1e3;
 
             switch (inUnit)
             {
@@ -20,6 +22,8 @@ namespace BrariTia.NdtAssistant.Foundation.QuantityValues
                     return 1;
                 case DoseRateUnit.RoentgenEquivalantManPerHour:
                     return remFactor;
+                case DoseRateUnit.MicrosievertPerHour:
+                    return microsievertFactor;
                 default:
                     throw QuantityConversionException.ForNotImplementedUnit(inUnit);
             }

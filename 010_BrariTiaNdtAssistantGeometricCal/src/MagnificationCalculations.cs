@@ -13,8 +13,8 @@ namespace BrariTia.NdtAssistant.GeometricCalculations.Domain.Impl
         /// </summary>
         public double MagnificationFromGeometry(IQuantityValue<DistanceUnit> focusObjectDistance, IQuantityValue<DistanceUnit> focusDetectorDistance)
         {
-            var FDD = focusDetectorDistance.GetValueAs(DistanceUnit.Millimeter);
-            var FOD = focusObjectDistance.GetValueAs(DistanceUnit.Millimeter);
+            var FDD = focusDetectorDistance.GetValueAs(DistanceUnit.MilliMeter);
+            var FOD = focusObjectDistance.GetValueAs(DistanceUnit.MilliMeter);
             return FDD / FOD;
         }
 
@@ -24,8 +24,8 @@ namespace BrariTia.NdtAssistant.GeometricCalculations.Domain.Impl
         /// </summary>
         public double OptimalMagnification(IQuantityValue<ImageResolutionUnit> imageUnsharpness, IQuantityValue<DistanceUnit> focalSpot)
         {
-            var ui = imageUnsharpness.GetValueAs(ImageResolutionUnit.Micrometer);
-            var s = focalSpot.GetValueAs(DistanceUnit.Micrometer);
+            var ui = imageUnsharpness.GetValueAs(ImageResolutionUnit.ResolutionInMicrometer);
+            var s = focalSpot.GetValueAs(DistanceUnit.MicroMeter);
             return ui / s + 1;
         }
 
@@ -34,8 +34,8 @@ namespace BrariTia.NdtAssistant.GeometricCalculations.Domain.Impl
         /// </summary>
         public double OptimalMagnificationIso(IQuantityValue<ImageResolutionUnit> imageUnsharpness, IQuantityValue<DistanceUnit> focalSpot)
         {
-            var ui = imageUnsharpness.GetValueAs(ImageResolutionUnit.Micrometer);
-            var s = focalSpot.GetValueAs(DistanceUnit.Micrometer);
+            var ui = imageUnsharpness.GetValueAs(ImageResolutionUnit.ResolutionInMicrometer);
+            var s = focalSpot.GetValueAs(DistanceUnit.MicroMeter);
             return ui / s * (ui / s) + 1;
         }
 
@@ -44,8 +44,8 @@ namespace BrariTia.NdtAssistant.GeometricCalculations.Domain.Impl
         /// </summary>
         public double OptimalMagnificationAstm(IQuantityValue<ImageResolutionUnit> imageUnsharpness, IQuantityValue<DistanceUnit> focalSpot)
         {
-            var ui = imageUnsharpness.GetValueAs(ImageResolutionUnit.Micrometer);
-            var s = focalSpot.GetValueAs(DistanceUnit.Micrometer);
+            var ui = imageUnsharpness.GetValueAs(ImageResolutionUnit.ResolutionInMicrometer);
+            var s = focalSpot.GetValueAs(DistanceUnit.MicroMeter);
             return Math.Pow(ui / s, 1.5) + 1;
         }
 
@@ -55,9 +55,9 @@ namespace BrariTia.NdtAssistant.GeometricCalculations.Domain.Impl
         /// </summary>
         public IQuantityValue<DistanceUnit> FocusObjectDistanceForMagnification(IQuantityValue<DistanceUnit> focusDetectorDistance, double magnification)
         {
-            var FDD = focusDetectorDistance.GetValueAs(DistanceUnit.Millimeter);
+            var FDD = focusDetectorDistance.GetValueAs(DistanceUnit.MilliMeter);
             var M = magnification;
-            return new DistanceValue(FDD / M, DistanceUnit.Millimeter);
+            return new DistanceValue(FDD / M, DistanceUnit.MilliMeter);
         }
     }
 }

@@ -14,9 +14,9 @@ namespace BrariTia.NdtAssistant.GeometricCalculations.Domain.Impl
         /// </summary>
         public IQuantityValue<ImageResolutionUnit> GeometricUnsharpness(IQuantityValue<DistanceUnit> focalSpot, double geometricMagnification)
         {
-            var FS = focalSpot.GetValueAs(DistanceUnit.Micrometer);
+            var FS = focalSpot.GetValueAs(DistanceUnit.MicroMeter);
             var Mg = geometricMagnification;
-            return new ImageResolutionValue(FS * (Mg - 1), ImageResolutionUnit.Micrometer);
+            return new ImageResolutionValue(FS * (Mg - 1), ImageResolutionUnit.ResolutionInMicrometer);
         }
 
         /// <summary>
@@ -26,9 +26,9 @@ namespace BrariTia.NdtAssistant.GeometricCalculations.Domain.Impl
         public IQuantityValue<ImageResolutionUnit> ImageUnsharpnessCubicRoot(IQuantityValue<ImageResolutionUnit> geometricUnsharpness, double geometricMagnification, IQuantityValue<ImageResolutionUnit> spatialResolutionOfDetector)
         {
             var Mg = geometricMagnification;
-            var SRD = spatialResolutionOfDetector.GetValueAs(ImageResolutionUnit.Micrometer);
-            var UG = geometricUnsharpness.GetValueAs(ImageResolutionUnit.Micrometer);
-            return new ImageResolutionValue(1 / Mg * MathUtils.NthRoot(Math.Pow(UG, 3) + Math.Pow(2 * SRD, 3), 3), ImageResolutionUnit.Micrometer);	
+            var SRD = spatialResolutionOfDetector.GetValueAs(ImageResolutionUnit.ResolutionInMicrometer);
+            var UG = geometricUnsharpness.GetValueAs(ImageResolutionUnit.ResolutionInMicrometer);
+            return new ImageResolutionValue(1 / Mg * MathUtils.NthRoot(Math.Pow(UG, 3) + Math.Pow(2 * SRD, 3), 3), ImageResolutionUnit.ResolutionInMicrometer);	
         }
 
         /// <summary>
@@ -37,10 +37,10 @@ namespace BrariTia.NdtAssistant.GeometricCalculations.Domain.Impl
         /// </summary>
         public IQuantityValue<ImageResolutionUnit> ImageUnsharpnessObjectPlane(IQuantityValue<ImageResolutionUnit> detectorUnsharpness, double geometricMagnification, IQuantityValue<DistanceUnit> focalSpot)
         {
-            var Ud = detectorUnsharpness.GetValueAs(ImageResolutionUnit.Micrometer);
-            var F = focalSpot.GetValueAs(DistanceUnit.Micrometer);
+            var Ud = detectorUnsharpness.GetValueAs(ImageResolutionUnit.ResolutionInMicrometer);
+            var F = focalSpot.GetValueAs(DistanceUnit.MicroMeter);
             var md = geometricMagnification;
-            return new ImageResolutionValue(Math.Sqrt(MathUtils.Square(md - 1) * MathUtils.Square(F) + MathUtils.Square(Ud)) / md, ImageResolutionUnit.Micrometer);
+            return new ImageResolutionValue(Math.Sqrt(MathUtils.Square(md - 1) * MathUtils.Square(F) + MathUtils.Square(Ud)) / md, ImageResolutionUnit.ResolutionInMicrometer);
         }
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace BrariTia.NdtAssistant.GeometricCalculations.Domain.Impl
         /// </summary>
         public IQuantityValue<ImageResolutionUnit> DetectorUnsharpness(IQuantityValue<DistanceUnit> pixelPitch)
         {
-            return new ImageResolutionValue(pixelPitch.GetValueAs(DistanceUnit.Micrometer), ImageResolutionUnit.Micrometer);
+            return new ImageResolutionValue(pixelPitch.GetValueAs(DistanceUnit.MicroMeter), ImageResolutionUnit.ResolutionInMicrometer);
         }
     }
 }

@@ -60,7 +60,7 @@ namespace BrariTia.NdtAssistant.GeometricCalculations.UseCase.Impl
             output.SetGeometricUnshaprpness(geometricUnsharpenss);
 
             var imageUnsharpness = _unsharpnessCalculations
-                .ImageUnsharpnessObjectPlane(geometricUnsharpenss, magnification, input.GetFocalSpot());
+                .ImageUnsharpnessObjectPlane(unsharpness, magnification, input.GetFocalSpot());
 
             output.SetImageUnsharpness(imageUnsharpness);
 

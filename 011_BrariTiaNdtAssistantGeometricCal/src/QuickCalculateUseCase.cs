@@ -42,9 +42,8 @@ namespace BrariTia.NdtAssistant.GeometricCalculations.UseCase.Impl
             // Detector unsharpness depends only on pixel pitch, not on the geometry.
             var detectorUnsharpness = _unsharpnessCalculations.DetectorUnsharpness(pitch);
 
-            // The object-plane image unsharpness here is built from detector unsharpness, whereas
-            // CalculateOptimalMagnificationUseCase passes geometric unsharpness to the same
-            // method.
+            // The object-plane image unsharpness is built from detector unsharpness, as in
+            // CalculateOptimalMagnificationUseCase.
             var imageUnsharpness = _unsharpnessCalculations.ImageUnsharpnessObjectPlane(detectorUnsharpness,
                 magnification, focalSpot);
 

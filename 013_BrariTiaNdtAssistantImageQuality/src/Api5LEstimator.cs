@@ -24,7 +24,7 @@ namespace BrariTia.NdtAssistant.ImageQuality.Domain.Impl
         {
             // Max throws on an empty table. The assert guarantees that First below finds a row.
             var maxZ = _api5LStandard.Elements.Select(iqi => iqi.ZMax).Max();
-            Verify.Assert<ArgumentOutOfRangeException>(z.IsSmallerOrEqual(maxZ), $"z should be smaller or equal {maxZ.ToString(DistanceUnit.Millimeter)}, but was {z.ToString(DistanceUnit.Millimeter)}.");
+            Verify.Assert<ArgumentOutOfRangeException>(z.IsSmallerOrEqual(maxZ), $"z should be smaller or equal {maxZ.ToString(DistanceUnit.MilliMeter)}, but was {z.ToString(DistanceUnit.MilliMeter)}.");
             // Takes the first row whose ZMax covers z, so Elements must be ordered by ascending
             // ZMax.
             return _api5LStandard.Elements.First(iqi => z.IsSmallerOrEqual(iqi.ZMax));

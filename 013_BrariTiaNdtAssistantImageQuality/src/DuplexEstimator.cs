@@ -4,7 +4,7 @@ using BrariTia.NdtAssistant.Foundation;
 using BrariTia.NdtAssistant.Foundation.QuantityValues;
 using BrariTia.NdtAssistant.ImageQuality.Domain.Contracts;
 using BrariTia.NdtAssistant.ImageQuality.Domain.Contracts.DataStructures;
-using BrariTia.NdtAssistant.ImageQuality.Domain.Contracts.DataStructures.DuplexNoValues;
+using static BrariTia.NdtAssistant.ImageQuality.Domain.Contracts.DataStructures.DuplexNoValues;
 
 namespace BrariTia.NdtAssistant.ImageQuality.Domain.Impl
 {
@@ -16,15 +16,14 @@ namespace BrariTia.NdtAssistant.ImageQuality.Domain.Impl
         /// </summary>
         public DuplexNo GetDuplexNoForResolution(IQuantityValue<ImageResolutionUnit> resolution)
         {
-            Array values = Enum.GetValues(typeof(DuplexNo));
             var duplexValues = DuplexNoValues.ToDictionary();
 
             int i = 0;
             // Casting i to DuplexNo assumes the enum values run 0..n-1 without gaps. The table
             // must be ordered from highest to lowest resolution.
-            for (; i < values.Length; i++)
+            for (; i < duplexValues.Count; i++)
             {
-                if (resolution.GetValueAs(ImageResolutionUnit.ImagesPerMillimeter) >= duplexValues[(DuplexNo)i].GetValueAs(ImageResolutionUnit.ImagesPerMillimeter))
+                if (resolution.GetValueAs(ImageResolutionUnit.ResolutionInMicrometer) >= duplexValues[(DuplexNo)i].GetValueAs(ImageResolutionUnit.ResolutionInMicrometer))
                     break;
             }
 

@@ -22,10 +22,10 @@ namespace BrariTia.NdtAssistant.ImageQuality.Domain.Impl
         /// </summary>
         public Iso108937Iqis GetIqisForT(IQuantityValue<DistanceUnit> t, IqiClass iqiClass)
         {
-            var iqis = iqiClass == IqiClass.A ? _standard.ElementsClassA : _standard.ElementsClassB;
+            var iqis = iqiClass == IqiClass.ClassA ? _standard.ElementsClassA : _standard.ElementsClassB;
             var maxT = iqis.Select(iqi => iqi.TMax).Max();
             // Rejects t above the largest TMax, so First below always finds a row.
-            Verify.Assert<ArgumentOutOfRangeException>(t.IsSmallerOrEqual(maxT), $"t should be smaller or equal {maxT.ToString(DistanceUnit.Millimeter)}, but was {t.ToString(DistanceUnit.Millimeter)}.");
+            Verify.Assert<ArgumentOutOfRangeException>(t.IsSmallerOrEqual(maxT), $"t should be smaller or equal {maxT.ToString(DistanceUnit.MilliMeter)}, but was {t.ToString(DistanceUnit.MilliMeter)}.");
             // The first row whose TMax covers t wins, so each table must be ordered by ascending
             // TMax.
             return iqis.First(iqi => t.IsSmallerOrEqual(iqi.TMax));

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using BrariTia.NdtAssistant.Foundation;
 using BrariTia.NdtAssistant.Foundation.QuantityValues;
 using BrariTia.NdtAssistant.ImageQuality.Domain.Contracts;
 using BrariTia.NdtAssistant.ImageQualityStandards.Domain.Contracts;
@@ -28,22 +29,22 @@ namespace BrariTia.NdtAssistant.ImageQuality.Domain.Impl
             switch (iqiClass)
             {
                 // For single wall the side is ignored and the source side table is always used.
-                case IqiClass.A when wallType == WallType.Single:
+                case IqiClass.ClassA when wallType == WallType.SingleWall:
                     iqis = _standard.SingleWallClassASourceSideIqis;
                     break;
-                case IqiClass.A when wallType == WallType.Double && side == Side.SourceSide:
+                case IqiClass.ClassA when wallType == WallType.DoubleWall && side == Side.SourceSide:
                     iqis = _standard.DoubleWallClassASourceSideIqis;
                     break;
-                case IqiClass.A when wallType == WallType.Double && side == Side.DetectorSide:
+                case IqiClass.ClassA when wallType == WallType.DoubleWall && side == Side.DetectorSide:
                     iqis = _standard.DoubleWallClassADetectorSideIqis;
                     break;
-                case IqiClass.B when wallType == WallType.Single:
+                case IqiClass.ClassB when wallType == WallType.SingleWall:
                     iqis = _standard.SingleWallClassBSourceSideIqis;
                     break;
-                case IqiClass.B when wallType == WallType.Double && side == Side.SourceSide:
+                case IqiClass.ClassB when wallType == WallType.DoubleWall && side == Side.SourceSide:
                     iqis = _standard.DoubleWallClassBSourceSideIqis;
                     break;
-                case IqiClass.B when wallType == WallType.Double && side == Side.DetectorSide:
+                case IqiClass.ClassB when wallType == WallType.DoubleWall && side == Side.DetectorSide:
                     iqis = _standard.DoubleWallClassBDetectorSideIqis;
                     break;
                 // Any other combination throws, including double wall with a side other than
@@ -52,9 +53,10 @@ namespace BrariTia.NdtAssistant.ImageQuality.Domain.Impl
                     throw new InvalidEnumArgumentException(nameof(iqiClass));
             }
 
-            // Unlike the other estimators there is no upper bound check. A thickness above every
-            // TMax makes First throw InvalidOperationException. Rows must be ordered by ascending
-            // TMax.
+            var maxT = iqis.Select(iqi => iqi.TMax).Max();
+            // Rejects a thickness above the largest TMax, as the other estimators do, so First
+            // below always finds a row. Rows must be ordered by ascending TMax.
+            Verify.Assert<ArgumentOutOfRangeException>(weldThickness.IsSmallerOrEqual(maxT), $"t should be smaller or equal {maxT.ToString(DistanceUnit.MilliMeter)}, but was {weldThickness.ToString(DistanceUnit.MilliMeter)}.");
             return iqis.First(iqi => weldThickness.IsSmallerOrEqual(iqi.TMax));
         }
     }

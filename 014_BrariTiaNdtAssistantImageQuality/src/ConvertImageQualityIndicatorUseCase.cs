@@ -16,16 +16,16 @@ namespace BrariTia.NdtAssistant.ImageQuality.UseCase.Impl
 
         public void Execute(IConvertImageQualityIndicatorInput input, IConvertImageQualityIndicatorOutput output)
         {
-            // Single-wire and hole-type sources share one path because both carry a resolution
+            // Resolution and frequency sources share one path because both carry a resolution
             // directly. Any other IqiType value falls through the switch silently and leaves the
             // output untouched.
             switch (input.GetSourceFormat())
             {
-                case IqiType.SingleWire:
-                case IqiType.HoleType:
+                case IqiType.Resolution:
+                case IqiType.Frequency:
                     ExecuteFromType38(input, output);
                     break;
-                case IqiType.DuplexWire:
+                case IqiType.DuplexNo:
                     ExecuteFromDuplexNo(input, output);
                     break;
             }

@@ -20,15 +20,15 @@ namespace BrariTia.NdtAssistant.ImageQuality.UseCase.Impl
             // All three multiples are taken from one looked-up T. With T = 0.5 mm, the outputs are
             // 0.5, 1.0 and 2.0 mm.
             var lookupT = _e1742Standard.GetT(materialThickness);
-            var lookupTInMm = lookupT.GetValueAs(DistanceUnit.Millimeter);
+            var lookupTInMm = lookupT.GetValueAs(DistanceUnit.MilliMeter);
 
             output.SetAstm1742SpecifiedThickness(
                 _e1742Standard.GetIndicatorThicknessSpecification(materialThickness));
             output.SetAstm17421T(lookupT);
             // The multiples are computed in millimetres and rebuilt as values, so they come out in
             // millimetres whatever unit T was given in.
-            output.SetAstm17422T(new DistanceValue(2 * lookupTInMm, DistanceUnit.Millimeter));
-            output.SetAstm17424T(new DistanceValue(4 * lookupTInMm, DistanceUnit.Millimeter));
+            output.SetAstm17422T(new DistanceValue(2 * lookupTInMm, DistanceUnit.MilliMeter));
+            output.SetAstm17424T(new DistanceValue(4 * lookupTInMm, DistanceUnit.MilliMeter));
         }
     }
 }

@@ -20,7 +20,7 @@ namespace BrariTia.NdtAssistant.ImageQualityStandards.Domain.Contracts
             // The value is stored with its unit, so callers compare against ZMax through the
             // unit-aware quantity rather than a raw millimetre number. Nothing here checks that it
             // is positive.
-            ZMax = new DistanceValue(zMaxInMm, DistanceUnit.Millimeter);
+            ZMax = new DistanceValue(zMaxInMm, DistanceUnit.MilliMeter);
             // The two wire numbers are kept as separate integers, so the suffix is not part of
             // either stored value and must be added when shown.
             SingleWireA = singleWireA;

@@ -22,7 +22,7 @@ namespace BrariTia.NdtAssistant.ImageQualityStandards.Domain.Contracts
             WireNo = wireNo;
             // Wrapping the raw double fixes the unit at millimetres; a value given in inches would
             // be stored wrong without any error.
-            Diameter = new DistanceValue(diameterInMilliMeter, DistanceUnit.Millimeter);
+            Diameter = new DistanceValue(diameterInMilliMeter, DistanceUnit.MilliMeter);
             // Set is a flags value, so one wire may belong to several sets at once, for example
             // SetA | SetB gives 3.
             Set = set;

@@ -23,7 +23,7 @@ namespace BrariTia.NdtAssistant.ImageQualityStandards.Domain.Contracts
         {
             // Only the upper thickness bound is stored, so the lower bound of this step comes from
             // the previous entry in whatever ordered list holds these steps.
-            TMax = new DistanceValue(tMaxInMm, DistanceUnit.Millimeter);
+            TMax = new DistanceValue(tMaxInMm, DistanceUnit.MilliMeter);
             // Wire, hole and duplex numbers are kept as strings, so they can hold labels that are
             // not plain integers and are never checked or parsed here.
             SingleWire = singleWire;

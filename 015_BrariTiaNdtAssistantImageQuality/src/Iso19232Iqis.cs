@@ -22,7 +22,7 @@ namespace BrariTia.NdtAssistant.ImageQualityStandards.Domain.Contracts
             // The hole's number is held in WireNo, so code reading holes uses the same member name
             // as the single wire class.
             WireNo = wireNo;
-            Diameter = new DistanceValue(diameterInMillimeter, DistanceUnit.Millimeter);
+            Diameter = new DistanceValue(diameterInMillimeter, DistanceUnit.MilliMeter);
             // Set is a flags value, so a hole may belong to several sets at once; H1 | H6 gives 3.
             Set = set;
         }
@@ -77,7 +77,7 @@ namespace BrariTia.NdtAssistant.ImageQualityStandards.Domain.Contracts
             Iso19232Set set)
         {
             WireNo = wireNo;
-            Diameter = new DistanceValue(diameterInMillimeter, DistanceUnit.Millimeter);
+            Diameter = new DistanceValue(diameterInMillimeter, DistanceUnit.MilliMeter);
             // Set is a flags value, so a wire may belong to several sets; W6 | W10 gives 6.
             Set = set;
         }
@@ -129,8 +129,8 @@ namespace BrariTia.NdtAssistant.ImageQualityStandards.Domain.Contracts
             ElementNo = elementNo;
             // Both lengths are stored with the millimetre unit, so later comparisons are
             // unit-aware, but no link between the two values is checked here.
-            Unsharpness = new DistanceValue(unsharpnessInMillimeter, DistanceUnit.Millimeter);
-            Diameter = new DistanceValue(diameterInMillimeter, DistanceUnit.Millimeter);
+            Unsharpness = new DistanceValue(unsharpnessInMillimeter, DistanceUnit.MilliMeter);
+            Diameter = new DistanceValue(diameterInMillimeter, DistanceUnit.MilliMeter);
         }
 
         /// <summary>

@@ -18,9 +18,9 @@ namespace BrariTia.NdtAssistant.ImageQualityStandards.Domain.Impl.Tables
         public IQuantityValue<DistanceUnit> GetT(IQuantityValue<DistanceUnit> materialThickness)
         {
             var sizeThicknessValuePair = _table.GetForThickness(materialThickness);
-            // The indicator number is read as hundredths of an inch. For example, No. 20 gives
-            // 0.20 in, and No. 5 gives 0.05 in.
-            var tInInch = sizeThicknessValuePair.IqiNo / 100.0;
+            // The indicator number is read as thousandths of an inch. For example, No. 20 gives
+            // 0.020 in, and No. 5 gives 0.005 in.
+            var tInInch = sizeThicknessValuePair.IqiNo / 1000.0;
             // Keeps T at 0.01 in or more.
             if (tInInch < 0.01)
                 tInInch = 0.01;

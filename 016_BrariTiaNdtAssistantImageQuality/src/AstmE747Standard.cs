@@ -15,30 +15,30 @@ namespace BrariTia.NdtAssistant.ImageQualityStandards.Domain.Impl.Tables
         /// </summary>
         public IReadOnlyList<AstmE747SingleWire> Wires { get; } = new[]
         {
-            new AstmE747SingleWire(1, 0.08, AstmE747SingleWire.AstmE747Set.StandardFilmR125), // Set A
-            new AstmE747SingleWire(2, 0.1, AstmE747SingleWire.AstmE747Set.StandardFilmR125), // Set A
-            new AstmE747SingleWire(3, 0.13, AstmE747SingleWire.AstmE747Set.StandardFilmR125), // Set A
-            new AstmE747SingleWire(4, 0.16, AstmE747SingleWire.AstmE747Set.StandardFilmR125), // Set A
-            new AstmE747SingleWire(5, 0.2, AstmE747SingleWire.AstmE747Set.StandardFilmR125), // Set A
+            new AstmE747SingleWire(1, 0.08, AstmE747SingleWire.AstmE747Set.SetA), // Set A
+            new AstmE747SingleWire(2, 0.1, AstmE747SingleWire.AstmE747Set.SetA), // Set A
+            new AstmE747SingleWire(3, 0.13, AstmE747SingleWire.AstmE747Set.SetA), // Set A
+            new AstmE747SingleWire(4, 0.16, AstmE747SingleWire.AstmE747Set.SetA), // Set A
+            new AstmE747SingleWire(5, 0.2, AstmE747SingleWire.AstmE747Set.SetA), // Set A
 
-            new AstmE747SingleWire(6, 0.25, AstmE747SingleWire.AstmE747Set.StandardFilmR125 | AstmE747SingleWire.AstmE747Set.StandardFilmR50), // Set A and B
-            new AstmE747SingleWire(7, 0.33, AstmE747SingleWire.AstmE747Set.StandardFilmR50), // Set B
-            new AstmE747SingleWire(8, 0.4, AstmE747SingleWire.AstmE747Set.StandardFilmR50), // Set B
-            new AstmE747SingleWire(9, 0.51, AstmE747SingleWire.AstmE747Set.StandardFilmR50), // Set B
-            new AstmE747SingleWire(10, 0.64, AstmE747SingleWire.AstmE747Set.StandardFilmR50), // Set B
+            new AstmE747SingleWire(6, 0.25, AstmE747SingleWire.AstmE747Set.SetA | AstmE747SingleWire.AstmE747Set.SetB), // Set A and B
+            new AstmE747SingleWire(7, 0.33, AstmE747SingleWire.AstmE747Set.SetB), // Set B
+            new AstmE747SingleWire(8, 0.4, AstmE747SingleWire.AstmE747Set.SetB), // Set B
+            new AstmE747SingleWire(9, 0.51, AstmE747SingleWire.AstmE747Set.SetB), // Set B
+            new AstmE747SingleWire(10, 0.64, AstmE747SingleWire.AstmE747Set.SetB), // Set B
 
-            new AstmE747SingleWire(11, 0.81, AstmE747SingleWire.AstmE747Set.StandardFilmR50 | AstmE747SingleWire.AstmE747Set.HighDefinition),
-            new AstmE747SingleWire(12, 1.02, AstmE747SingleWire.AstmE747Set.HighDefinition),
-            new AstmE747SingleWire(13, 1.27, AstmE747SingleWire.AstmE747Set.HighDefinition),
-            new AstmE747SingleWire(14, 1.6, AstmE747SingleWire.AstmE747Set.HighDefinition),
-            new AstmE747SingleWire(15, 2.03, AstmE747SingleWire.AstmE747Set.HighDefinition),
+            new AstmE747SingleWire(11, 0.81, AstmE747SingleWire.AstmE747Set.SetB | AstmE747SingleWire.AstmE747Set.SetC),
+            new AstmE747SingleWire(12, 1.02, AstmE747SingleWire.AstmE747Set.SetC),
+            new AstmE747SingleWire(13, 1.27, AstmE747SingleWire.AstmE747Set.SetC),
+            new AstmE747SingleWire(14, 1.6, AstmE747SingleWire.AstmE747Set.SetC),
+            new AstmE747SingleWire(15, 2.03, AstmE747SingleWire.AstmE747Set.SetC),
 
-            new AstmE747SingleWire(16, 2.5, AstmE747SingleWire.AstmE747Set.HighDefinition | AstmE747SingleWire.AstmE747Set.PremiumFilmR400),
-            new AstmE747SingleWire(17, 3.2, AstmE747SingleWire.AstmE747Set.PremiumFilmR400),
-            new AstmE747SingleWire(18, 4.06, AstmE747SingleWire.AstmE747Set.PremiumFilmR400),
-            new AstmE747SingleWire(19, 5.1, AstmE747SingleWire.AstmE747Set.PremiumFilmR400),
-            new AstmE747SingleWire(20, 6.4, AstmE747SingleWire.AstmE747Set.PremiumFilmR400),
-            new AstmE747SingleWire(21, 8, AstmE747SingleWire.AstmE747Set.PremiumFilmR400)
+            new AstmE747SingleWire(16, 2.5, AstmE747SingleWire.AstmE747Set.SetC | AstmE747SingleWire.AstmE747Set.SetD),
+            new AstmE747SingleWire(17, 3.2, AstmE747SingleWire.AstmE747Set.SetD),
+            new AstmE747SingleWire(18, 4.06, AstmE747SingleWire.AstmE747Set.SetD),
+            new AstmE747SingleWire(19, 5.1, AstmE747SingleWire.AstmE747Set.SetD),
+            new AstmE747SingleWire(20, 6.4, AstmE747SingleWire.AstmE747Set.SetD),
+            new AstmE747SingleWire(21, 8, AstmE747SingleWire.AstmE747Set.SetD)
         };
     }
 }

@@ -23,13 +23,12 @@ namespace BrariTia.NdtAssistant.ImageQualityStandards.Domain.Impl.Tables
         public Iso176362Standard()
         {
             // Rows are written in ascending thickness order, and a lookup that scans for the first
-            // limit at or above a thickness relies on that order; here the 2.5 row sits before the
-            // 2 row, so such a scan would return the 2.5 row for a thickness of 2.
+            // limit at or above a thickness relies on that order.
             _singleWallClassASourceSideIqis = new[]
             {
                 new Iso176362Iqis(1d, "W18", "H3", "D13"),
                 new Iso176362Iqis(1.2d, "W18", "H3", "D12"),
-                new Iso176362Iqis(2.5d, "W17", "H3", "D12"),
+                new Iso176362Iqis(1.5d, "W17", "H3", "D12"),
                 new Iso176362Iqis(2d, "W17", "H3", "D11"),
                 new Iso176362Iqis(3.5d, "W16", "H4", "D10"),
                 new Iso176362Iqis(5d, "W15", "H5", "D10"),
@@ -73,8 +72,6 @@ namespace BrariTia.NdtAssistant.ImageQualityStandards.Domain.Impl.Tables
                 new Iso176362Iqis(110d, "W8", "H12", "D9")
             };
 
-            // The 30 row appears before the 26 row, so this table is not strictly ascending; a
-            // first-match scan would give the 30 row for thicknesses between 19 and 26.
             _doubleWallClassASourceSideIqis = new[]
             {
                 new Iso176362Iqis(1d, "W18", "H3", "D13"),
@@ -90,7 +87,7 @@ namespace BrariTia.NdtAssistant.ImageQualityStandards.Domain.Impl.Tables
                 new Iso176362Iqis(18d, "W12", "H8", "D8"),
                 new Iso176362Iqis(19d, "W11", "H8", "D8"),
                 new Iso176362Iqis(30d, "W11", "H9", "D8"),
-                new Iso176362Iqis(26d, "W10", "H9", "D7"),
+                new Iso176362Iqis(36d, "W10", "H9", "D7"),
                 new Iso176362Iqis(40d, "W10", "H9", "D7"),
                 new Iso176362Iqis(50d, "W9", "H9", "D7"),
                 new Iso176362Iqis(55d, "W8", "H9", "D7"),

@@ -120,13 +120,18 @@ namespace BrariTia.NdtAssistant.PortableApp.Android
             var pathProvider = new StoragePathProvider();
             var baseDir = Path.Combine(pathProvider.GetCachePath(), "content");
             
-            using (var inputStream = ApplicationContext.ContentResolver.OpenInputStream(uri))
+            using (var contentStream = ApplicationContext.ContentResolver.OpenInputStream(uri))
+            using (var inputStream = new MemoryStream())
             {
-                if (inputStream == null)
+                if (contentStream == null)
                 {
                     path = string.Empty;
                     return false;
                 }
+
+                // A content stream reads forward only, while the type check seeks, so the file is
+                // read into memory first.
+                contentStream.CopyTo(inputStream);
 
                 // The extension comes from the stream contents, not from the URI. A stream whose
                 // type cannot be recognised is rejected before anything is written.

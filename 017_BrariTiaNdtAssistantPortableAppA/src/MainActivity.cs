@@ -13,13 +13,10 @@ using Xamarin.Forms;
 using Xamarin.Forms.Core;
 using Xamarin.Forms.Material.Droid;
 using Xamarin.Forms.Platform.Android;
-using Rg.Plugins.Popup;
 using BrariTia.NdtAssistant.Foundation.Multiplatform.DependencyInjection;
 using BrariTia.NdtAssistant.PortableApp.Startup;
 using XF.Material.Droid;
 using XF.Material.Forms.Resources;
-using Xamarin.CommunityToolkit.Helpers;
-using Renderers;
 using Sharpnado.Presentation.Forms.Droid;
 
 namespace BrariTia.NdtAssistant.PortableApp.Android
@@ -64,6 +61,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Android
             CachedImageRenderer.Init(true);
             CachedImageRenderer.InitImageViewHandler();
             SharpnadoInitializer.Initialize(false, false);
+            TouchEffectHandler.Init();
 
             // App receives a factory, so the platform module is created only when App asks for it.
             LoadApplication(new App(() => new PlatformBootstrapper()));

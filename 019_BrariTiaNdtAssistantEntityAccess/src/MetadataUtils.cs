@@ -6,8 +6,8 @@ namespace BrariTia.NdtAssistant.EntityAccess
     public static class MetadataUtils
     {
         /// <summary>
-        /// An empty Id marks a new record. It gets a fresh Id, CreatedOn and Action Create, while
-        /// any other record gets Action Update.
+        /// An empty Id marks a new record. It gets a fresh Id, CreatedOn and Action Insert, while
+        /// any other record gets Action Modify.
         /// </summary>
         public static void ApplyMetadata(this DatabaseModel databaseModel)
         {
@@ -19,14 +19,14 @@ namespace BrariTia.NdtAssistant.EntityAccess
 
             if (creating)
             {
-                databaseModel.Action = Entities.DatabaseAction.Create;
+                databaseModel.Action = Entities.DatabaseAction.Insert;
 
                 databaseModel.Id = Guid.NewGuid();
                 databaseModel.CreatedOn = changedOn;
             }
             else
             {
-                databaseModel.Action = Entities.DatabaseAction.Update;
+                databaseModel.Action = Entities.DatabaseAction.Modify;
             }
         }
     }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using BrariTia.NdtAssistant.Entities;
@@ -10,6 +11,12 @@ namespace BrariTia.NdtAssistant.ImageLibrary
         ///Gets the contents of the root directory. 
         /// </summary>
         Task<IReadOnlyList<IDBFileSystemEntry>> GetRootContentsAsync();
+        /// <summary>
+        /// Gets the contents of the given directory; null means the root.
+        /// </summary>
+        Task<IReadOnlyList<IDBFileSystemEntry>> GetContentsAsync(Guid? directoryId);
+        Task<IDBFileSystemEntry> GetEntryByIdAsync(Guid entryId);
+        Task CreateNewFolderAsync(string name, Guid? parentFolder);
         /// <summary>
         /// Persists the changed name, parent or new record of the given entry.
         /// </summary>

@@ -51,11 +51,11 @@ namespace BrariTia.NdtAssistant.ImageLibrary {
             directory.Parent = directory;
 
             IReadOnlyList<IDBFileSystemEntry> contents = await this._filesRepository.GetRootContentsAsync();
-            // Unlike sub-folders, root contents are not filtered by garbage state; directories
-            // come first, each group sorted by name.
+            // Entries marked for garbage are hidden as in sub-folders; directories come first, each
+            // group sorted by name.
             IEnumerable<IDirectory> directories = contents.Where(e => e is DBDirectory).OrderBy(e => e.Name)
                 .Select(e => this.GetDirectoryEntry((DBDirectory) e, directory));
-            IEnumerable<IImageFile> files = contents.Where(e => e is DBImageFile).OrderBy(e => e.Name)
+            IEnumerable<IImageFile> files = contents.Where(e => e is DBImageFile && e.Action != DatabaseAction.Delete).OrderBy(e => e.Name)
                 .Select(e => this.GetImageFileEntry((DBImageFile) e, directory));
 
             // AddRange enumerates the queries here, so file sizes and thumbnails for root files
@@ -80,10 +80,12 @@ namespace BrariTia.NdtAssistant.ImageLibrary {
 
             // The copy finishes before the record is saved; if the copy fails no record is
             // written, but a failed save leaves the copied file behind.
+            Directory.CreateDirectory(_basePath);
             await Task.Run(() => File.Copy(sourcePath, Path.Combine(_basePath, fileName)));
 
             DBImageFile file = new DBImageFile {
                 Id = fileId,
+                Name = Path.GetFileName(sourcePath),
                 FileName = fileName,
                 ParentDirectoryId = parentDirectory
             };
@@ -91,14 +93,15 @@ namespace BrariTia.NdtAssistant.ImageLibrary {
             await _filesRepository.SaveAsync(file);
         }
 
-        private IEnumerable<IFileSystemEntry> GetSubEntries(DBDirectory dbDirectory, IDirectory directory) {
+        private async Task<IEnumerable<IFileSystemEntry>> GetSubEntries(DBDirectory dbDirectory, IDirectory directory) {
+            IReadOnlyList<IDBFileSystemEntry> contents = await this._filesRepository.GetContentsAsync(dbDirectory.Id);
             // Entries marked for garbage are hidden; folders come before files and each group is
             // ordered by name.
-            IEnumerable<IDirectory> directories = dbDirectory.SubDirectories
-                .Where(d => d.Action != DatabaseAction.MoveToGarbage).OrderBy(d => d.Name)
+            IEnumerable<IDirectory> directories = contents.OfType<DBDirectory>()
+                .Where(d => d.Action != DatabaseAction.Delete).OrderBy(d => d.Name)
                 .Select(d => this.GetDirectoryEntry(d, directory));
-            IEnumerable<IImageFile> files = dbDirectory.Files
-                .Where(f => f.Action != DatabaseAction.MoveToGarbage).OrderBy(f => f.Name)
+            IEnumerable<IImageFile> files = contents.OfType<DBImageFile>()
+                .Where(f => f.Action != DatabaseAction.Delete).OrderBy(f => f.Name)
                 .Select(f => this.GetImageFileEntry(f, directory));
 
             return directories.Concat<IFileSystemEntry>(files);
@@ -117,9 +120,9 @@ namespace BrariTia.NdtAssistant.ImageLibrary {
         }
 
         private IDirectory GetDirectoryEntry(DBDirectory dbDirectory, IDirectory parent) {
-            // Sub-entries are rebuilt from the record on every GetChildren call, so changes to the
-            // loaded entity show up without reloading.
-            return new LibraryFolder(async root => this.GetSubEntries(dbDirectory, root)) {
+            // Sub-entries are read from the database on every GetChildren call, so changes show up
+            // without reloading.
+            return new LibraryFolder(root => this.GetSubEntries(dbDirectory, root)) {
                 FullPath = $"category://{dbDirectory.Id:N}",
                 Name = dbDirectory.Name,
                 Parent = parent

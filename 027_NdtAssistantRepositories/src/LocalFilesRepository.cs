@@ -62,11 +62,10 @@ public class LocalFilesRepository : ILocalFilesRepository
         where T : DatabaseModel, IDBFileSystemEntry
     {
         MetadataUtils.ApplyMetadata(entry);
-        // Set after ApplyMetadata so the Delete mark is what gets saved; SaveAsync then applies
-        // metadata again.
+        // Set after ApplyMetadata so the Delete mark is what gets saved.
         entry.Action = DatabaseAction.Delete;
 
-        await SaveAsync(entry);
+        await _dbConnection.DBContext.InsertOrReplaceAsync(entry);
     }
 
     public async Task<IDBFileSystemEntry> GetEntryByIdAsync(Guid entryId)

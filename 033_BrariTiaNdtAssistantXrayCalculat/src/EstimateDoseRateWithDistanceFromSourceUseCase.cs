@@ -15,7 +15,7 @@ namespace BrariTia.NdtAssistant.XrayCalculations.UseCase.Impl
                 IEstimateDoseRateInput input,
                 IEstimateDoseRateOutput output)
            {
-               double doseRateInMt = input.GetReferenceDoseRate().GetValueAs(DoseRateUnit.MtPerHour);
+               double doseRateInMt = input.GetReferenceDoseRate().GetValueAs(DoseRateUnit.NanoSievertPerHour);
 
                double distanceInM = input.GetReferenceDistance().GetValueAs(DistanceUnit.Meter);
 
@@ -26,7 +26,7 @@ namespace BrariTia.NdtAssistant.XrayCalculations.UseCase.Impl
                double estDoseRateInMt = doseRateInMt * (MathUtils.Square(distanceInM) /
                     MathUtils.Square(newDistance));
 
-               output.SetEstimatedDoseRate(new DoseRateValue(estDoseRateInMt, DoseRateUnit.MtPerHour));
+               output.SetEstimatedDoseRate(new DoseRateValue(estDoseRateInMt, DoseRateUnit.NanoSievertPerHour));
           }
      }
 }

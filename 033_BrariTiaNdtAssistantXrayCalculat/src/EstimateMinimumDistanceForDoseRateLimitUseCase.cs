@@ -16,11 +16,11 @@ namespace BrariTia.NdtAssistant.XrayCalculations.UseCase.Impl
                 IEstimateDistanceInput input,
                 IEstimateDistanceOutput output)
            {
-               double rDoseRateInMtPerHour = input.GetReferenceDoseRate().GetValueAs(DoseRateUnit.MtPerHour);
+               double rDoseRateInMtPerHour = input.GetReferenceDoseRate().GetValueAs(DoseRateUnit.NanoSievertPerHour);
 
                double rDistanceInM = input.GetReferenceDistance().GetValueAs(DistanceUnit.Meter);
 
-               double limitDoseRateMtPerHour = input.GetDoseRateLimit().GetValueAs(DoseRateUnit.MtPerHour);
+               double limitDoseRateMtPerHour = input.GetDoseRateLimit().GetValueAs(DoseRateUnit.NanoSievertPerHour);
 
                // Example: 100 at 1 m with limit 25 gives sqrt(1 * 100 / 25) = 2 m. A zero limit
                // divides by zero.

@@ -27,7 +27,11 @@ namespace BrariTia.NdtAssistant.ImageQuality.Domain.Contracts.DataStructures
             Duplex12D,
             Duplex13D,
             Duplex14D,
-            Duplex15D
+            Duplex15D,
+            /// <summary>
+            /// Finer than 15D; it has no resolution in the table below.
+            /// </summary>
+            D15plus
         }
 
         /// <summary>

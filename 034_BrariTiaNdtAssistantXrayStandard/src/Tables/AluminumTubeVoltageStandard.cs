@@ -13,17 +13,17 @@ namespace BrariTia.NdtAssistant.XrayStandards.Domain.Impl.Tables
     {
         public IReadOnlyList<ThicknessVoltageValuePair> MaximumVoltages { get; } = new List<ThicknessVoltageValuePair>
         {
-            new ThicknessVoltageValuePair(new DistanceValue(5, DistanceUnit.Millimeter),      new VoltageValue(45, VoltageUnit.Kilovolt)),
-            new ThicknessVoltageValuePair(new DistanceValue(10, DistanceUnit.Millimeter),     new VoltageValue(50, VoltageUnit.Kilovolt)),
-            new ThicknessVoltageValuePair(new DistanceValue(15, DistanceUnit.Millimeter),     new VoltageValue(55, VoltageUnit.Kilovolt)),
-            new ThicknessVoltageValuePair(new DistanceValue(25, DistanceUnit.Millimeter),     new VoltageValue(65, VoltageUnit.Kilovolt)),
-            new ThicknessVoltageValuePair(new DistanceValue(35, DistanceUnit.Millimeter),     new VoltageValue(75, VoltageUnit.Kilovolt)),
-            new ThicknessVoltageValuePair(new DistanceValue(45, DistanceUnit.Millimeter),     new VoltageValue(85, VoltageUnit.Kilovolt)),
-            new ThicknessVoltageValuePair(new DistanceValue(55, DistanceUnit.Millimeter),     new VoltageValue(95, VoltageUnit.Kilovolt)),
-            new ThicknessVoltageValuePair(new DistanceValue(70, DistanceUnit.Millimeter),   new VoltageValue(110, VoltageUnit.Kilovolt)),
-            new ThicknessVoltageValuePair(new DistanceValue(85, DistanceUnit.Millimeter),   new VoltageValue(125, VoltageUnit.Kilovolt)),
-            new ThicknessVoltageValuePair(new DistanceValue(100, DistanceUnit.Millimeter),  new VoltageValue(140, VoltageUnit.Kilovolt)),
-            new ThicknessVoltageValuePair(new DistanceValue(120, DistanceUnit.Millimeter),  new VoltageValue(160, VoltageUnit.Kilovolt))
+            new ThicknessVoltageValuePair(new DistanceValue(5, DistanceUnit.MilliMeter),      new VoltageValue(45, VoltageUnit.KiloVolts)),
+            new ThicknessVoltageValuePair(new DistanceValue(10, DistanceUnit.MilliMeter),     new VoltageValue(50, VoltageUnit.KiloVolts)),
+            new ThicknessVoltageValuePair(new DistanceValue(15, DistanceUnit.MilliMeter),     new VoltageValue(55, VoltageUnit.KiloVolts)),
+            new ThicknessVoltageValuePair(new DistanceValue(25, DistanceUnit.MilliMeter),     new VoltageValue(65, VoltageUnit.KiloVolts)),
+            new ThicknessVoltageValuePair(new DistanceValue(35, DistanceUnit.MilliMeter),     new VoltageValue(75, VoltageUnit.KiloVolts)),
+            new ThicknessVoltageValuePair(new DistanceValue(45, DistanceUnit.MilliMeter),     new VoltageValue(85, VoltageUnit.KiloVolts)),
+            new ThicknessVoltageValuePair(new DistanceValue(55, DistanceUnit.MilliMeter),     new VoltageValue(95, VoltageUnit.KiloVolts)),
+            new ThicknessVoltageValuePair(new DistanceValue(70, DistanceUnit.MilliMeter),   new VoltageValue(110, VoltageUnit.KiloVolts)),
+            new ThicknessVoltageValuePair(new DistanceValue(85, DistanceUnit.MilliMeter),   new VoltageValue(125, VoltageUnit.KiloVolts)),
+            new ThicknessVoltageValuePair(new DistanceValue(100, DistanceUnit.MilliMeter),  new VoltageValue(140, VoltageUnit.KiloVolts)),
+            new ThicknessVoltageValuePair(new DistanceValue(120, DistanceUnit.MilliMeter),  new VoltageValue(160, VoltageUnit.KiloVolts))
         };
     }
 }

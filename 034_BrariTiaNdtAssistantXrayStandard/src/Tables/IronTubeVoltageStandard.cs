@@ -12,17 +12,17 @@ namespace BrariTia.NdtAssistant.XrayStandards.Domain.Impl.Tables
     {
         public IReadOnlyList<ThicknessVoltageValuePair> MaximumVoltages { get; } = new[]
         {
-            new ThicknessVoltageValuePair(new DistanceValue(2, DistanceUnit.Millimeter),      new VoltageValue(90, VoltageUnit.Kilovolt)),
-            new ThicknessVoltageValuePair(new DistanceValue(3.5, DistanceUnit.Millimeter),    new VoltageValue(100, VoltageUnit.Kilovolt)),
-            new ThicknessVoltageValuePair(new DistanceValue(5, DistanceUnit.Millimeter),      new VoltageValue(110, VoltageUnit.Kilovolt)),
-            new ThicknessVoltageValuePair(new DistanceValue(7, DistanceUnit.Millimeter),      new VoltageValue(120, VoltageUnit.Kilovolt)),
-            new ThicknessVoltageValuePair(new DistanceValue(10, DistanceUnit.Millimeter),     new VoltageValue(135, VoltageUnit.Kilovolt)),
-            new ThicknessVoltageValuePair(new DistanceValue(15, DistanceUnit.Millimeter),     new VoltageValue(160, VoltageUnit.Kilovolt)),
-            new ThicknessVoltageValuePair(new DistanceValue(25, DistanceUnit.Millimeter),     new VoltageValue(210, VoltageUnit.Kilovolt)),
-            new ThicknessVoltageValuePair(new DistanceValue(32, DistanceUnit.Millimeter),     new VoltageValue(265, VoltageUnit.Kilovolt)),
-            new ThicknessVoltageValuePair(new DistanceValue(40, DistanceUnit.Millimeter),     new VoltageValue(315, VoltageUnit.Kilovolt)),
-            new ThicknessVoltageValuePair(new DistanceValue(55, DistanceUnit.Millimeter),     new VoltageValue(390, VoltageUnit.Kilovolt)),
-            new ThicknessVoltageValuePair(new DistanceValue(85, DistanceUnit.Millimeter),    new VoltageValue(450, VoltageUnit.Kilovolt)),
+            new ThicknessVoltageValuePair(new DistanceValue(2, DistanceUnit.MilliMeter),      new VoltageValue(90, VoltageUnit.KiloVolts)),
+            new ThicknessVoltageValuePair(new DistanceValue(3.5, DistanceUnit.MilliMeter),    new VoltageValue(100, VoltageUnit.KiloVolts)),
+            new ThicknessVoltageValuePair(new DistanceValue(5, DistanceUnit.MilliMeter),      new VoltageValue(110, VoltageUnit.KiloVolts)),
+            new ThicknessVoltageValuePair(new DistanceValue(7, DistanceUnit.MilliMeter),      new VoltageValue(120, VoltageUnit.KiloVolts)),
+            new ThicknessVoltageValuePair(new DistanceValue(10, DistanceUnit.MilliMeter),     new VoltageValue(135, VoltageUnit.KiloVolts)),
+            new ThicknessVoltageValuePair(new DistanceValue(15, DistanceUnit.MilliMeter),     new VoltageValue(160, VoltageUnit.KiloVolts)),
+            new ThicknessVoltageValuePair(new DistanceValue(25, DistanceUnit.MilliMeter),     new VoltageValue(210, VoltageUnit.KiloVolts)),
+            new ThicknessVoltageValuePair(new DistanceValue(32, DistanceUnit.MilliMeter),     new VoltageValue(265, VoltageUnit.KiloVolts)),
+            new ThicknessVoltageValuePair(new DistanceValue(40, DistanceUnit.MilliMeter),     new VoltageValue(315, VoltageUnit.KiloVolts)),
+            new ThicknessVoltageValuePair(new DistanceValue(55, DistanceUnit.MilliMeter),     new VoltageValue(390, VoltageUnit.KiloVolts)),
+            new ThicknessVoltageValuePair(new DistanceValue(85, DistanceUnit.MilliMeter),    new VoltageValue(450, VoltageUnit.KiloVolts)),
         };
     }
 }

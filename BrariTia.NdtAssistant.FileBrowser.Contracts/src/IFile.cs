@@ -1,0 +1,6 @@
+namespace BrariTia.NdtAssistant.FileBrowser.Contracts
+{
+    public interface IFile : IFileSystemEntry
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace BrariTia.NdtAssistant.FileBrowser.Contracts
+{
+    public interface ILazyThumbnailFactory
+    {
+        ILazyLoadableThumbnail GetThumbnail(string path);
+    }
+}
