@@ -25,7 +25,7 @@ namespace BrariTia.NdtAssistant.ImageViewer
 
             _histogramUpdateTask.ExceptionOccurred += (sender, exception) =>
             {
-                Debugger.Log((int) Debugger.DefaultLevel, "Error",
+                Debugger.Log(0, "Error",
                              $"[{GetType().Name}] An exception occurred: {exception.GetType().Name}\n{exception}");
 
                 Debugger.Break();

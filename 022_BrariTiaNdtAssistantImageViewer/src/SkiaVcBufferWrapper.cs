@@ -26,7 +26,9 @@ namespace BrariTia.NdtAssistant.ImageViewer
             // leave it pointing at memory the GC may move.
             _gcHandle = GCHandle.Alloc(_imageBuffer.AsArray(), GCHandleType.Pinned);
 
-            var imageInfo = new SKImageInfo(_imageBuffer.Width, _imageBuffer.Height);
+            // The colour mappers pack pixels as 0xAARRGGBB, which is BGRA in memory on every
+            // platform.
+            var imageInfo = new SKImageInfo(_imageBuffer.Width, _imageBuffer.Height, SKColorType.Bgra8888);
             // Row bytes are the stride in elements times the element size, e.g. a stride of 640
             // with a 4-byte T gives 2560 bytes per row.
             _skImage = SKImage.FromPixels(imageInfo, _gcHandle.AddrOfPinnedObject(), imageBuffer.Stride * Marshal.SizeOf<T>());

@@ -298,14 +298,20 @@ namespace BrariTia.NdtAssistant.ImageViewer.Views
 
         private void SetWindowLevelByArea(SKRect canvasArea)
         {
-            var imageSrc = _sourceImage;
             // A canvas rectangle is mapped back into image pixels through the inverse of the view
             // transform. If the transform cannot be inverted, nothing happens.
             if (TransformMatrix.TryInvert(out SKMatrix matrix))
             {
                 // Standardized orders the edges, so a rectangle dragged up or to the left still
                 // gets a positive width and height.
-                var imageArea = matrix.MapRect(canvasArea).Standardized;
+                SetWindowLevelByImageArea(matrix.MapRect(canvasArea).Standardized);
+            }
+        }
+
+        private void SetWindowLevelByImageArea(SKRect imageArea)
+        {
+            var imageSrc = _sourceImage;
+            {
                 // The area is clipped to the image bounds, so the histogram is read from pixels
                 // that exist. An area wholly outside the image is left empty by Intersect.
                 imageArea.Intersect(new SKRect(0, 0, imageSrc.Width - 0, imageSrc.Height));
@@ -359,7 +365,7 @@ namespace BrariTia.NdtAssistant.ImageViewer.Views
 
             // When a file opens, the window level is fitted to the whole image. _sourceImage is
             // set by the ImageRendered handler during the render above.
-            SetWindowLevelByArea(new SKRect(0, 0, _sourceImage.Width, _sourceImage.Height));
+            SetWindowLevelByImageArea(new SKRect(0, 0, _sourceImage.Width, _sourceImage.Height));
         }
 
         private void NotifyExceptionOccured(Exception exception)

@@ -8,12 +8,11 @@ namespace BrariTia.NdtAssistant.ImageViewer.Backend.ColorMapping
     public class InfernoColorMapper : ColorMapper<Image16Slim>, IHasWindowLevel
     {
         /// <summary>
-        /// The lookup table is built from the window level and inversion flag; inversion applies
-        /// only in 16-bit mode.
+        /// The lookup table is built from the window level and inversion flag.
         /// </summary>
         private readonly LookupTableMapper _bufferConverter = new LookupTableMapper(
             (l, i) =>
-                new InterpolatedLut(ColorData.InfernoData, l, i ? InversionMode.Only16Bit : InversionMode.None));
+                new InterpolatedLut(ColorData.InfernoData, l, i ? InversionMode.Inverting : InversionMode.NotInverting));
 
         public override void Map(Image16Slim image, IVCImageBuffer<uint> output)
         {

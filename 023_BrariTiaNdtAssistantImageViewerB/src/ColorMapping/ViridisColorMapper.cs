@@ -12,7 +12,7 @@ namespace BrariTia.NdtAssistant.ImageViewer.Backend.ColorMapping
         /// </summary>
         private readonly LookupTableMapper _bufferConverter = new LookupTableMapper(
             (l, i) =>
-                new InterpolatedLut(ColorData.ViridisData, l, i ? InversionMode.Only16Bit : InversionMode.None));
+                new InterpolatedLut(ColorData.ViridisData, l, i ? InversionMode.Inverting : InversionMode.NotInverting));
 
         public override void Map(Image16Slim image, IVCImageBuffer<uint> output)
         {

@@ -14,7 +14,8 @@ namespace BrariTia.NdtAssistant.FileBrowser.Startup
     {
         protected override void Load(ContainerBuilder builder)
         {
-            builder.RegisterType<FileBrowserPage>().As<IPage>().AsSelf();
+            // One page, so FileBrowserPathProvider watches the same page that navigation pushes.
+            builder.RegisterType<FileBrowserPage>().As<IPage>().AsSelf().SingleInstance();
             builder.RegisterType<FileBrowserView>().AsSelf();
             builder.RegisterType<FileBrowserViewModel>().AsSelf();
             builder.RegisterType<ExternalStorageTreeFactory>().As<IFileSystemTreeFactory>().AsSelf();
