@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 namespace BrariTia.NdtAssistant.PortableApp.Navigation
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
-	[XamlFilePath("Navigation/MenuPage.xaml")]
 	public partial class MenuPage : ContentPage
 	{
 		public MenuViewModel ViewModel { get; }

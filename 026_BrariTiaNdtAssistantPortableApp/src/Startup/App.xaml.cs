@@ -29,7 +29,6 @@ using XF.Material.Forms.Resources;
 
 namespace BrariTia.NdtAssistant.PortableApp.Startup
 {
-    [XamlFilePath("Startup/App.xaml")]
     public partial class App : Application
     {
         #region Fields
@@ -119,9 +118,9 @@ namespace BrariTia.NdtAssistant.PortableApp.Startup
 
             _logger.LogInformation($"[{GetType().Name}] Connecting to local SQLite database at {dbPath}...");
             services.DatabaseConnectionProvider.Connect(dbPath);
-            // The returned task is not awaited, so table setup may still be running when the main
-            // page is built.
-            services.TableRegistry.OnConnectAsync(services.DatabaseConnectionProvider.DBContext);
+            // Waited for on a pool thread, so the tables exist and are seeded before the main page
+            // is built and its first view reads them.
+            System.Threading.Tasks.Task.Run(() => services.TableRegistry.OnConnectAsync(services.DatabaseConnectionProvider.DBContext)).GetAwaiter().GetResult();
         }
 
         private void InitializeMainPage(AppLifetimeServices services)

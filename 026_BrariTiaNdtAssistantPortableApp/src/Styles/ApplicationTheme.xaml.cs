@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 namespace BrariTia.NdtAssistant.PortableApp.Styles
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Styles/ApplicationTheme.xaml")]
     public partial class ApplicationTheme : ResourceDictionary
     {
         /// <summary>

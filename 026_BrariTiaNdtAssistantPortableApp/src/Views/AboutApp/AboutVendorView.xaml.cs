@@ -28,20 +28,21 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.AboutApp
                 {
                     PhoneDialer.Open(PHONE_NO);
                 }
-                catch (Xamarin.Essentials.FeatureNotSupportedException)
+                catch (Exception e) when (e is FeatureNotSupportedException || e is NotImplementedInReferenceAssemblyException)
                 {
                 }
             });
 
             // Mail and phone commands swallow FeatureNotSupportedException, so on devices without
-            // a dialer or mail client the buttons do nothing.
+            // a dialer or mail client the buttons do nothing; off a phone, Essentials' reference
+            // assembly throws NotImplementedInReferenceAssemblyException, handled the same way.
             this.MailCommand = new AsyncCommand(async (object _) =>
             {
                 try
                 {
                     await Email.ComposeAsync(new EmailMessage { To = new List<string> { EMAIL_ADDRESS } });
                 }
-                catch (Xamarin.Essentials.FeatureNotSupportedException)
+                catch (Exception e) when (e is FeatureNotSupportedException || e is NotImplementedInReferenceAssemblyException)
                 {
                 }
             });

@@ -144,7 +144,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.ComputedTomography
             {
                 // This converts to kilovolts whatever unit the use case returns, so the property
                 // unit stays fixed.
-                _vm.MaximumTubeVoltageInKiloVolts = tubeVoltage.GetValueAs(VoltageUnit.KiloVolt);
+                _vm.MaximumTubeVoltageInKiloVolts = tubeVoltage.GetValueAs(VoltageUnit.KiloVolts);
             }
 
             public void SetScintillator(string scintillator)

@@ -2,7 +2,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BrariTia.NdtAssistant.PortableApp.Views.GeneralConversions
 {
-    [XamlFilePath("Views/GeneralConversions/TimeConversionView.xaml")]
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TimeConversionView
     {

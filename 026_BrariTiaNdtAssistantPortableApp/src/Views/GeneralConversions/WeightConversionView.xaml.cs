@@ -2,7 +2,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BrariTia.NdtAssistant.PortableApp.Views.GeneralConversions
 {
-    [XamlFilePath("Views/GeneralConversions/WeightConversionView.xaml")]
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class WeightConversionView
     {

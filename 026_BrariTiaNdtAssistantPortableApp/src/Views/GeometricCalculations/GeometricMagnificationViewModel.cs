@@ -123,9 +123,9 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.GeometricCalculations
             /// <summary>
             /// Distances are passed in millimetres, matching how the properties are stored.
             /// </summary>
-            public IQuantityValue<DistanceUnit> GetFocusObjectDistance() => new DistanceValue(_vm.FocusObjectDistanceInMilliMeters, DistanceUnit.mm);
+            public IQuantityValue<DistanceUnit> GetFocusObjectDistance() => new DistanceValue(_vm.FocusObjectDistanceInMilliMeters, DistanceUnit.MilliMeter);
 
-            public IQuantityValue<DistanceUnit> GetFocusDetectorDistance() => new DistanceValue(_vm.FocusDetectorDistanceInMilliMeters, DistanceUnit.mm);
+            public IQuantityValue<DistanceUnit> GetFocusDetectorDistance() => new DistanceValue(_vm.FocusDetectorDistanceInMilliMeters, DistanceUnit.MilliMeter);
         }
 
         private class OutputImpl : ICalculateMagnificationOutput

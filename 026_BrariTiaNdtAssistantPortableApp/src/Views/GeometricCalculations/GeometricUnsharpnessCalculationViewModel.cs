@@ -100,7 +100,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.GeometricCalculations
 
             public IQuantityValue<DistanceUnit> GetFocalSpot()
             {
-                return new DistanceValue(_vm.FocalSpotInMicroMeters, DistanceUnit.MicroMeters);
+                return new DistanceValue(_vm.FocalSpotInMicroMeters, DistanceUnit.MicroMeter);
             }
 
             public double GetGeometricMagnification()
@@ -124,7 +124,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.GeometricCalculations
                 // The unsharpness comes back as an image resolution and is read in micrometers per
                 // pixel.
                 _vm.GeometricUnsharpnessInMicroMeters =
-                    value.GetValueAs(ImageResolutionUnit.MicroMetersPerPixel);
+                    value.GetValueAs(ImageResolutionUnit.ResolutionInMicrometer);
             }
         }
     }

@@ -1,4 +1,3 @@
-using BrariTia.NdtAssistant.PortableApp.ViewModels.GeometricCalculations;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -112,7 +112,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.GeometricCalculations
 
             public IQuantityValue<DistanceUnit> GetFocalSpot()
             {
-                return new DistanceValue(_vm.FocalSpotInMicroMeters, DistanceUnit.Micrometer);
+                return new DistanceValue(_vm.FocalSpotInMicroMeters, DistanceUnit.MicroMeter);
             }
 
             public double GetGeometricMagnification()
@@ -124,7 +124,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.GeometricCalculations
             {
                 return new ImageResolutionValue(
                     _vm.SpatialResulutionOfDetectorInMicroMeters,
-                    ImageResolutionUnit.Micrometer);
+                    ImageResolutionUnit.ResolutionInMicrometer);
             }
         }
 
@@ -142,7 +142,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.GeometricCalculations
             {
                 // The result is read in micrometers to match the bound property, whatever unit the
                 // use case reports in.
-                _vm.ImageUnsharpnessInMicroMeters = value.GetValueAs(ImageResolutionUnit.Micrometer);
+                _vm.ImageUnsharpnessInMicroMeters = value.GetValueAs(ImageResolutionUnit.ResolutionInMicrometer);
             }
         }
     }

@@ -204,7 +204,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.GeometricCalculations
             public void SetDetectorUnsharpness(
                 IQuantityValue<ImageResolutionUnit> ui) // µm
                 => _vm.DetectorUnsharpnessInMicroMeter =
-                    ui.GetValueAs(ImageResolutionUnit.MicroMeterPerMilliMeter);
+                    ui.GetValueAs(ImageResolutionUnit.ResolutionInMicrometer);
 
             /// <summary>
             /// Magnification is a ratio and passes through unconverted.
@@ -214,12 +214,12 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.GeometricCalculations
             public void SetImageUnsharpness(
                 IQuantityValue<ImageResolutionUnit> uim) // µm
                 => _vm.ImageUnsharpnessInMicroMeter =
-                    uim.GetValueAs(ImageResolutionUnit.MicroMeterPerMilliMeter);
+                    uim.GetValueAs(ImageResolutionUnit.ResolutionInMicrometer);
 
             public void SetGeometricUnshaprpness(
                 IQuantityValue<ImageResolutionUnit> ug) // µm
                 => _vm.GeometricUnsharpnessInMicroMeter =
-                    ug.GetValueAs(ImageResolutionUnit.MicroMeterPerMilliMeter);
+                    ug.GetValueAs(ImageResolutionUnit.ResolutionInMicrometer);
 
             /// <summary>
             /// Read back in millimetres so the result matches the unit of the detector distance

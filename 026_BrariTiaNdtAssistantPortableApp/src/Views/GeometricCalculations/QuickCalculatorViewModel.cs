@@ -278,12 +278,12 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.GeometricCalculations
 
             public IQuantityValue<DistanceUnit> GetFocusObjectDistance()
             {
-                return new DistanceValue(_vm.FocusObjectDistanceInMilliMeters, DistanceUnit.MilliMeters);
+                return new DistanceValue(_vm.FocusObjectDistanceInMilliMeters, DistanceUnit.MilliMeter);
             }
 
             public IQuantityValue<DistanceUnit> GetFocusDetectorDistance()
             {
-                return new DistanceValue(_vm.FocusDetectorDistanceInMilliMeters, DistanceUnit.MilliMeters);
+                return new DistanceValue(_vm.FocusDetectorDistanceInMilliMeters, DistanceUnit.MilliMeter);
             }
 
             /// <summary>
@@ -298,12 +298,12 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.GeometricCalculations
             {
                 // Focal spot and pixel pitch are held in micrometres, distances in millimetres;
                 // the units travel with each value.
-                return new DistanceValue(_vm.FocalSpotInMicroMeters, DistanceUnit.MicroMeters);
+                return new DistanceValue(_vm.FocalSpotInMicroMeters, DistanceUnit.MicroMeter);
             }
 
             public IQuantityValue<DistanceUnit> GetPixelPitch()
             {
-                return new DistanceValue(_vm.PixelPitchInMicroMeters, DistanceUnit.MicroMeters);
+                return new DistanceValue(_vm.PixelPitchInMicroMeters, DistanceUnit.MicroMeter);
             }
         }
 
@@ -331,24 +331,24 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.GeometricCalculations
 
             public void SetImageUnsharpness(IQuantityValue<ImageResolutionUnit> value)
             {
-                _vm.ImageUnsharpnessInMicroMeters = value.GetValueAs(ImageResolutionUnit.MicroMeters);
+                _vm.ImageUnsharpnessInMicroMeters = value.GetValueAs(ImageResolutionUnit.ResolutionInMicrometer);
             }
 
             public void SetFocusObjectDistance(IQuantityValue<DistanceUnit> fod)
             {
                 // Setting this distance raises its change event, which reruns the quick
                 // calculation with the optimal position.
-                _vm.FocusObjectDistanceInMilliMeters = fod.GetValueAs(DistanceUnit.MilliMeters);
+                _vm.FocusObjectDistanceInMilliMeters = fod.GetValueAs(DistanceUnit.MilliMeter);
             }
 
             public void SetGeometricUnsharpness(IQuantityValue<ImageResolutionUnit> value)
             {
-                _vm.GeometricUnsharpnessInMicroMeters = value.GetValueAs(ImageResolutionUnit.MicroMeters);
+                _vm.GeometricUnsharpnessInMicroMeters = value.GetValueAs(ImageResolutionUnit.ResolutionInMicrometer);
             }
 
             public void SetDetectorUnsharpness(IQuantityValue<ImageResolutionUnit> value)
             {
-                _vm.DetectorUnsharpnessInMicroMeters = value.GetValueAs(ImageResolutionUnit.MicroMeters);
+                _vm.DetectorUnsharpnessInMicroMeters = value.GetValueAs(ImageResolutionUnit.ResolutionInMicrometer);
             }
 
             void ICalculateOptimalMagnificationOutput.SetGeometricUnshaprpness(IQuantityValue<ImageResolutionUnit> b)

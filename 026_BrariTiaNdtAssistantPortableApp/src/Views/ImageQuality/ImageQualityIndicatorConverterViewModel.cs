@@ -176,8 +176,8 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.ImageQuality
                 // GetSourceDuplexNo instead.
                 return (GetSourceFormat()) switch
                 {
-                    IqiType.Resolution => new ImageResolutionValue(_vm.ResolutionInMicroMeter, ImageResolutionUnit.Resolution),
-                    IqiType.Frequency => new ImageResolutionValue(_vm.SpatialFrequencyInLinePairsPerMilliMeter, ImageResolutionUnit.SpatialFrequency),
+                    IqiType.Resolution => new ImageResolutionValue(_vm.ResolutionInMicroMeter, ImageResolutionUnit.ResolutionInMicrometer),
+                    IqiType.Frequency => new ImageResolutionValue(_vm.SpatialFrequencyInLinePairsPerMilliMeter, ImageResolutionUnit.SpatialFrequencyInLinePairsPerMillimeter),
                     _ => throw new InvalidOperationException("Source format is DuplexNo.")
                 };
             }
@@ -200,12 +200,12 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.ImageQuality
                 // overwritten while it is being typed.
                 if (_vm.IsFrequencySelected || _vm.IsDuplexSelected)
                 {
-                    _vm.ResolutionInMicroMeter = resolutionUnit.GetValueAs(ImageResolutionUnit.Resolution);
+                    _vm.ResolutionInMicroMeter = resolutionUnit.GetValueAs(ImageResolutionUnit.ResolutionInMicrometer);
                 }
 
                 if (_vm.IsResolutionSelected || _vm.IsDuplexSelected)
                 {
-                    _vm.SpatialFrequencyInLinePairsPerMilliMeter = resolutionUnit.GetValueAs(ImageResolutionUnit.SpatialFrequency);
+                    _vm.SpatialFrequencyInLinePairsPerMilliMeter = resolutionUnit.GetValueAs(ImageResolutionUnit.SpatialFrequencyInLinePairsPerMillimeter);
                 }
             }
 

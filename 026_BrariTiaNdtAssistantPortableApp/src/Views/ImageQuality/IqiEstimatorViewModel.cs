@@ -115,7 +115,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.ImageQuality
             set
             {
                 _selectedWallType = value;
-                // Side can only be picked for linear walls under ISO 17636-2, so a wall type
+                // Side can only be picked for double walls under ISO 17636-2, so a wall type
                 // change has to refresh that flag.
                 OnPropertyChanged(nameof(IsSideSelectable));
                 OnPropertyChanged(nameof(SelectedWallType));
@@ -145,7 +145,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.ImageQuality
         public bool IsWallTypeSelectable => SelectedStandard.Value == IqiStandard.Iso176362;
 
         public bool IsSideSelectable => SelectedStandard.Value == IqiStandard.Iso176362 &&
-                                        SelectedWallType.Value == WallType.Linear;
+                                        SelectedWallType.Value == WallType.DoubleWall;
 
         private void ExecuteUseCase()
         {
@@ -211,7 +211,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.ImageQuality
             /// <summary>
             /// The thickness is handed over in millimetres, so 15.5 becomes a value of 15.5 mm.
             /// </summary>
-            public IQuantityValue<DistanceUnit> GetWeldThickness() => new DistanceValue(_vm.MaterialThicknessInMm, DistanceUnit.Millimeter);
+            public IQuantityValue<DistanceUnit> GetWeldThickness() => new DistanceValue(_vm.MaterialThicknessInMm, DistanceUnit.MilliMeter);
 
             public IqiClass GetIqiClass() => _vm.SelectedIqiClass.Value;
 

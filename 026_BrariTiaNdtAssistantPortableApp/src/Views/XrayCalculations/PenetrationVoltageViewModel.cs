@@ -34,7 +34,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.XrayCalculations
             _estimateTubeVoltageUseCase = estimateTubeVoltageUseCase;
             _notifier = notifier;
 
-            SelectableMaterials = new List<NamedValue<Material>>(new[] { NamedValue.FromEnum(Material.Carbon, strings), NamedValue.FromEnum(Material.CarbonManganese, strings) });
+            SelectableMaterials = new List<NamedValue<Material>>(new[] { NamedValue.FromEnum(Material.Aluminium, strings), NamedValue.FromEnum(Material.Iron, strings) });
             // Assigned through the field rather than the property, so construction triggers no
             // use-case call.
             _selectedMaterial = SelectableMaterials.First();
@@ -112,7 +112,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.XrayCalculations
                 // running.
                 Material = viewModel.SelectedMaterial.Value;
                 // The view model works in millimetres, so the unit is fixed here.
-                WallThickness = new DistanceValue(viewModel.WallThicknessInMilliMeter, DistanceUnit.Millimeter);
+                WallThickness = new DistanceValue(viewModel.WallThicknessInMilliMeter, DistanceUnit.MilliMeter);
             }
 
             public Material Material { get; }
@@ -131,7 +131,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.XrayCalculations
             public void SetTubeVoltage(IQuantityValue<VoltageUnit> value)
             {
                 // Converted to kilovolts for display, whatever unit the use case reports.
-                _viewModel.EstimatedTubeVoltage = value.GetValueAs(VoltageUnit.Kilovolt);
+                _viewModel.EstimatedTubeVoltage = value.GetValueAs(VoltageUnit.KiloVolts);
             }
 
             public void SetOutOfSpecification(bool isOutOfSpec)

@@ -22,8 +22,8 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.ImageQuality.ImageQualityIndic
             _astmE1025Standard = astmE1025Standard;
             SelectableThicknessUnits = new List<NamedValue<DistanceUnit>>
                 {
-                    NamedValue.FromEnum(DistanceUnit.Millimeters),
-                    NamedValue.FromEnum(DistanceUnit.Inches)
+                    NamedValue.FromEnum(DistanceUnit.MilliMeter),
+                    NamedValue.FromEnum(DistanceUnit.Inch)
                 };
             // Millimetres is the default because it is first in the list; the backing field is set
             // directly so no lookup runs before a thickness is entered.
@@ -40,9 +40,9 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.ImageQuality.ImageQualityIndic
             // Runs on every change of thickness or unit; thickness and unit are passed together so
             // the standard does any conversion, and the view model never converts itself.
             IqiNo = _astmE1025Standard.GetIndicatorNo(new DistanceValue(MaterialThickness, SelectedThicknessUnit.Value));
-            Result1T = _astmE1025Standard.GetT(new DistanceValue(MaterialThickness, SelectedThicknessUnit.Value)).GetValueAs(DistanceUnit.Millimeters);
-            // 2T and 4T are derived by doubling rather than looked up, so with 1T = 0.25 mm they
-            // become 0.5 mm and 1.0 mm, always in millimetres whatever unit was entered.
+            Result1T = _astmE1025Standard.GetT(new DistanceValue(MaterialThickness, SelectedThicknessUnit.Value)).GetValueAs(DistanceUnit.Inch);
+            // 2T and 4T are derived by doubling rather than looked up, so with 1T = 0.01 in they
+            // become 0.02 in and 0.04 in, always in inches (as the view labels them).
             Result2T = 2 * Result1T;
             Result4T = 2 * Result2T;
         }

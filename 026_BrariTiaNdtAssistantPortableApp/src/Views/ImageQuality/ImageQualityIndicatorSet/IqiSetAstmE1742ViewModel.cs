@@ -27,7 +27,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.ImageQuality.ImageQualityIndic
             SelectableThicknessUnits = new List<NamedValue<DistanceUnit>>
             {
                 NamedValue.FromEnum(DistanceUnit.Inch),
-                NamedValue.FromEnum(DistanceUnit.Millimeter)
+                NamedValue.FromEnum(DistanceUnit.MilliMeter)
 
             };
             // Sets the field rather than the property, so no change notification fires and no

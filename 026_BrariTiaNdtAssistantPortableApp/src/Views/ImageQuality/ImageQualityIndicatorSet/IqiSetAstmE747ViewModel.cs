@@ -4,7 +4,8 @@ using System.Linq;
 using BrariTia.NdtAssistant.Foundation;
 using BrariTia.NdtAssistant.Foundation.UserInterface;
 using BrariTia.NdtAssistant.ImageQuality.UseCase.Contracts;
-using BrariTia.NdtAssistant.ImageQualityStandards.Domain.Contracts.AstmE747SingleWire;
+using BrariTia.NdtAssistant.ImageQualityStandards.Domain.Contracts;
+using static BrariTia.NdtAssistant.ImageQualityStandards.Domain.Contracts.AstmE747SingleWire;
 using BrariTia.NdtAssistant.Localization;
 
 namespace BrariTia.NdtAssistant.PortableApp.Views.ImageQuality.ImageQualityIndicatorSet
@@ -97,7 +98,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.ImageQuality.ImageQualityIndic
           // built from IqiDiameterMm and IqiWireNo.
           var item =
             new NamedValue<double>(
-              w.Diameter.GetValueAs(Foundation.QuantityValues.DistanceUnit.Millimeter),
+              w.Diameter.GetValueAs(Foundation.QuantityValues.DistanceUnit.MilliMeter),
               $"{w.WireNo}");
 
           _vm.ResultSet.Add(item);

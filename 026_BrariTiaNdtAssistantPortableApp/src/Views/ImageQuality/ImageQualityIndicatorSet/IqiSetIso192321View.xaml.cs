@@ -1,5 +1,4 @@
 using BrariTia.NdtAssistant.Localization;
-using BrariTia.NdtAssistant.PortableApp.ViewModels.ImageQuality.ImageQualityIndicatorSet;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

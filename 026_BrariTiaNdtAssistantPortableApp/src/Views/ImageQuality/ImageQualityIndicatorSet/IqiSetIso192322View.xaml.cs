@@ -1,4 +1,3 @@
-using BrariTia.NdtAssistant.PortableApp.ViewModels.ImageQuality.ImageQualityIndicatorSet;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

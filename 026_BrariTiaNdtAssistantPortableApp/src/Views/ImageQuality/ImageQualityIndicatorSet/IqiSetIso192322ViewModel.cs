@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using BrariTia.NdtAssistant.Foundation.DependencyInjection;
 using BrariTia.NdtAssistant.Foundation.UserInterface;
 using BrariTia.NdtAssistant.Foundation.UserInterface.Navigation;
 using BrariTia.NdtAssistant.ImageQuality.UseCase.Contracts;
@@ -8,7 +7,7 @@ using BrariTia.NdtAssistant.Foundation;
 using System.Collections.ObjectModel;
 using BrariTia.NdtAssistant.Foundation.QuantityValues;
 using BrariTia.NdtAssistant.ImageQualityStandards.Domain.Contracts;
-using BrariTia.NdtAssistant.ImageQualityStandards.Domain.Contracts.Iso19232Hole;
+using static BrariTia.NdtAssistant.ImageQualityStandards.Domain.Contracts.Iso19232Hole;
 using BrariTia.NdtAssistant.Localization;
 
 namespace BrariTia.NdtAssistant.PortableApp.Views.ImageQuality.ImageQualityIndicatorSet {
@@ -81,7 +80,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.ImageQuality.ImageQualityIndic
                     // The diameter is the value and "H" plus the wire number is the name, matching
                     // the header order of diameter first, hole number second.
                     var item = new NamedValue<double>(
-                        result.Diameter.GetValueAs(DistanceUnit.Millimeter),
+                        result.Diameter.GetValueAs(DistanceUnit.MilliMeter),
                         $"H{result.WireNo}");
                     _vm.ResultSet.Add(item);
                 }

@@ -56,8 +56,8 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.ImageQuality.ImageQualityIndic
                     // unsharpness, then diameter.
                     var item = new Tuple<string, double, double>(
                         $"D{result.ElementNo}",
-                        result.Unsharpness.GetValueAs(DistanceUnit.Millimeter),
-                        result.Diameter.GetValueAs(DistanceUnit.Millimeter)
+                        result.Unsharpness.GetValueAs(DistanceUnit.MilliMeter),
+                        result.Diameter.GetValueAs(DistanceUnit.MilliMeter)
                     );
                     _vm.ResultSet.Add(item);
                 }

@@ -3,7 +3,6 @@ using BrariTia.NdtAssistant.Foundation.UserInterface.Navigation;
 using BrariTia.NdtAssistant.ImageResources;
 using BrariTia.NdtAssistant.Localization;
 using BrariTia.NdtAssistant.PortableApp.Navigation;
-using BrariTia.NdtAssistant.PortableApp.Views.ImageQuality.ImageQualityIndicatorSet.Iso19232_2_Wires;
 
 namespace BrariTia.NdtAssistant.PortableApp.Views.ImageQuality.ImageQualityIndicatorSet
 {

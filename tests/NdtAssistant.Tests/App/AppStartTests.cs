@@ -1,0 +1,146 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Autofac;
+using BrariTia.NdtAssistant.Foundation.Multiplatform.DependencyInjection;
+using BrariTia.NdtAssistant.Foundation.Multiplatform.FileSystem;
+using BrariTia.NdtAssistant.Foundation.QuantityValues;
+using BrariTia.NdtAssistant.Foundation.UserInterface;
+using BrariTia.NdtAssistant.PortableApp.Navigation;
+using BrariTia.NdtAssistant.PortableApp.Views.Dashboard;
+using Microsoft.Extensions.Logging;
+using Microsoft.Extensions.Logging.Abstractions;
+using Xamarin.Forms;
+using Xunit;
+
+namespace NdtAssistant.Tests.App
+{
+    // Xamarin.Forms keeps the app and the platform in statics, so this runs alone.
+    [CollectionDefinition(nameof(AppStartTests), DisableParallelization = true)]
+    public class AppStartCollection
+    {
+    }
+
+    /// <summary>
+    /// Plays the platform module: the logger, storage in a temp folder and toasts.
+    /// </summary>
+    [Collection(nameof(AppStartTests))]
+    public class AppStartTests : Autofac.Module, IPlatformModule, IStoragePathProvider, IToastNotifier
+    {
+        private readonly string _folder = Directory.CreateTempSubdirectory("ndt-app-").FullName;
+
+        [Fact]
+        public Task EveryMainMenuEntryOpensItsPage() => OnMainThread(() =>
+        {
+            // As the host starts: this thread becomes the main thread, then the platform is set up.
+            global::Android.OS.Looper.PrepareMainLooper();
+            Forms.Init(global::Android.App.Application.Context, null);
+            var app = new BrariTia.NdtAssistant.PortableApp.Startup.App(() => this);
+            Run(app.SendStart, () => app.MainPage != null);
+
+            var navigation = ((NavigationPage)app.MainPage).Navigation;
+            var dashboard = (DashboardView)((ContentPage)navigation.NavigationStack[0]).Content;
+            var pinnedTools = dashboard.ViewModel.PinnedToolsViewModel;
+            Run(() => pinnedTools.ManagePinnedToolsCommand.Execute(null), () => navigation.NavigationStack.Count == 2);
+            Assert.Equal(2, navigation.NavigationStack.Count);
+            Run(() => navigation.PopAsync(), () => navigation.NavigationStack.Count == 1);
+
+            Run(() => pinnedTools.OpenToolMenuCommand.Execute(null), () => navigation.NavigationStack.Last() is MenuPage);
+
+            Assert.Equal(31, OpenEveryEntry((MenuPage)navigation.NavigationStack.Last(), navigation));
+        });
+
+        [Fact]
+        public void MicrosievertPerHourIsAThousandNanosievertPerHour()
+        {
+            Assert.Equal(1000, new DoseRateValue(1, DoseRateUnit.MicrosievertPerHour).GetValueAs(DoseRateUnit.NanoSievertPerHour), 9);
+        }
+
+        /// <summary>
+        /// Taps every entry of the menu, goes through submenus, and goes back after each; gives the
+        /// number of tool pages opened.
+        /// </summary>
+        private int OpenEveryEntry(MenuPage menu, INavigation navigation)
+        {
+            var opened = 0;
+            foreach (var item in menu.ViewModel.MenuItems.ToList())
+            {
+                var depth = navigation.NavigationStack.Count;
+                Run(() => item.Command.Execute(null), () => navigation.NavigationStack.Count > depth);
+                Assert.True(navigation.NavigationStack.Count > depth, $"{item.Text} opened no page");
+
+                // The image viewer asks for a file at once, so the file browser may be on top of it.
+                var page = navigation.NavigationStack[depth];
+                opened += page is MenuPage submenu ? OpenEveryEntry(submenu, navigation) : 1;
+                while (navigation.NavigationStack.Count > depth)
+                {
+                    var top = navigation.NavigationStack.Last();
+                    Run(() => navigation.PopAsync(), () => !navigation.NavigationStack.Contains(top));
+                }
+            }
+
+            return opened;
+        }
+
+        /// <summary>
+        /// Runs the app on a thread of its own, as a phone's main thread, so the looper and its
+        /// synchronization context leave the test runner's thread alone.
+        /// </summary>
+        private static Task OnMainThread(Action body)
+        {
+            var done = new TaskCompletionSource();
+            new Thread(() =>
+            {
+                try
+                {
+                    body();
+                    done.SetResult();
+                }
+                catch (Exception exception)
+                {
+                    done.SetException(exception);
+                }
+            }).Start();
+            return done.Task;
+        }
+
+        /// <summary>
+        /// Runs the action on the main thread, then what it queues there until the condition holds
+        /// (at most 20 s), then what that started for a moment longer (a page asking for a file, say).
+        /// Not until idle: the test host keeps pool threads busy, which the looper counts as work.
+        /// </summary>
+        private static void Run(Action action, Func<bool> until)
+        {
+            var looper = global::Android.OS.Looper.MainLooper;
+            var time = Stopwatch.StartNew();
+            looper.Post(action);
+            do
+            {
+                looper.RunPending();
+                Thread.Sleep(1);
+            }
+            while (!until() && time.Elapsed < TimeSpan.FromSeconds(20));
+
+            looper.RunUntilIdle(TimeSpan.FromMilliseconds(50), TimeSpan.FromMilliseconds(100));
+        }
+
+        protected override void Load(ContainerBuilder builder)
+        {
+            builder.RegisterInstance(NullLogger.Instance).As<ILogger>();
+            builder.RegisterInstance(this).As<IStoragePathProvider>().As<IToastNotifier>();
+        }
+
+        public string GetUserStoragePath() => Directory.CreateDirectory(Path.Combine(_folder, "storage")).FullName;
+
+        public string GetLibraryPath() => _folder;
+
+        public string GetCachePath() => Directory.CreateDirectory(Path.Combine(_folder, "cache")).FullName;
+
+        public void Notify(string message, TimeSpan duration)
+        {
+        }
+    }
+}
