@@ -31,6 +31,9 @@ namespace Android.OS
         public static void PrepareMainLooper()
         {
             MainLooper = new Looper(Thread.CurrentThread);
+            ThreadPool.GetMaxThreads(out var maxWorkers, out _);
+            ThreadPool.GetAvailableThreads(out var freeWorkers, out _);
+            _busyBeforeStart = maxWorkers - freeWorkers;
             SynchronizationContext.SetSynchronizationContext(new LooperSynchronizationContext(MainLooper));
         }
 
@@ -85,11 +88,14 @@ namespace Android.OS
             }
         }
 
+        // Pool threads that were busy before the main looper started (a test runner's, say) are not the app's work.
+        private static int _busyBeforeStart;
+
         private static bool BackgroundWorkRunning()
         {
             ThreadPool.GetMaxThreads(out var maxWorkers, out _);
             ThreadPool.GetAvailableThreads(out var freeWorkers, out _);
-            return ThreadPool.PendingWorkItemCount > 0 || maxWorkers - freeWorkers > 0;
+            return ThreadPool.PendingWorkItemCount > 0 || maxWorkers - freeWorkers > _busyBeforeStart;
         }
 
         private sealed class LooperSynchronizationContext : SynchronizationContext
