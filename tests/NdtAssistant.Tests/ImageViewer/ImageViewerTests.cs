@@ -25,7 +25,7 @@ namespace NdtAssistant.Tests.ImageViewer
 {
     public class ImageViewerTests : IFilePickerProvider, INotifier, IToastNotifier, IDispatcher
     {
-        private static readonly ushort[] Pixels = { 500, 1500, 2500 };
+        internal static readonly ushort[] Pixels = { 500, 1500, 2500 };
         private readonly TaskCompletionSource<string> _notified = new TaskCompletionSource<string>();
         private string _pickedPath = "";
 
@@ -43,7 +43,7 @@ namespace NdtAssistant.Tests.ImageViewer
 
         private static string TempFile(string extension) => Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + extension);
 
-        private static string WriteTiff()
+        internal static string WriteTiff()
         {
             var path = TempFile(".tif");
             using var tiff = Tiff.Open(path, "w");
@@ -62,7 +62,7 @@ namespace NdtAssistant.Tests.ImageViewer
         /// <summary>
         /// A MONOCHROME2 DICOM, explicit VR little endian, one row of <see cref="Pixels"/>.
         /// </summary>
-        private static string WriteDicom()
+        internal static string WriteDicom()
         {
             var bytes = new List<byte>(new byte[128]);
             bytes.AddRange(Encoding.ASCII.GetBytes("DICM"));
