@@ -54,7 +54,7 @@ namespace BrariTia.Foundation.DocumentBrowser.Xamarin.RenderStrategies
             var text = new StringBuilder(prefix);
             void Flush()
             {
-                if (text.ToString().Trim().Length > 0)
+                if (text.ToString().Trim().Length > 0 && text.ToString() != prefix)
                     layout.Children.Add(new Label { Text = text.ToString().Trim(), FontSize = fontSize, FontAttributes = fontAttributes });
                 text.Clear();
             }

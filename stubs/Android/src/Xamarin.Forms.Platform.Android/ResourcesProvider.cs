@@ -49,19 +49,18 @@ namespace Xamarin.Forms.Platform.Android
             });
         }
 
+        // Written at once: Forms awaits this on the main thread holding its one save lock, so a continuation left
+        // on the main looper of an app that has quit would keep every later save waiting.
         public Task SerializePropertiesAsync(IDictionary<string, object> properties)
         {
-            properties = new Dictionary<string, object>(properties);
-            return Task.Run(() =>
+            var temporary = StorePath + ".tmp";
+            using (var stream = File.Create(temporary))
             {
-                var temporary = StorePath + ".tmp";
-                using (var stream = File.Create(temporary))
-                {
-                    new DataContractSerializer(typeof(Dictionary<string, object>)).WriteObject(stream, properties);
-                }
+                new DataContractSerializer(typeof(Dictionary<string, object>)).WriteObject(stream, new Dictionary<string, object>(properties));
+            }
 
-                File.Move(temporary, StorePath, true);
-            });
+            File.Move(temporary, StorePath, true);
+            return Task.CompletedTask;
         }
     }
 }
