@@ -130,7 +130,7 @@ namespace Xamarin.Forms.Platform.Android
             var parts = command.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (parts.Length < 2 || !int.TryParse(parts[1], out var number))
             {
-                return "commands: tap N | type N TEXT | pick N ITEM | toggle N | drag N X1 Y1 X2 Y2 | save N FILE.png | back | quit";
+                return "commands: tap N | type N TEXT | pick N ITEM | toggle N | drag N X1 Y1 X2 Y2 [X3 Y3 X4 Y4] | save N FILE.png | back | quit";
             }
 
             if (number < 1 || number > Targets.Count)
@@ -164,9 +164,10 @@ namespace Xamarin.Forms.Platform.Android
                 case "toggle" when target.Toggle != null:
                     target.Toggle();
                     return null;
-                case "drag" when target.Element is VisualElement view && parts.Length == 6:
+                case "drag" when target.Element is VisualElement view && (parts.Length == 6 || parts.Length == 10):
                     var c = parts.Skip(2).Select(p => double.Parse(p, CultureInfo.InvariantCulture)).ToArray();
-                    return TouchScreen.Drag(view, new Point(c[0], c[1]), new Point(c[2], c[3])) ? null : $"no touch handler took the touch on element {number}";
+                    var second = c.Length == 8 ? (new Point(c[4], c[5]), new Point(c[6], c[7])) : ((Point, Point)?)null;
+                    return TouchScreen.Drag(view, new Point(c[0], c[1]), new Point(c[2], c[3]), second) ? null : $"no touch handler took the touch on element {number}";
                 case "save" when target.Element != null && parts.Length == 3:
                     return Save(target.Element, parts[2]);
                 default:

@@ -1,5 +1,6 @@
 // Stand-in for Android's touch screen. The stand-in screen's command `drag N X1 Y1 X2 Y2` sends one
-// finger's touch to view N: Down at (X1,Y1), Moves along the line, Up at (X2,Y2). Locations are in the
+// finger's touch to view N: Down at (X1,Y1), Moves along the line, Up at (X2,Y2); with X3 Y3 X4 Y4 a second
+// finger moves from (X3,Y3) to (X4,Y4) at the same time, as in a pinch. Locations are in the
 // view's own device-independent units, as a Forms touch effect reports them. Whatever plays the part of
 // the Android touch effect subscribes to Touch and sets Handled when it took the event; a touch nothing took
 // becomes a pan of the nearest view with a PanGestureRecognizer.
@@ -43,17 +44,28 @@ namespace Xamarin.Forms.Platform.Android
 
         public static event EventHandler<TouchScreenEventArgs>? Touch;
 
-        /// <summary>One finger from <paramref name="from"/> to <paramref name="to"/>; true if a handler took it.</summary>
-        internal static bool Drag(VisualElement view, Point from, Point to)
+        /// <summary>
+        /// One finger from <paramref name="from"/> to <paramref name="to"/>, and with <paramref name="second"/> a
+        /// second finger moving at the same time (a pinch); true if a handler took it.
+        /// </summary>
+        internal static bool Drag(VisualElement view, Point from, Point to, (Point From, Point To)? second = null)
         {
-            var handled = Send(view, MotionEventActions.Down, from, true);
+            var fingers = second == null ? new[] { (from, to) } : new[] { (from, to), second.Value };
+            var handled = false;
+            for (var id = 0; id < fingers.Length; id++)
+                handled |= Send(view, id, MotionEventActions.Down, fingers[id].Item1, true);
             for (var step = 1; step <= MoveSteps; step++)
             {
                 var t = (double)step / MoveSteps;
-                handled |= Send(view, MotionEventActions.Move, new Point(from.X + (to.X - from.X) * t, from.Y + (to.Y - from.Y) * t), true);
+                for (var id = 0; id < fingers.Length; id++)
+                {
+                    var (start, end) = fingers[id];
+                    handled |= Send(view, id, MotionEventActions.Move, new Point(start.X + (end.X - start.X) * t, start.Y + (end.Y - start.Y) * t), true);
+                }
             }
 
-            handled |= Send(view, MotionEventActions.Up, to, false);
+            for (var id = 0; id < fingers.Length; id++)
+                handled |= Send(view, id, MotionEventActions.Up, fingers[id].Item2, false);
             return handled || Pan(view, to.X - from.X, to.Y - from.Y);
         }
 
@@ -86,9 +98,9 @@ namespace Xamarin.Forms.Platform.Android
             return false;
         }
 
-        private static bool Send(VisualElement view, MotionEventActions action, Point location, bool isInContact)
+        private static bool Send(VisualElement view, long id, MotionEventActions action, Point location, bool isInContact)
         {
-            var args = new TouchScreenEventArgs(view, 0, action, location, isInContact);
+            var args = new TouchScreenEventArgs(view, id, action, location, isInContact);
             Touch?.Invoke(null, args);
             Looper.MainLooper.RunPending();
             return args.Handled;
