@@ -35,15 +35,8 @@ namespace NdtAssistant.Tests.App
         [Fact]
         public Task EveryMainMenuEntryOpensItsPage() => OnMainThread(() =>
         {
-            // As the host starts: this thread becomes the main thread, then the platform is set up.
-            global::Android.OS.Looper.PrepareMainLooper();
-            Forms.Init(global::Android.App.Application.Context, null);
-            var app = new BrariTia.NdtAssistant.PortableApp.Startup.App(() => this);
-            Run(app.SendStart, () => app.MainPage != null);
-
-            var navigation = ((NavigationPage)app.MainPage).Navigation;
-            var dashboard = (DashboardView)((ContentPage)navigation.NavigationStack[0]).Content;
-            var pinnedTools = dashboard.ViewModel.PinnedToolsViewModel;
+            var navigation = StartApp();
+            var pinnedTools = ((DashboardView)((ContentPage)navigation.NavigationStack[0]).Content).ViewModel.PinnedToolsViewModel;
             Run(() => pinnedTools.ManagePinnedToolsCommand.Execute(null), () => navigation.NavigationStack.Count == 2);
             Assert.Equal(2, navigation.NavigationStack.Count);
             Run(() => navigation.PopAsync(), () => navigation.NavigationStack.Count == 1);
@@ -86,10 +79,22 @@ namespace NdtAssistant.Tests.App
         }
 
         /// <summary>
+        /// Starts the app as the host does: this thread becomes the main thread, then the platform is set up.
+        /// </summary>
+        internal static INavigation StartApp()
+        {
+            global::Android.OS.Looper.PrepareMainLooper();
+            Forms.Init(global::Android.App.Application.Context, null);
+            var app = new BrariTia.NdtAssistant.PortableApp.Startup.App(() => new AppStartTests());
+            Run(app.SendStart, () => app.MainPage != null);
+            return ((NavigationPage)app.MainPage).Navigation;
+        }
+
+        /// <summary>
         /// Runs the app on a thread of its own, as a phone's main thread, so the looper and its
         /// synchronization context leave the test runner's thread alone.
         /// </summary>
-        private static Task OnMainThread(Action body)
+        internal static Task OnMainThread(Action body)
         {
             var done = new TaskCompletionSource();
             new Thread(() =>
@@ -109,10 +114,10 @@ namespace NdtAssistant.Tests.App
 
         /// <summary>
         /// Runs the action on the main thread, then what it queues there until the condition holds
-        /// (at most 20 s), then what that started for a moment longer (a page asking for a file, say).
+        /// (at most 20 s unless told), then what that started for a moment longer (a page asking for a file, say).
         /// Not until idle: the test host keeps pool threads busy, which the looper counts as work.
         /// </summary>
-        private static void Run(Action action, Func<bool> until)
+        internal static void Run(Action action, Func<bool> until, double seconds = 20)
         {
             var looper = global::Android.OS.Looper.MainLooper;
             var time = Stopwatch.StartNew();
@@ -122,7 +127,7 @@ namespace NdtAssistant.Tests.App
                 looper.RunPending();
                 Thread.Sleep(1);
             }
-            while (!until() && time.Elapsed < TimeSpan.FromSeconds(20));
+            while (!until() && time.Elapsed < TimeSpan.FromSeconds(seconds));
 
             looper.RunUntilIdle(TimeSpan.FromMilliseconds(50), TimeSpan.FromMilliseconds(100));
         }

@@ -1,13 +1,13 @@
 using System;
 using System.IO;
-using System.Linq;
 using Android.App;
 using Android.Content;
 using Android.OS;
-using BitMiracle.LibTiff.Classic;
 using BrariTia.NdtAssistant.ImageViewer.Views;
 using BrariTia.NdtAssistant.PortableApp.Android;
 using BrariTia.NdtAssistant.PortableApp.Views.Dashboard;
+using NdtAssistant.Tests.Dashboard;
+using NdtAssistant.Tests.ImageViewer;
 using Xamarin.Forms;
 using Xunit;
 
@@ -32,17 +32,7 @@ namespace NdtAssistant.Tests.App
         [Fact]
         public void SharedTiffOpensInTheImageViewer()
         {
-            var tiff = Path.Combine(_dataRoot, "shared.tif");
-            using (var image = Tiff.Open(tiff, "w"))
-            {
-                image.SetField(TiffTag.IMAGEWIDTH, 1);
-                image.SetField(TiffTag.IMAGELENGTH, 1);
-                image.SetField(TiffTag.BITSPERSAMPLE, 16);
-                image.SetField(TiffTag.PHOTOMETRIC, Photometric.MINISBLACK);
-                image.WriteScanline(new byte[] { 0xE8, 0x03 }, 0);
-            }
-
-            var top = Start(new Intent(Intent.ActionView).SetDataAndType(ContentResolver.ShareFile(tiff), "image/tiff"));
+            var top = Start(new Intent(Intent.ActionView).SetDataAndType(ContentResolver.ShareFile(ImageViewerTests.WriteTiff()), "image/tiff"));
 
             Assert.IsType<ImageDisplayView>(((ContentPage)top).Content);
             Assert.Single(Directory.GetFiles(Path.Combine(_dataRoot, "cache", "content"), "*.tiff"));
@@ -50,18 +40,10 @@ namespace NdtAssistant.Tests.App
 
         private Page Start(Intent intent)
         {
-            Xamarin.Forms.Application.Current = null;
-            try
-            {
-                ActivityThread.Start(_dataRoot, "app", new[] { typeof(BootsplashActivity), typeof(MainActivity) }, intent);
-                Looper.MainLooper.RunUntilIdle(TimeSpan.FromMilliseconds(300), TimeSpan.FromSeconds(30));
-                Assert.IsType<MainActivity>(ActivityThread.Foreground);
-                return ((NavigationPage)Xamarin.Forms.Application.Current!.MainPage).Navigation.NavigationStack.Last();
-            }
-            finally
-            {
-                ActivityThread.Quit();
-            }
+            using var app = new StartedApp(_dataRoot, intent);
+            Looper.MainLooper.RunUntilIdle(TimeSpan.FromMilliseconds(300), TimeSpan.FromSeconds(30));
+            Assert.IsType<MainActivity>(ActivityThread.Foreground);
+            return app.Top;
         }
     }
 }

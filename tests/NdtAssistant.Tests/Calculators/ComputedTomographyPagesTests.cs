@@ -2,6 +2,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using BrariTia.NdtAssistant.PortableApp.Views.ComputedTomography;
 using Xunit;
+using static NdtAssistant.Tests.App.AppStartTests;
 using static NdtAssistant.Tests.Calculators.ToolPage;
 
 namespace NdtAssistant.Tests.Calculators

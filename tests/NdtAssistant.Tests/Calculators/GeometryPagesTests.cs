@@ -5,6 +5,7 @@ using SkiaSharp;
 using SkiaSharp.Views.Forms;
 using Xamarin.Forms;
 using Xunit;
+using static NdtAssistant.Tests.App.AppStartTests;
 using static NdtAssistant.Tests.Calculators.ToolPage;
 
 namespace NdtAssistant.Tests.Calculators

@@ -1,15 +1,13 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using BrariTia.NdtAssistant.PortableApp.Navigation;
 using BrariTia.NdtAssistant.PortableApp.Views.Dashboard;
-using NdtAssistant.Tests.App;
 using Xamarin.Forms;
 using Xunit;
+using static NdtAssistant.Tests.App.AppStartTests;
 
 namespace NdtAssistant.Tests.Calculators
 {
@@ -20,57 +18,21 @@ namespace NdtAssistant.Tests.Calculators
     /// </summary>
     internal static class ToolPage
     {
-        public static Task Use<TView>(string[] menuPath, Action<TView> check) where TView : Element
+        public static Task Use<TView>(string[] menuPath, Action<TView> check) where TView : Element => OnMainThread(() =>
         {
-            var done = new TaskCompletionSource();
-            new Thread(() =>
+            var navigation = StartApp();
+            var dashboard = (DashboardView)((ContentPage)navigation.NavigationStack[0]).Content;
+            Run(() => dashboard.ViewModel.PinnedToolsViewModel.OpenToolMenuCommand.Execute(null), () => navigation.NavigationStack.Last() is MenuPage);
+            foreach (var text in menuPath)
             {
-                try
-                {
-                    global::Android.OS.Looper.PrepareMainLooper();
-                    Forms.Init(global::Android.App.Application.Context, null);
-                    var app = new BrariTia.NdtAssistant.PortableApp.Startup.App(() => new AppStartTests());
-                    Run(app.SendStart, () => app.MainPage != null);
-                    var navigation = ((NavigationPage)app.MainPage).Navigation;
-                    var dashboard = (DashboardView)((ContentPage)navigation.NavigationStack[0]).Content;
-                    Run(() => dashboard.ViewModel.PinnedToolsViewModel.OpenToolMenuCommand.Execute(null), () => navigation.NavigationStack.Last() is MenuPage);
-                    foreach (var text in menuPath)
-                    {
-                        var depth = navigation.NavigationStack.Count;
-                        var item = ((MenuPage)navigation.NavigationStack.Last()).ViewModel.MenuItems.Single(i => i.Text == text);
-                        Run(() => item.Command.Execute(null), () => navigation.NavigationStack.Count > depth);
-                    }
-
-                    var page = navigation.NavigationStack.Last();
-                    check(page is ContentPage { Content: TView view } ? view : (TView)(Element)page);
-                    done.SetResult();
-                }
-                catch (Exception exception)
-                {
-                    done.SetException(exception);
-                }
-            }).Start();
-            return done.Task;
-        }
-
-        /// <summary>
-        /// Runs what the main thread was given until the condition holds (at most 20 s), then what that
-        /// queued there (bindings updated from a worker thread, say).
-        /// </summary>
-        public static void Run(Action action, Func<bool> until)
-        {
-            var looper = global::Android.OS.Looper.MainLooper;
-            var time = Stopwatch.StartNew();
-            looper.Post(action);
-            do
-            {
-                looper.RunPending();
-                Thread.Sleep(1);
+                var depth = navigation.NavigationStack.Count;
+                var item = ((MenuPage)navigation.NavigationStack.Last()).ViewModel.MenuItems.Single(i => i.Text == text);
+                Run(() => item.Command.Execute(null), () => navigation.NavigationStack.Count > depth);
             }
-            while (!until() && time.Elapsed < TimeSpan.FromSeconds(20));
 
-            looper.RunUntilIdle(TimeSpan.FromMilliseconds(50), TimeSpan.FromMilliseconds(100));
-        }
+            var page = navigation.NavigationStack.Last();
+            check(page is ContentPage { Content: TView view } ? view : (TView)(Element)page);
+        });
 
         /// <summary>What the view shows: texts of its visible labels and entries and the picked items, in tree order.</summary>
         public static List<string> Shown(Element element)

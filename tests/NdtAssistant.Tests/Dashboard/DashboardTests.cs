@@ -14,6 +14,7 @@ using Sharpnado.Presentation.Forms.CustomViews.Tabs;
 using Sharpnado.Presentation.Forms.RenderedViews;
 using Xamarin.Forms;
 using Xunit;
+using static NdtAssistant.Tests.App.AppStartTests;
 using static NdtAssistant.Tests.Dashboard.StartedApp;
 
 namespace NdtAssistant.Tests.Dashboard
@@ -29,7 +30,7 @@ namespace NdtAssistant.Tests.Dashboard
             using var app = new StartedApp(_dataRoot);
             var dashboard = app.Dashboard;
             // The feed host is not reachable from here.
-            Do(() => { }, () => dashboard.ViewModel.NewsFeedViewModel.NewsStory.Title == "You are offline");
+            Run(() => { }, () => dashboard.ViewModel.NewsFeedViewModel.NewsStory.Title == "You are offline");
             Assert.Equal("You are offline", dashboard.ViewModel.NewsFeedViewModel.NewsStory.Title);
 
             var pinned = Tree(dashboard).OfType<CollectionView>().Single();
@@ -66,11 +67,11 @@ namespace NdtAssistant.Tests.Dashboard
                 var angle = Tree(lists[0]).OfType<Label>().Single(l => l.Text == "Angle");
                 var item = (View)angle.Parent.Parent;
                 var pan = (IPanGestureController)item.GestureRecognizers.OfType<PanGestureRecognizer>().Single();
-                Do(() => { pan.SendPanStarted(item, 1); pan.SendPan(item, 0, -128, 1); pan.SendPanCompleted(item, 1); }, () => true);
+                Run(() => { pan.SendPanStarted(item, 1); pan.SendPan(item, 0, -128, 1); pan.SendPanCompleted(item, 1); }, () => true);
 
                 app.BackTo(1);
                 var pinnedTools = app.Dashboard.ViewModel.PinnedToolsViewModel.PinnedTools;
-                Do(() => { }, () => pinnedTools.Select(t => t.Text).SequenceEqual(expected));
+                Run(() => { }, () => pinnedTools.Select(t => t.Text).SequenceEqual(expected));
                 Assert.Equal(expected, pinnedTools.Select(t => t.Text));
             }
 
@@ -106,13 +107,13 @@ namespace NdtAssistant.Tests.Dashboard
             Assert.Equal("It's here: a detecto...", story.Body);
         }
 
-        private static void Tap(TabItem tab) => Do(() => Tree(tab).OfType<Button>().Single().SendClicked(), () => true);
+        private static void Tap(TabItem tab) => Run(() => Tree(tab).OfType<Button>().Single().SendClicked(), () => true);
 
         /// <summary>Presses the plus or minus button in the row of the named tool.</summary>
         private static void PressButtonOf(HorizontalListView list, string tool)
         {
             var button = Tree(list).OfType<ImageButton>().Single(b => ((NamedValue<object>)b.CommandParameter).Name == tool);
-            Do(() => button.Command.Execute(button.CommandParameter), () => true);
+            Run(() => button.Command.Execute(button.CommandParameter), () => true);
         }
     }
 }

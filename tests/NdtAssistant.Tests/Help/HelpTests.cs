@@ -9,6 +9,7 @@ using NdtAssistant.Tests.App;
 using NdtAssistant.Tests.Dashboard;
 using Xamarin.Forms;
 using Xunit;
+using static NdtAssistant.Tests.App.AppStartTests;
 using static NdtAssistant.Tests.Dashboard.StartedApp;
 
 namespace NdtAssistant.Tests.Help
@@ -46,9 +47,9 @@ namespace NdtAssistant.Tests.Help
             app.Open(() => menu.ViewModel.MenuItems.Single(i => i.Text == "Wiki").Command.Execute(null));
             var wiki = (WikiView)((ContentPage)app.Top).Content;
             var link = Tree(wiki).OfType<Label>().First(l => l.Text == "• Quick calculator");
-            Do(() => ((TapGestureRecognizer)link.GestureRecognizers.Single()).SendTapped(link), () => true);
+            Run(() => ((TapGestureRecognizer)link.GestureRecognizers.Single()).SendTapped(link), () => true);
             Assert.Equal("Quick calculator", wiki.Browser.CurrentDocument.Title);
-            Do(() => Tree(wiki).OfType<Button>().Single(b => b.Text == "Back").SendClicked(), () => true);
+            Run(() => Tree(wiki).OfType<Button>().Single(b => b.Text == "Back").SendClicked(), () => true);
             Assert.Equal("NDT Assistant Wiki", wiki.Browser.CurrentDocument.Title);
             app.BackTo(2);
 
@@ -77,9 +78,9 @@ namespace NdtAssistant.Tests.Help
 
             // Off a phone, Xamarin.Essentials has no dialer or mail: the buttons do nothing, as on a phone without them.
             var vendor = (AboutVendorView)((ContentPage)app.Top).Content;
-            Do(() => vendor.CallCommand.Execute(null), () => true);
-            Do(() => vendor.MailCommand.Execute(null), () => true);
-            Do(() => vendor.HomepageCommand.Execute(null), () => true);
+            Run(() => vendor.CallCommand.Execute(null), () => true);
+            Run(() => vendor.MailCommand.Execute(null), () => true);
+            Run(() => vendor.HomepageCommand.Execute(null), () => true);
             Assert.IsType<AboutVendorView>(((ContentPage)app.Top).Content);
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using Android.App;
 using Android.Content;
 using Android.OS;
 using Autofac;
@@ -16,11 +15,11 @@ using BrariTia.NdtAssistant.ImageViewer.Controls.ToolOverlays;
 using BrariTia.NdtAssistant.ImageViewer.Startup;
 using BrariTia.NdtAssistant.ImageViewer.Views;
 using BrariTia.NdtAssistant.Localization;
-using BrariTia.NdtAssistant.PortableApp.Android;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
 using NdtAssistant.Localization;
 using NdtAssistant.Tests.App;
+using NdtAssistant.Tests.Dashboard;
 using NdtAssistant.Tests.Database;
 using ObriTia.ImageHandling;
 using ObriTia.ImageHandling.ImageLoading;
@@ -191,24 +190,15 @@ namespace NdtAssistant.Tests.ImageViewer
 
         private ImageDisplayView Share(string path)
         {
-            Xamarin.Forms.Application.Current = null;
-            try
+            using var app = new StartedApp(_dataRoot, new Intent(Intent.ActionView).SetDataAndType(ContentResolver.ShareFile(path), "application/dicom"));
+            ImageDisplayView? viewer = null;
+            for (var i = 0; i < 100 && viewer?.ViewModel.ViewBuffer.Width is null or 0; i++)
             {
-                var intent = new Intent(Intent.ActionView).SetDataAndType(ContentResolver.ShareFile(path), "application/dicom");
-                ActivityThread.Start(_dataRoot, "app", new[] { typeof(BootsplashActivity), typeof(MainActivity) }, intent);
-                ImageDisplayView? viewer = null;
-                for (var i = 0; i < 100 && viewer?.ViewModel.ViewBuffer.Width is null or 0; i++)
-                {
-                    Looper.MainLooper.RunUntilIdle(TimeSpan.FromMilliseconds(100), TimeSpan.FromSeconds(5));
-                    viewer = (((NavigationPage)Xamarin.Forms.Application.Current!.MainPage).Navigation.NavigationStack.Last() as ContentPage)?.Content as ImageDisplayView;
-                }
+                Looper.MainLooper.RunUntilIdle(TimeSpan.FromMilliseconds(100), TimeSpan.FromSeconds(5));
+                viewer = (app.Top as ContentPage)?.Content as ImageDisplayView;
+            }
 
-                return Assert.IsType<ImageDisplayView>(viewer);
-            }
-            finally
-            {
-                ActivityThread.Quit();
-            }
+            return Assert.IsType<ImageDisplayView>(viewer);
         }
     }
 }
