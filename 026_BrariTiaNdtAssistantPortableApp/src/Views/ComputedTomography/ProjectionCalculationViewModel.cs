@@ -223,13 +223,15 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.ComputedTomography
         }
 
         /// <summary>
-        /// Adds each provider result to the synchronized collection from a worker thread.
+        /// Fetches on a worker thread and adds the results on the main thread, where the picker reads
+        /// the collection.
         /// </summary>
         private void FetchDetectorArrays ()
         {
             Task.Run (async () =>
             {
-                (await _ddaProvider.GetDetectorArraysAsync ()).ForEach (i => _selectableDetectorArrays.Add (i));
+                var detectorArrays = await _ddaProvider.GetDetectorArraysAsync ();
+                Device.BeginInvokeOnMainThread (() => detectorArrays.ForEach (i => _selectableDetectorArrays.Add (i)));
             });
         }
     }

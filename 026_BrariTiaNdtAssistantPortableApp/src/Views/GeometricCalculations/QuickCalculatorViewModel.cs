@@ -255,11 +255,11 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.GeometricCalculations
         {
             _ = Task.Run(async () =>
             {
-                // Items are added one by one from a worker thread, relying on the collection
-                // synchronization set up in the constructor.
+                // Fetched on a worker thread, added on the main thread, where the picker reads the
+                // collection.
                 var items = await _detectorArrayRepository.GetDetectorArraysAsync();
 
-                items.ForEach(i => _selectableDetectorArrays.Add(i));
+                Device.BeginInvokeOnMainThread(() => items.ForEach(i => _selectableDetectorArrays.Add(i)));
             });
         }
 
