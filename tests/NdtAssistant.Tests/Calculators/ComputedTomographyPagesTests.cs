@@ -16,16 +16,21 @@ namespace NdtAssistant.Tests.Calculators
         {
             var vm = view.ViewModel;
             Run(() => { }, () => vm.SelectableDetectorArrays.Count == 10);
+            // Each change starts a calculation of its own, so every step waits for its result, as a person would.
             vm.SelectedDetectorArray = vm.SelectableDetectorArrays.Single(d => d.Name == "XRD1621");
+            Run(() => { }, () => vm.EffectiveVoxelSizeInMicroMeter == 100);
             vm.Magnification = 4;
             // 200 µm / 4; π/2 × 2048 projections; 20.48² × 20.48 × 2 / 1000 GB.
             Run(() => { }, () => vm.EffectiveVoxelSizeInMicroMeter == 50);
             Shows(view, "4", "XRD1621", "200", "2048", "2048", 50, 3217, 17.18);
 
             vm.SelectedDetectorArray = vm.SelectableDetectorArrays.First();
+            Run(() => { }, () => vm.EffectiveVoxelSizeInMicroMeter == 31.75);
             var entries = Entries(view);
             entries[1].Text = "100";
+            Run(() => { }, () => vm.EffectiveVoxelSizeInMicroMeter == 25);
             entries[2].Text = "2000";
+            Run(() => { }, () => vm.NumberOfProjections == 3142);
             entries[3].Text = "1000";
             Run(() => { }, () => vm.ReconstructedDataSize == 8);
             Shows(view, "Custom detector", "100", "2000", "1000", 25, 3142, 8);
