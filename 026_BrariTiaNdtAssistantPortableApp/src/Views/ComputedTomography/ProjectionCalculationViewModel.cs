@@ -51,8 +51,8 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.ComputedTomography
             // does not start a fetch here and the custom detector stays first.
             SelectableDetectorArrays.Add (_customDetector);
             _selectedDetectorArray = SelectableDetectorArrays.First ();
-            // Fetched detectors are added from a background task, so the binding engine must take
-            // the same lock before touching the collection.
+            // Detectors are fetched on a background task (and added on the main thread); the binding
+            // engine takes this lock before touching the collection.
             BindingBase.EnableCollectionSynchronization (SelectableDetectorArrays, _lock, (_, ctx, method, __) =>
             {
                 lock (ctx)

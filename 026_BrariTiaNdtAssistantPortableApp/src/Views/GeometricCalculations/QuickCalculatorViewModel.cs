@@ -60,8 +60,8 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.GeometricCalculations
             // rather than only computing.
             CalculateMoptCommand = new Command(_ => ExecuteMoptUseCase());
 
-            // The collection is filled from a background task, so bindings must take the same lock
-            // that guards each change to it.
+            // The presets are fetched on a background task (and added on the main thread); bindings
+            // take this lock before touching the collection.
             BindingBase.EnableCollectionSynchronization(_selectableDetectorArrays, _lock, (_, context, method, __) =>
             {
                 lock (context)
