@@ -61,7 +61,6 @@ namespace BrariTia.NdtAssistant.PortableApp.Android
             CachedImageRenderer.Init(true);
             CachedImageRenderer.InitImageViewHandler();
             SharpnadoInitializer.Initialize(false, false);
-            TouchEffectHandler.Init();
 
             // App receives a factory, so the platform module is created only when App asks for it.
             LoadApplication(new App(() => new PlatformBootstrapper()));

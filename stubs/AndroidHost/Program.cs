@@ -23,12 +23,12 @@ namespace AndroidHost
             try
             {
                 var dataRoot = System.Environment.GetEnvironmentVariable("NDT_HOST_DATA") ?? "hostdata";
-                var activities = FindActivities(out var packageName);
+                var activities = FindActivities();
                 var intent = args.Length == 0
                     ? new Intent(Intent.ActionMain).AddCategory(Intent.CategoryLauncher)
                     : new Intent(Intent.ActionView).SetDataAndType(ContentResolver.ShareFile(args[0]), MimeType(args[0]));
 
-                ActivityThread.Start(dataRoot, packageName, activities, intent);
+                ActivityThread.Start(dataRoot, activities, intent);
                 ConsoleScreen.Refresh();
                 string? line;
                 while ((line = Console.ReadLine()) != null)
@@ -94,7 +94,7 @@ namespace AndroidHost
 
         // As Android reads the installed app's manifest: the activities of the assemblies beside the host
         // that are built against the Android API.
-        private static List<Type> FindActivities(out string packageName)
+        private static List<Type> FindActivities()
         {
             var activities = new List<Type>();
             foreach (var file in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
@@ -127,9 +127,6 @@ namespace AndroidHost
                 activities.AddRange(types.Where(t => typeof(Activity).IsAssignableFrom(t) && t.GetCustomAttribute<ActivityAttribute>() != null));
             }
 
-            var launcher = activities.FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()!.MainLauncher)
-                ?? throw new InvalidOperationException("no activity with MainLauncher = true beside the host");
-            packageName = launcher.Assembly.GetName().Name!.ToLowerInvariant();
             return activities;
         }
 
@@ -137,8 +134,6 @@ namespace AndroidHost
         {
             ".tif" or ".tiff" => "image/tiff",
             ".dcm" => "application/dicom",
-            ".png" => "image/png",
-            ".jpg" or ".jpeg" => "image/jpeg",
             _ => "application/octet-stream",
         };
     }

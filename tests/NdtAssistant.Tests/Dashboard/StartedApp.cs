@@ -19,7 +19,7 @@ namespace NdtAssistant.Tests.Dashboard
         public StartedApp(string dataRoot, Intent? intent = null)
         {
             Xamarin.Forms.Application.Current = null;
-            ActivityThread.Start(dataRoot, "app", new[] { typeof(BootsplashActivity), typeof(MainActivity) },
+            ActivityThread.Start(dataRoot, new[] { typeof(BootsplashActivity), typeof(MainActivity) },
                 intent ?? new Intent(Intent.ActionMain).AddCategory(Intent.CategoryLauncher));
             Run(() => { }, () => Xamarin.Forms.Application.Current?.MainPage is NavigationPage);
         }

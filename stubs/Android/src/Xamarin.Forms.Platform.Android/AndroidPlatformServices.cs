@@ -2,7 +2,6 @@
 // text-based native sizes (in place of Android's measured widgets) and the device info of a phone screen.
 using System;
 using System.IO;
-using System.Net.Http;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
@@ -15,8 +14,6 @@ namespace Xamarin.Forms.Platform.Android
 {
     public class AndroidPlatformServices : IPlatformServices
     {
-        private static readonly HttpClient Http = new HttpClient();
-
         public bool IsInvokeRequired => !Looper.MainLooper.IsCurrentThread;
 
         public string RuntimePlatform => Device.Android;
@@ -50,15 +47,10 @@ namespace Xamarin.Forms.Platform.Android
 
         public Color GetNamedColor(string name) => Color.Default;
 
-        public async Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken)
-        {
-            var response = await Http.GetAsync(uri, cancellationToken).ConfigureAwait(false);
-            response.EnsureSuccessStatusCode();
-            return await response.Content.ReadAsStreamAsync(cancellationToken).ConfigureAwait(false);
-        }
+        // Only a UriImageSource would use these; the app has none.
+        public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => throw new NotSupportedException();
 
-        public IIsolatedStorageFile GetUserStoreForApplication()
-            => new IsolatedStorage(Path.Combine(global::Android.App.Application.Context.FilesDir.AbsolutePath, ".config", ".isolated-storage"));
+        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
 
         public void OpenUriAction(Uri uri) => ConsoleScreen.Notify("opens in another app: " + uri);
 
@@ -102,36 +94,6 @@ namespace Xamarin.Forms.Platform.Android
                 _timer = null;
             }
         }
-
-        private sealed class IsolatedStorage : IIsolatedStorageFile
-        {
-            private readonly string _root;
-
-            public IsolatedStorage(string root)
-            {
-                _root = root;
-                Directory.CreateDirectory(root);
-            }
-
-            public Task CreateDirectoryAsync(string path)
-            {
-                Directory.CreateDirectory(Path.Combine(_root, path));
-                return Task.CompletedTask;
-            }
-
-            public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Path.Combine(_root, path)));
-
-            public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Path.Combine(_root, path)));
-
-            public Task<DateTimeOffset> GetLastWriteTimeAsync(string path)
-                => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Path.Combine(_root, path))));
-
-            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access)
-                => Task.FromResult<Stream>(File.Open(Path.Combine(_root, path), mode, access));
-
-            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share)
-                => Task.FromResult<Stream>(File.Open(Path.Combine(_root, path), mode, access, share));
-        }
     }
 
     public class AndroidDeviceInfo : DeviceInfo
@@ -145,6 +107,6 @@ namespace Xamarin.Forms.Platform.Android
 
         public override Size ScaledScreenSize => new Size(ConsoleScreen.Width, ConsoleScreen.Height);
 
-        public override double ScalingFactor => 2.625;
+        public override double ScalingFactor => ConsoleScreen.Density;
     }
 }

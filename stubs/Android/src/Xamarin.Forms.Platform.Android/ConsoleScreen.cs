@@ -3,16 +3,13 @@
 // taps, typing, picking, toggling and touches would. Toasts, alerts and opened addresses are printed too;
 // alerts are answered with their first (accept) button.
 using System;
-using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Runtime.CompilerServices;
 using System.Text;
-using System.Text.RegularExpressions;
 using Android.OS;
 using SkiaSharp;
 using Xamarin.Forms.Internals;
@@ -23,15 +20,16 @@ namespace Xamarin.Forms.Platform.Android
     {
         public const double Width = 411;
         public const double Height = 731;
+        // Pixels per device-independent unit, as on a 1080x1920 phone.
+        public const double Density = 2.625;
         private const double NavigationBarHeight = 56;
 
         private static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(150);
         private static readonly TimeSpan Limit = TimeSpan.FromSeconds(20);
         private static readonly ConcurrentQueue<string> Notices = new ConcurrentQueue<string>();
         private static readonly ConditionalWeakTable<ItemsView, Dictionary<object, View>> ItemViews = new ConditionalWeakTable<ItemsView, Dictionary<object, View>>();
-        // A canvas keeps what it drew last in one of these (SKImage or SKBitmap); the SkiaSharp.Views.Forms
-        // stand-in's SKCanvasView has LastImage.
-        private static readonly string[] DrawingProperties = { "LastImage", "LastDrawing" };
+        // A canvas keeps what it drew last (an SKImage) in this property of the SkiaSharp.Views.Forms stand-in.
+        private const string DrawingProperty = "LastDrawing";
         private static readonly object Subscriber = new object();
         private static readonly List<Target> Targets = new List<Target>();
         private static List<Page> _shown = new List<Page>();
@@ -101,28 +99,8 @@ namespace Xamarin.Forms.Platform.Android
             Print();
         }
 
-        /// <summary>The back key as Forms handles it: the top modal page, else the main page. False lets the activity finish.</summary>
-        public static bool SendBackButtonPressed()
-        {
-            var main = Application.Current?.MainPage;
-            if (main == null)
-            {
-                return false;
-            }
-
-            var modals = main.Navigation.ModalStack;
-            if (modals.Count > 0)
-            {
-                if (!modals[^1].SendBackButtonPressed())
-                {
-                    _ = main.Navigation.PopModalAsync();
-                }
-
-                return true;
-            }
-
-            return main.SendBackButtonPressed();
-        }
+        /// <summary>The back key as Forms handles it: the main page. False lets the activity finish.</summary>
+        public static bool SendBackButtonPressed() => Application.Current?.MainPage?.SendBackButtonPressed() ?? false;
 
         /// <summary>Carries out one command on the numbered elements; returns an error text, or null.</summary>
         public static string? Execute(string command)
@@ -167,7 +145,7 @@ namespace Xamarin.Forms.Platform.Android
                 case "drag" when target.Element is VisualElement view && (parts.Length == 6 || parts.Length == 10):
                     var c = parts.Skip(2).Select(p => double.Parse(p, CultureInfo.InvariantCulture)).ToArray();
                     var second = c.Length == 8 ? (new Point(c[4], c[5]), new Point(c[6], c[7])) : ((Point, Point)?)null;
-                    return TouchScreen.Drag(view, new Point(c[0], c[1]), new Point(c[2], c[3]), second) ? null : $"no touch handler took the touch on element {number}";
+                    return ConsoleRenderer.Drag(view, new Point(c[0], c[1]), new Point(c[2], c[3]), second) ? null : $"no view took the touch on element {number}";
                 case "save" when target.Element != null && parts.Length == 3:
                     return Save(target.Element, parts[2]);
                 default:
@@ -178,14 +156,7 @@ namespace Xamarin.Forms.Platform.Android
         private static List<Page> Chain()
         {
             var chain = new List<Page>();
-            var main = Application.Current?.MainPage;
-            if (main == null)
-            {
-                return chain;
-            }
-
-            var modals = main.Navigation.ModalStack;
-            Page? page = modals.Count > 0 ? modals[^1] : main;
+            var page = Application.Current?.MainPage;
             while (page != null)
             {
                 chain.Add(page);
@@ -207,6 +178,7 @@ namespace Xamarin.Forms.Platform.Android
             if (element is VisualElement visual)
             {
                 visual.IsPlatformEnabled = true;
+                ConsoleRenderer.Attach(visual);
             }
 
             foreach (var child in ((IElementController)element).LogicalChildren)
@@ -242,22 +214,6 @@ namespace Xamarin.Forms.Platform.Android
                 if (bar.Length > 0)
                 {
                     output.AppendLine("toolbar: " + bar.ToString().TrimEnd());
-                    bar.Clear();
-                }
-
-                foreach (var tabs in chain.OfType<TabbedPage>())
-                {
-                    foreach (var tab in tabs.Children)
-                    {
-                        var target = Add(null, () => tabs.CurrentPage = tab, null);
-                        bar.Append($"[{target}] {(tab == tabs.CurrentPage ? "*" : string.Empty)}{tab.Title}  ");
-                    }
-                }
-
-
-                if (bar.Length > 0)
-                {
-                    output.AppendLine("tabs: " + bar.ToString().TrimEnd());
                 }
 
                 Walk(top, 0, null, output);
@@ -289,19 +245,10 @@ namespace Xamarin.Forms.Platform.Android
             switch (element)
             {
                 case Label label:
-                    Line(output, depth, Add(element, Gesture(element), row), $"{Kind(element)} {Quote(label.FormattedText?.ToString() ?? label.Text)}");
-                    foreach (var span in label.FormattedText?.Spans.Where(s => s.GestureRecognizers.OfType<TapGestureRecognizer>().Any()) ?? Enumerable.Empty<Span>())
-                    {
-                        var tap = span.GestureRecognizers.OfType<TapGestureRecognizer>().First();
-                        Line(output, depth + 1, Add(element, () => tap.SendTapped(label), row), $"Link {Quote(span.Text)}");
-                    }
-
+                    Line(output, depth, Add(element, Gesture(element), row), $"{Kind(element)} {Quote(label.Text)}");
                     return;
                 case Entry entry:
                     Line(output, depth, Add(element, null, row, type: text => TypeInto(entry, text)), $"{Kind(element)} {Quote(entry.Text)}{(string.IsNullOrEmpty(entry.Text) ? $" (placeholder {Quote(entry.Placeholder)})" : string.Empty)}");
-                    return;
-                case InputView input:
-                    Line(output, depth, Add(element, null, row, type: text => TypeInto(input, text)), $"{Kind(element)} {Quote(input.Text)}");
                     return;
                 case Button button:
                     Line(output, depth, Add(element, () => Click(button), row), $"{Kind(element)} {Quote(button.Text)}{Disabled(button)}");
@@ -312,10 +259,6 @@ namespace Xamarin.Forms.Platform.Android
                 case Picker picker:
                     Line(output, depth, Add(element, null, row, pick: item => Pick(picker, item)),
                         $"{Kind(element)} {Quote(picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? picker.Items[picker.SelectedIndex] : picker.Title)} of: {string.Join(" | ", picker.Items)}{Disabled(picker)}");
-                    return;
-                case Switch toggle:
-                    Action flip = () => toggle.IsToggled = !toggle.IsToggled;
-                    Line(output, depth, Add(element, flip, row, toggle: flip), $"{Kind(element)} {(toggle.IsToggled ? "on" : "off")}");
                     return;
                 case CheckBox check:
                     Action flipCheck = () => check.IsChecked = !check.IsChecked;
@@ -342,7 +285,7 @@ namespace Xamarin.Forms.Platform.Android
 
                     return;
                 case WebView web:
-                    WalkWebView(web, depth, row, output);
+                    Line(output, depth, Add(web, null, row), $"{Kind(web)} {(web.Source as UrlWebViewSource)?.Url}");
                     return;
                 case ListView list:
                     WalkListView(list, depth, row, output);
@@ -379,50 +322,19 @@ namespace Xamarin.Forms.Platform.Android
             }
 
             var items = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
-            if (list.IsGroupingEnabled)
+            for (var i = 0; i < items.Count; i++)
             {
-                for (var g = 0; g < items.Count; g++)
-                {
-                    var group = items.GetGroup(g);
-                    if (group.HeaderContent != null)
-                    {
-                        WalkCell(list, group.HeaderContent, null, depth, output);
-                    }
-
-                    for (var i = 0; i < group.Count; i++)
-                    {
-                        var (groupIndex, index, cell) = (g, i, group[i]);
-                        WalkCell(list, cell, () => list.NotifyRowTapped(groupIndex, index, cell), depth, output);
-                    }
-                }
-            }
-            else
-            {
-                for (var i = 0; i < items.Count; i++)
-                {
-                    var (index, cell) = (i, items[i]);
-                    WalkCell(list, cell, () => list.NotifyRowTapped(index, cell), depth, output);
-                }
-            }
-
-            if (controller.FooterElement != null)
-            {
-                Walk(controller.FooterElement, depth, row, output);
+                var (index, cell) = (i, items[i]);
+                WalkCell(list, cell, () => list.NotifyRowTapped(index, cell), depth, output);
             }
         }
 
-        private static void WalkCell(ListView list, Cell cell, Action? tap, int depth, StringBuilder output)
+        private static void WalkCell(ListView list, Cell cell, Action tap, int depth, StringBuilder output)
         {
             var selected = list.SelectedItem != null && Equals(cell.BindingContext, list.SelectedItem) ? " *" : string.Empty;
             var disabled = cell.IsEnabled ? string.Empty : " (disabled)";
             switch (cell)
             {
-                case TextCell text when tap == null:
-                    Line(output, depth, Add(cell, null, null), $"Group {Quote(text.Text)}");
-                    break;
-                case TextCell text:
-                    Line(output, depth, Add(cell, tap, null), $"Row{selected} {Quote(text.Text)}{(string.IsNullOrEmpty(text.Detail) ? string.Empty : " " + Quote(text.Detail))}{disabled}");
-                    break;
                 case ViewCell viewCell when viewCell.View != null:
                     var rowTarget = Add(cell, tap, null);
                     Line(output, depth, rowTarget, $"Row{selected}{disabled}");
@@ -438,31 +350,7 @@ namespace Xamarin.Forms.Platform.Android
 
         private static void WalkItemsView(ItemsView items, int depth, Target? row, StringBuilder output)
         {
-            if (items is StructuredItemsView { Header: View header })
-            {
-                Walk(header, depth, row, output);
-            }
-
             var source = items.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
-            if (items is GroupableItemsView { IsGrouped: true })
-            {
-                source = source.SelectMany(group => group is IEnumerable inner && group is not string ? inner.Cast<object>() : new[] { group }).ToList();
-            }
-
-            if (source.Count == 0)
-            {
-                if (items.EmptyView is View emptyView)
-                {
-                    Walk(emptyView, depth, row, output);
-                }
-                else if (items.EmptyView != null)
-                {
-                    Line(output, depth, Add(items, null, row), $"Label {Quote(items.EmptyView.ToString())}");
-                }
-
-                return;
-            }
-
             var views = ItemViews.GetOrCreateValue(items);
             foreach (var gone in views.Keys.Except(source).ToList())
             {
@@ -474,12 +362,11 @@ namespace Xamarin.Forms.Platform.Android
             foreach (var item in source)
             {
                 var selectable = items as SelectableItemsView;
-                var selected = selectable != null && (Equals(selectable.SelectedItem, item) || (selectable.SelectedItems?.Contains(item) ?? false)) ? " *" : string.Empty;
-                Action? select = selectable == null || selectable.SelectionMode == SelectionMode.None ? null : () => Select(selectable, item);
+                var selected = selectable != null && Equals(selectable.SelectedItem, item) ? " *" : string.Empty;
+                Action? select = selectable == null || selectable.SelectionMode == SelectionMode.None ? null : () => selectable.SelectedItem = item;
                 if (!views.TryGetValue(item, out var view))
                 {
-                    var template = items.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, items) : items.ItemTemplate;
-                    var content = template?.CreateContent();
+                    var content = items.ItemTemplate?.CreateContent();
                     view = content as View ?? (content as ViewCell)?.View ?? new Label { Text = item?.ToString() };
                     view.BindingContext = item;
                     items.AddLogicalChild(view);
@@ -494,39 +381,6 @@ namespace Xamarin.Forms.Platform.Android
             }
         }
 
-        private static void WalkWebView(WebView web, int depth, Target? row, StringBuilder output)
-        {
-            if (web.Source is not HtmlWebViewSource html)
-            {
-                Line(output, depth, Add(web, null, row), $"{Kind(web)} {(web.Source as UrlWebViewSource)?.Url}");
-                return;
-            }
-
-            var text = Regex.Replace(html.Html ?? string.Empty, @"<(br|/p|/h\d|/li|/tr|/div)[^>]*>", "\n", RegexOptions.IgnoreCase);
-            text = WebUtility.HtmlDecode(Regex.Replace(text, "<[^>]*>", string.Empty));
-            text = Regex.Replace(text.Trim(), @"\s*\n\s*", "\n");
-            Line(output, depth, Add(web, null, row), $"{Kind(web)} {Quote(text)}");
-            foreach (Match link in Regex.Matches(html.Html ?? string.Empty, "<a\\s[^>]*href=\"([^\"]*)\"[^>]*>(.*?)</a>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
-            {
-                var address = WebUtility.HtmlDecode(link.Groups[1].Value);
-                var label = WebUtility.HtmlDecode(Regex.Replace(link.Groups[2].Value, "<[^>]*>", string.Empty));
-                Line(output, depth + 1, Add(web, () => Navigate(web, address), row), $"Link {Quote(label)} -> {address}");
-            }
-        }
-
-        private static void Navigate(WebView web, string address)
-        {
-            var controller = (IWebViewController)web;
-            var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, web.Source, address);
-            controller.SendNavigating(navigating);
-            if (!navigating.Cancel)
-            {
-                var source = new UrlWebViewSource { Url = address };
-                web.Source = source;
-                controller.SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, source, address, WebNavigationResult.Success));
-            }
-        }
-
         private static void LayoutItem(View view, double width, double height)
         {
             Enable(view);
@@ -538,21 +392,6 @@ namespace Xamarin.Forms.Platform.Android
             view.Layout(new Rectangle(0, 0, width, Math.Max(height, 1)));
         }
 
-        private static void Select(SelectableItemsView view, object item)
-        {
-            if (view.SelectionMode == SelectionMode.Multiple)
-            {
-                if (!view.SelectedItems.Remove(item))
-                {
-                    view.SelectedItems.Add(item);
-                }
-            }
-            else
-            {
-                view.SelectedItem = item;
-            }
-        }
-
         private static void Click(IButtonController button)
         {
             button.SendPressed();
@@ -560,12 +399,12 @@ namespace Xamarin.Forms.Platform.Android
             button.SendClicked();
         }
 
-        private static void TypeInto(InputView input, string text)
+        private static void TypeInto(Entry entry, string text)
         {
-            var controller = (IVisualElementController)input;
+            var controller = (IVisualElementController)entry;
             controller.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
-            input.Text = text;
-            (input as Entry)?.SendCompleted();
+            entry.Text = text;
+            entry.SendCompleted();
             controller.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
         }
 
@@ -607,7 +446,7 @@ namespace Xamarin.Forms.Platform.Android
             return null;
         }
 
-        private static bool HasDrawing(Element element) => DrawingProperties.Any(name => element.GetType().GetProperty(name) != null);
+        private static bool HasDrawing(Element element) => element.GetType().GetProperty(DrawingProperty) != null;
 
         private static string? Save(Element element, string file)
         {
@@ -617,7 +456,7 @@ namespace Xamarin.Forms.Platform.Android
                 return "that element has no canvas that drew something";
             }
 
-            using var data = drawing is SKBitmap bitmap ? bitmap.Encode(SKEncodedImageFormat.Png, 100) : ((SKImage)drawing).Encode(SKEncodedImageFormat.Png, 100);
+            using var data = drawing.Encode(SKEncodedImageFormat.Png, 100);
             using (var stream = File.Create(file))
             {
                 data.SaveTo(stream);
@@ -627,10 +466,9 @@ namespace Xamarin.Forms.Platform.Android
             return null;
         }
 
-        private static object? Drawing(Element element)
+        private static SKImage? Drawing(Element element)
         {
-            var drawing = DrawingProperties.Select(name => element.GetType().GetProperty(name)?.GetValue(element)).FirstOrDefault(d => d != null);
-            if (drawing is SKBitmap or SKImage)
+            if (element.GetType().GetProperty(DrawingProperty)?.GetValue(element) is SKImage drawing)
             {
                 return drawing;
             }

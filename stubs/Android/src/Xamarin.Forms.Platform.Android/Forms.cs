@@ -1,5 +1,7 @@
 // Stand-in for Xamarin.Forms' Android platform: Forms.SetFlags and Forms.Init, which install what
-// Xamarin.Forms needs from a platform (services, device info, system styles, the property store).
+// Xamarin.Forms needs from a platform (services, device info, system styles, the property store) and
+// registers the exported effects of the app's assemblies.
+using System;
 using System.Collections.Generic;
 using Android.Content;
 using Android.OS;
@@ -11,8 +13,6 @@ namespace Xamarin.Forms
     public static class Forms
     {
         private static string[] _flags = new string[0];
-
-        public static bool IsInitialized { get; private set; }
 
         public static void SetFlags(params string[] flags)
         {
@@ -27,8 +27,9 @@ namespace Xamarin.Forms
             Device.Info = new AndroidDeviceInfo();
             DependencyService.Register<ISystemResourcesProvider, ResourcesProvider>();
             DependencyService.Register<IDeserializer, Deserializer>();
+            // No renderers to register here: this registers the effects the app's assemblies export.
+            Registrar.RegisterAll(Array.Empty<Type>());
             ConsoleScreen.Attach();
-            IsInitialized = true;
         }
     }
 }

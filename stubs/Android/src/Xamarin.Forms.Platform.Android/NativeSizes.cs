@@ -15,17 +15,12 @@ namespace Xamarin.Forms.Platform.Android
             var fontSize = view.GetType().GetProperty("FontSize", BindingFlags.Public | BindingFlags.Instance)?.GetValue(view) as double? ?? 14;
             Size size = view switch
             {
-                Label label => Text(label.FormattedText?.ToString() ?? label.Text, fontSize, maxWidth, 0),
+                Label label => Text(label.Text, fontSize, maxWidth, 0),
                 Button button => Min(Text(button.Text, fontSize, maxWidth, 32), 88, TouchHeight),
                 Entry entry => Min(Text(string.IsNullOrEmpty(entry.Text) ? entry.Placeholder : entry.Text, fontSize, maxWidth, 8), 48, TouchHeight),
-                Editor editor => Min(Text(editor.Text, fontSize, maxWidth, 8), 48, TouchHeight),
-                SearchBar bar => new Size(maxWidth, TouchHeight),
                 Picker picker => Min(Text(picker.SelectedItem?.ToString() ?? picker.Title, fontSize, maxWidth, 8), 48, TouchHeight),
-                DatePicker or TimePicker => new Size(Math.Min(120, maxWidth), TouchHeight),
-                Switch => new Size(52, TouchHeight),
-                CheckBox or RadioButton => new Size(TouchHeight, TouchHeight),
-                Slider or ProgressBar => new Size(maxWidth, 32),
-                Stepper => new Size(Math.Min(100, maxWidth), TouchHeight),
+                CheckBox => new Size(TouchHeight, TouchHeight),
+                Slider => new Size(maxWidth, 32),
                 ActivityIndicator => new Size(TouchHeight, TouchHeight),
                 ListView or ItemsView or WebView => new Size(maxWidth, double.IsInfinity(heightConstraint) ? 300 : heightConstraint),
                 Image or ImageButton => new Size(Math.Min(48, maxWidth), TouchHeight),

@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms' Android platform: the system styles (Device.Styles) and the store that
+// Stand-in for Xamarin.Forms' Android platform: the system resources and the store that
 // keeps Application.Properties in the app's files folder (PropertyStore.forms), as on Android.
 using System;
 using System.Collections.Generic;
@@ -11,21 +11,8 @@ namespace Xamarin.Forms.Platform.Android
 {
     public class ResourcesProvider : ISystemResourcesProvider
     {
-        public IResourceDictionary GetSystemResources()
-        {
-            return new ResourceDictionary
-            {
-                [Device.Styles.TitleStyleKey] = LabelStyle(22),
-                [Device.Styles.SubtitleStyleKey] = LabelStyle(16),
-                [Device.Styles.BodyStyleKey] = LabelStyle(14),
-                [Device.Styles.CaptionStyleKey] = LabelStyle(12),
-                [Device.Styles.ListItemTextStyleKey] = LabelStyle(16),
-                [Device.Styles.ListItemDetailTextStyleKey] = LabelStyle(14),
-            };
-        }
-
-        private static Style LabelStyle(double fontSize)
-            => new Style(typeof(Label)) { Setters = { new Setter { Property = Label.FontSizeProperty, Value = fontSize } } };
+        // The app reads none of the system styles (Device.Styles).
+        public IResourceDictionary GetSystemResources() => new ResourceDictionary();
     }
 
     public class Deserializer : IDeserializer

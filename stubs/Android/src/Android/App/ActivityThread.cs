@@ -16,8 +16,6 @@ namespace Android.App
         private static readonly List<Activity> BackStack = new List<Activity>();
         private static Type[] _activityTypes = Array.Empty<Type>();
 
-        public static string PackageName { get; private set; } = "app";
-
         public static Java.IO.File FilesDir { get; private set; } = new Java.IO.File("files");
 
         public static Java.IO.File CacheDir { get; private set; } = new Java.IO.File("cache");
@@ -33,9 +31,8 @@ namespace Android.App
         /// Makes the app's folders under <paramref name="dataRoot"/> (files/, cache/, storage/), installs the
         /// main looper on the calling thread and starts the activity that <paramref name="intent"/> resolves to.
         /// </summary>
-        public static void Start(string dataRoot, string packageName, IEnumerable<Type> activityTypes, Intent intent)
+        public static void Start(string dataRoot, IEnumerable<Type> activityTypes, Intent intent)
         {
-            PackageName = packageName;
             FilesDir = new Java.IO.File(System.IO.Path.Combine(dataRoot, "files"));
             CacheDir = new Java.IO.File(System.IO.Path.Combine(dataRoot, "cache"));
             ExternalStorage = new Java.IO.File(System.IO.Path.Combine(dataRoot, "storage"));
@@ -152,17 +149,13 @@ namespace Android.App
             }
 
             if ((filter.DataMimeType == null) != (intent.Type == null)
-                || (filter.DataMimeType != null && !MimeMatches(filter.DataMimeType, intent.Type!)))
+                || (filter.DataMimeType != null && !string.Equals(filter.DataMimeType, intent.Type, StringComparison.OrdinalIgnoreCase)))
             {
                 return false;
             }
 
             return filter.DataPathPattern == null || (data?.Path != null && Regex.IsMatch(data.Path, GlobToRegex(filter.DataPathPattern)));
         }
-
-        private static bool MimeMatches(string pattern, string type)
-            => pattern == "*/*" || string.Equals(pattern, type, StringComparison.OrdinalIgnoreCase)
-               || (pattern.EndsWith("/*", StringComparison.Ordinal) && type.StartsWith(pattern[..^1], StringComparison.OrdinalIgnoreCase));
 
         // Android's PATTERN_SIMPLE_GLOB: '.' is any character, '*' repeats the one before, '\' escapes.
         private static string GlobToRegex(string glob)

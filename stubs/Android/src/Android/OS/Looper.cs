@@ -20,8 +20,6 @@ namespace Android.OS
 
         public static Looper MainLooper { get; private set; } = null!;
 
-        public Thread Thread => _thread;
-
         public bool IsCurrentThread => Thread.CurrentThread == _thread;
 
         /// <summary>

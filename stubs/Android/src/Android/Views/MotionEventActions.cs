@@ -1,5 +1,5 @@
-// Stand-in for the Android host: the touch actions of android.view.MotionEvent, as the stand-in
-// touch screen (Xamarin.Forms.Platform.Android.TouchScreen) reports them.
+// Stand-in for the Android host: the touch actions of android.view.MotionEvent that the stand-in
+// screen's native views (Xamarin.Forms.Platform.Android.ConsoleRenderer) send.
 namespace Android.Views
 {
     public enum MotionEventActions
@@ -8,5 +8,7 @@ namespace Android.Views
         Up = 1,
         Move = 2,
         Cancel = 3,
+        PointerDown = 5,
+        PointerUp = 6,
     }
 }

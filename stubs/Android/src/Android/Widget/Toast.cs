@@ -12,18 +12,15 @@ namespace Android.Widget
 
     public class Toast
     {
-        private Toast(string text, ToastLength duration)
+        private readonly string _text;
+
+        private Toast(string text)
         {
-            Text = text;
-            Duration = duration;
+            _text = text;
         }
 
-        public string Text { get; }
+        public static Toast MakeText(Context? context, string text, ToastLength duration) => new Toast(text);
 
-        public ToastLength Duration { get; }
-
-        public static Toast MakeText(Context? context, string text, ToastLength duration) => new Toast(text, duration);
-
-        public void Show() => ConsoleScreen.Notify("toast: " + Text);
+        public void Show() => ConsoleScreen.Notify("toast: " + _text);
     }
 }
