@@ -9,6 +9,7 @@ using BrariTia.NdtAssistant.PortableApp.Views.Dashboard;
 using NdtAssistant.Tests.Dashboard;
 using NdtAssistant.Tests.ImageViewer;
 using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
 using Xunit;
 
 namespace NdtAssistant.Tests.App
@@ -24,26 +25,40 @@ namespace NdtAssistant.Tests.App
         [Fact]
         public void LauncherStartShowsTheDashboard()
         {
-            var top = Start(new Intent(Intent.ActionMain).AddCategory(Intent.CategoryLauncher));
+            using var app = Start(new Intent(Intent.ActionMain).AddCategory(Intent.CategoryLauncher));
 
-            Assert.IsType<DashboardView>(((ContentPage)top).Content);
+            Assert.IsType<DashboardView>(((ContentPage)app.Top).Content);
         }
 
         [Fact]
-        public void SharedTiffOpensInTheImageViewer()
+        public void SharedTiffOpensInTheImageViewer_WhereARectangleDraggedInWindowingModeSetsTheWindow()
         {
-            var top = Start(new Intent(Intent.ActionView).SetDataAndType(ContentResolver.ShareFile(ImageViewerTests.WriteTiff()), "image/tiff"));
-
-            Assert.IsType<ImageDisplayView>(((ContentPage)top).Content);
+            using var app = Start(new Intent(Intent.ActionView).SetDataAndType(ContentResolver.ShareFile(ImageViewerTests.WriteTiff()), "image/tiff"));
+            var viewModel = Assert.IsType<ImageDisplayView>(((ContentPage)app.Top).Content).ViewModel;
             Assert.Single(Directory.GetFiles(Path.Combine(_dataRoot, "cache", "content"), "*.tiff"));
+            var levelled = (viewModel.WindowLevelMin, viewModel.WindowLevelMax);
+
+            // The 3x1 image fills the 411 wide canvas (element 3, after two toolbar items), 137 units a pixel, from
+            // 269 down; the finger goes over its first two pixels (500 and 1500). In panning mode that is no window.
+            const string overTwoPixels = "drag 3 5 250 290 420";
+            ConsoleScreen.Refresh();
+            Assert.Null(ConsoleScreen.Execute(overTwoPixels));
+            Assert.Equal(levelled, (viewModel.WindowLevelMin, viewModel.WindowLevelMax));
+
+            viewModel.ToggleWindowingCommand.Execute(null);
+            ConsoleScreen.Refresh();
+            Assert.Null(ConsoleScreen.Execute(overTwoPixels));
+            Looper.MainLooper.RunUntilIdle(TimeSpan.FromMilliseconds(300), TimeSpan.FromSeconds(30));
+            Assert.InRange(viewModel.WindowLevelMin, 400, 600);
+            Assert.InRange(viewModel.WindowLevelMax, 1400, 1600);
         }
 
-        private Page Start(Intent intent)
+        private StartedApp Start(Intent intent)
         {
-            using var app = new StartedApp(_dataRoot, intent);
+            var app = new StartedApp(_dataRoot, intent);
             Looper.MainLooper.RunUntilIdle(TimeSpan.FromMilliseconds(300), TimeSpan.FromSeconds(30));
             Assert.IsType<MainActivity>(ActivityThread.Foreground);
-            return app.Top;
+            return app;
         }
     }
 }
