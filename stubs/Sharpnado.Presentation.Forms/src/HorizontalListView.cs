@@ -9,7 +9,6 @@ namespace Sharpnado.Presentation.Forms.RenderedViews
 {
     public enum HorizontalListViewLayout
     {
-        Linear,
         Grid
     }
 
@@ -39,11 +38,10 @@ namespace Sharpnado.Presentation.Forms.RenderedViews
     }
 
     /// <summary>
-    /// Shows each item of <see cref="ItemsSource"/> through <see cref="ItemTemplate"/>: in one row
-    /// (<see cref="HorizontalListViewLayout.Linear"/>) or in rows of <see cref="ColumnCount"/>
-    /// (<see cref="HorizontalListViewLayout.Grid"/>), inside a scroll view. With <see cref="EnableDragAndDrop"/>, an
-    /// item whose cell is draggable can be dragged (a pan gesture) to another place; the item then moves there in
-    /// the ItemsSource list.
+    /// Shows each item of <see cref="ItemsSource"/> through the cell of <see cref="ItemTemplate"/> in rows of
+    /// <see cref="ColumnCount"/> (<see cref="HorizontalListViewLayout.Grid"/>), inside a scroll view. With
+    /// <see cref="EnableDragAndDrop"/>, an item whose cell is draggable can be dragged (a pan gesture) to another
+    /// place; the item then moves there in the ItemsSource list.
     /// </summary>
     public class HorizontalListView : ContentView
     {
@@ -54,8 +52,7 @@ namespace Sharpnado.Presentation.Forms.RenderedViews
             nameof(ItemTemplate), typeof(DataTemplate), typeof(HorizontalListView), null, propertyChanged: Rebuild);
 
         public static readonly BindableProperty ListLayoutProperty = BindableProperty.Create(
-            nameof(ListLayout), typeof(HorizontalListViewLayout), typeof(HorizontalListView), HorizontalListViewLayout.Linear,
-            propertyChanged: Rebuild);
+            nameof(ListLayout), typeof(HorizontalListViewLayout), typeof(HorizontalListView), HorizontalListViewLayout.Grid);
 
         public static readonly BindableProperty ColumnCountProperty = BindableProperty.Create(
             nameof(ColumnCount), typeof(int), typeof(HorizontalListView), 0, propertyChanged: Rebuild);
@@ -155,9 +152,7 @@ namespace Sharpnado.Presentation.Forms.RenderedViews
             Build();
         }
 
-        private bool IsGrid => ListLayout == HorizontalListViewLayout.Grid;
-
-        private int Columns => IsGrid ? Math.Max(1, ColumnCount) : int.MaxValue;
+        private int Columns => Math.Max(1, ColumnCount);
 
         private void Build()
         {
@@ -167,7 +162,6 @@ namespace Sharpnado.Presentation.Forms.RenderedViews
             _grid.Padding = CollectionPadding;
             _grid.RowSpacing = ItemSpacing;
             _grid.ColumnSpacing = ItemSpacing;
-            _scrollView.Orientation = IsGrid ? ScrollOrientation.Vertical : ScrollOrientation.Horizontal;
             if (ItemsSource == null || ItemTemplate == null)
             {
                 return;
@@ -186,7 +180,7 @@ namespace Sharpnado.Presentation.Forms.RenderedViews
 
                 while (_grid.ColumnDefinitions.Count <= column)
                 {
-                    _grid.ColumnDefinitions.Add(new ColumnDefinition { Width = IsGrid ? GridLength.Star : GridLength.Auto });
+                    _grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
                 }
 
                 _grid.Children.Add(itemView, column, row);
@@ -195,25 +189,16 @@ namespace Sharpnado.Presentation.Forms.RenderedViews
         }
 
         /// <summary>
-        /// Makes the view of one item from the template; a cell gives up its view, which is shown in its place.
+        /// Makes the view of one item from the template's cell, which gives up its view to be shown in its place.
         /// </summary>
         private View CreateItemView(object item)
         {
-            var template = ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, this) : ItemTemplate!;
-            var content = template.CreateContent();
-            var cell = content as ViewCell;
+            var cell = (ViewCell)ItemTemplate!.CreateContent();
             var itemView = new ContentView { BindingContext = item };
-            if (cell != null)
-            {
-                cell.BindingContext = item;
-                var view = cell.View;
-                cell.View = null;
-                itemView.Content = view;
-            }
-            else
-            {
-                itemView.Content = (View)content;
-            }
+            cell.BindingContext = item;
+            var view = cell.View;
+            cell.View = null;
+            itemView.Content = view;
 
             if (EnableDragAndDrop && cell is DraggableViewCell draggable && draggable.IsDraggable)
             {
@@ -229,7 +214,6 @@ namespace Sharpnado.Presentation.Forms.RenderedViews
         /// </summary>
         private void AddDragging(View itemView, DraggableViewCell cell, object item)
         {
-            double totalX = 0;
             double totalY = 0;
             var pan = new PanGestureRecognizer();
             pan.PanUpdated += (s, e) =>
@@ -240,21 +224,17 @@ namespace Sharpnado.Presentation.Forms.RenderedViews
                         cell.IsDragAndDropping = true;
                         break;
                     case GestureStatus.Running:
-                        totalX = e.TotalX;
                         totalY = e.TotalY;
-                        itemView.TranslationX = IsGrid ? 0 : totalX;
-                        itemView.TranslationY = IsGrid ? totalY : 0;
+                        itemView.TranslationY = totalY;
                         break;
                     default:
-                        itemView.TranslationX = 0;
                         itemView.TranslationY = 0;
                         cell.IsDragAndDropping = false;
                         if (e.StatusType == GestureStatus.Completed)
                         {
-                            Drop(item, itemView, totalX, totalY);
+                            Drop(item, itemView, totalY);
                         }
 
-                        totalX = 0;
                         totalY = 0;
                         break;
                 }
@@ -262,20 +242,20 @@ namespace Sharpnado.Presentation.Forms.RenderedViews
             itemView.GestureRecognizers.Add(pan);
         }
 
-        private void Drop(object item, View itemView, double totalX, double totalY)
+        private void Drop(object item, View itemView, double totalY)
         {
             if (!(ItemsSource is IList list) || list.IsReadOnly || list.IsFixedSize)
             {
                 return;
             }
 
-            double step = (IsGrid ? Math.Max(ItemHeight, itemView.Height) : itemView.Width) + ItemSpacing;
+            double step = Math.Max(ItemHeight, itemView.Height) + ItemSpacing;
             if (step <= 0)
             {
                 return;
             }
 
-            int places = (int)Math.Round((IsGrid ? totalY : totalX) / step) * (IsGrid ? Columns : 1);
+            int places = (int)Math.Round(totalY / step) * Columns;
             int from = list.IndexOf(item);
             int to = Math.Max(0, Math.Min(list.Count - 1, from + places));
             if (from >= 0 && to != from)
