@@ -6,16 +6,12 @@ using SQLite;
 namespace SQLiteNetExtensions.Attributes
 {
     /// <summary>
-    /// Which operations follow a relationship.
+    /// Which operations follow a relationship: all of them (read, insert and delete).
     /// </summary>
     [Flags]
     public enum CascadeOperation
     {
-        None = 0,
-        CascadeRead = 1 << 1,
-        CascadeInsert = 1 << 2,
-        CascadeDelete = 1 << 3,
-        All = CascadeRead | CascadeInsert | CascadeDelete
+        All = (1 << 1) | (1 << 2) | (1 << 3)
     }
 
     /// <summary>
@@ -25,49 +21,28 @@ namespace SQLiteNetExtensions.Attributes
     [AttributeUsage(AttributeTargets.Property)]
     public abstract class RelationshipAttribute : IgnoreAttribute
     {
-        protected RelationshipAttribute(string? foreignKey, string? inverseForeignKey, string? inverseProperty)
-        {
-            ForeignKey = foreignKey;
-            InverseForeignKey = inverseForeignKey;
-            InverseProperty = inverseProperty;
-        }
-
-        public string? ForeignKey { get; }
-
-        public string? InverseForeignKey { get; }
-
-        public string? InverseProperty { get; }
-
         public CascadeOperation CascadeOperations { get; set; }
     }
 
     public class OneToManyAttribute : RelationshipAttribute
     {
-        public OneToManyAttribute(string? inverseForeignKey = null, string? inverseProperty = null)
-            : base(null, inverseForeignKey, inverseProperty)
-        {
-        }
     }
 
     public class ManyToOneAttribute : RelationshipAttribute
     {
         public ManyToOneAttribute(string? foreignKey = null, string? inverseProperty = null)
-            : base(foreignKey, null, inverseProperty)
         {
         }
     }
 
     /// <summary>
-    /// Marks the column holding the key of a row of <see cref="ForeignType"/>; the column is indexed.
+    /// Marks the column holding the key of a row of the foreign type; the column is indexed.
     /// </summary>
     [AttributeUsage(AttributeTargets.Property)]
     public class ForeignKeyAttribute : IndexedAttribute
     {
         public ForeignKeyAttribute(Type foreignType)
         {
-            ForeignType = foreignType;
         }
-
-        public Type ForeignType { get; }
     }
 }
