@@ -15,7 +15,7 @@ namespace Plugin.Iconize
             FontFamily = fontFamily;
             foreach (var icon in icons)
             {
-                _icons[icon.Key] = new Icon(icon.Key, icon.Value);
+                _icons[icon.Key] = new Icon(icon.Value);
             }
         }
 
@@ -28,13 +28,10 @@ namespace Plugin.Iconize
 
         private sealed class Icon : IIcon
         {
-            public Icon(string key, char character)
+            public Icon(char character)
             {
-                Key = key;
                 Character = character;
             }
-
-            public string Key { get; }
 
             public char Character { get; }
         }

@@ -8,8 +8,6 @@ namespace Plugin.Iconize
     /// </summary>
     public interface IIcon
     {
-        string Key { get; }
-
         char Character { get; }
     }
 
