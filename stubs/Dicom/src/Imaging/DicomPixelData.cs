@@ -13,7 +13,7 @@ namespace Dicom.Imaging
         internal int Width => Dataset.GetSingleValue<ushort>(DicomTag.Columns);
         internal int Height => Dataset.GetSingleValue<ushort>(DicomTag.Rows);
 
-        public static DicomPixelData Create(DicomDataset dataset, bool newPixelData = false)
+        public static DicomPixelData Create(DicomDataset dataset)
         {
             return new DicomPixelData(dataset);
         }
