@@ -1,13 +1,11 @@
 namespace ObriTia.ImageHandling.ColorMapping
 {
     /// <summary>
-    /// Maps input pixels to output colours over a window of input values, optionally inverted.
+    /// Marks a mapper of input pixels to output colours; nothing calls a mapper through it.
     /// </summary>
     public interface IColorMapper<TInputPixel, TOutputPixel>
         where TInputPixel : struct
         where TOutputPixel : struct
     {
-        WindowLevel WindowLevel { get; set; }
-        bool IsInverted { get; set; }
     }
 }

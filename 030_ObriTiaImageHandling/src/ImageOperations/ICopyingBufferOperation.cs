@@ -1,12 +1,12 @@
 namespace ObriTia.ImageHandling.ImageOperations
 {
     /// <summary>
-    /// Operation that reads the source buffer and writes its result into the destination buffer.
+    /// Marks an operation that reads a source buffer and writes its result into a destination buffer;
+    /// nothing calls an operation through it.
     /// </summary>
     public interface ICopyingBufferOperation<TInputPixel, TOutputPixel>
         where TInputPixel : struct
         where TOutputPixel : struct
     {
-        void Apply(IVCImageBuffer<TInputPixel> source, IVCImageBuffer<TOutputPixel> destination);
     }
 }
