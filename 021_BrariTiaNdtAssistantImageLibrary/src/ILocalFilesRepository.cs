@@ -15,7 +15,6 @@ namespace BrariTia.NdtAssistant.ImageLibrary
         /// Gets the contents of the given directory; null means the root.
         /// </summary>
         Task<IReadOnlyList<IDBFileSystemEntry>> GetContentsAsync(Guid? directoryId);
-        Task CreateNewFolderAsync(string name, Guid? parentFolder);
         /// <summary>
         /// Persists the changed name, parent or new record of the given entry.
         /// </summary>

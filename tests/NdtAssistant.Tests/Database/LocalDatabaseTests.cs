@@ -81,7 +81,7 @@ namespace NdtAssistant.Tests.Database
             File.WriteAllBytes(source, new byte[] { 1, 2, 3 });
 
             await manager.CopyFileToLibrary(source, null);
-            await repository.CreateNewFolderAsync("Welds", null);
+            await ((LocalFilesRepository)repository).CreateNewFolderAsync("Welds", null);
 
             var rootEntries = (await (await manager.GetRootEntry("")).GetChildren()).ToList();
             Assert.Equal(new[] { "Welds", "scan.tif" }, rootEntries.Select(e => e.Name));
