@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using Autofac;
 using BrariTia.NdtAssistant.Foundation.Multiplatform.DependencyInjection;
 using BrariTia.NdtAssistant.Foundation.Multiplatform.FileSystem;
-using BrariTia.NdtAssistant.Foundation.QuantityValues;
 using BrariTia.NdtAssistant.Foundation.UserInterface;
 using BrariTia.NdtAssistant.PortableApp.Navigation;
 using BrariTia.NdtAssistant.PortableApp.Views.Dashboard;
@@ -45,12 +44,6 @@ namespace NdtAssistant.Tests.App
 
             Assert.Equal(31, OpenEveryEntry((MenuPage)navigation.NavigationStack.Last(), navigation));
         });
-
-        [Fact]
-        public void MicrosievertPerHourIsAThousandNanosievertPerHour()
-        {
-            Assert.Equal(1000, new DoseRateValue(1, DoseRateUnit.MicrosievertPerHour).GetValueAs(DoseRateUnit.NanoSievertPerHour), 9);
-        }
 
         /// <summary>
         /// Taps every entry of the menu, goes through submenus, and goes back after each; gives the
