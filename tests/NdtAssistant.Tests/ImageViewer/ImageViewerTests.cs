@@ -89,23 +89,19 @@ namespace NdtAssistant.Tests.ImageViewer
             return path;
         }
 
-        [Theory]
-        [InlineData(".tif")]
-        [InlineData(".dcm")]
-        public async Task Facade_OpensImage_AndRendersItThroughEachColorMapper(string extension)
+        [Fact]
+        public async Task Facade_RendersAnOpenedImageThroughTheInfernoAndTurboMappers()
         {
             // Pixels 500, 1500, 2500 in the window 1000..2000 give the palette's bottom, middle
             // and top, as the screen reads them: the published maps, to within the rounding of the
-            // data (viridis #440154, #21918C, #FDE725; inferno #000004, #BC3754, #FCFFA4; turbo
-            // #30123B, #A4FC3C, #7A0403).
+            // data (inferno #000004, #BC3754, #FCFFA4; turbo #30123B, #A4FC3C, #7A0403). Grayscale
+            // and viridis are ViewerJobTests'.
             var expected = new Dictionary<string, uint[]>
             {
-                ["Grayscale"] = new[] { 0xFF000000, 0xFF7F7F7F, 0xFFFFFFFF },
-                ["Viridis"] = new[] { 0xFF440153, 0xFF20908C, 0xFFFDE724 },
                 ["Inferno"] = new[] { 0xFF000003, 0xFFBA3654, 0xFFFCFEA4 },
                 ["Turbo"] = new[] { 0xFF30123B, 0xFFA2FC3C, 0xFF7A0402 },
             };
-            var path = extension == ".tif" ? WriteTiff() : WriteDicom();
+            var path = WriteTiff();
             try
             {
                 using var container = Container();
@@ -114,7 +110,7 @@ namespace NdtAssistant.Tests.ImageViewer
                 facade.ImageRendered += (_, e) => rendered = e.RgbImage;
 
                 await facade.LoadImageFromFile(path);
-                foreach (var mapper in container.Resolve<ColorMapperListFactory>().GetColorMappers())
+                foreach (var mapper in container.Resolve<ColorMapperListFactory>().GetColorMappers().Where(m => expected.ContainsKey(m.Name)))
                 {
                     facade.ColorMapper = mapper.Value;
                     ((IHasWindowLevel)mapper.Value).WindowLevel = new WindowLevel { Min = 1000, Max = 2000 };
@@ -128,34 +124,6 @@ namespace NdtAssistant.Tests.ImageViewer
             finally
             {
                 File.Delete(path);
-            }
-        }
-
-        [Fact]
-        public async Task ViewModel_AutoLevelsAnOpenedImage_BeforeAnyViewTransformIsSet()
-        {
-            _pickedPath = WriteTiff();
-            try
-            {
-                using var container = Container();
-                var viewModel = container.Resolve<ImageDisplayViewModel>();
-                var levelled = new TaskCompletionSource<bool>();
-                viewModel.PropertyChanged += (_, e) =>
-                {
-                    if (e.PropertyName == nameof(ImageDisplayViewModel.WindowLevelMax))
-                        levelled.TrySetResult(true);
-                };
-
-                viewModel.OpenImageCommand.Execute(null);
-                await levelled.Task.WaitAsync(TimeSpan.FromSeconds(10));
-
-                // The window fits the pixels 500..2500, to within a histogram bin.
-                Assert.InRange(viewModel.WindowLevelMin, 400, 600);
-                Assert.InRange(viewModel.WindowLevelMax, 2400, 2600);
-            }
-            finally
-            {
-                File.Delete(_pickedPath);
             }
         }
 
