@@ -60,9 +60,10 @@ namespace NdtAssistant.Tests.ImageViewer
         }
 
         /// <summary>
-        /// A MONOCHROME2 DICOM, explicit VR little endian, one row of <see cref="Pixels"/>.
+        /// A DICOM, explicit VR little endian, one row of <see cref="Pixels"/>: 16-bit single-sample
+        /// MONOCHROME2 unless told otherwise.
         /// </summary>
-        internal static string WriteDicom()
+        internal static string WriteDicom(string photometric = "MONOCHROME2", int samplesPerPixel = 1, int bitsAllocated = 16)
         {
             var bytes = new List<byte>(new byte[128]);
             bytes.AddRange(Encoding.ASCII.GetBytes("DICM"));
@@ -75,11 +76,11 @@ namespace NdtAssistant.Tests.ImageViewer
             byte[] Us(int value) => BitConverter.GetBytes((ushort)value);
 
             Add(0x0002, 0x0010, "UI", Encoding.ASCII.GetBytes("1.2.840.10008.1.2.1\0"));
-            Add(0x0028, 0x0002, "US", Us(1));
-            Add(0x0028, 0x0004, "CS", Encoding.ASCII.GetBytes("MONOCHROME2 "));
+            Add(0x0028, 0x0002, "US", Us(samplesPerPixel));
+            Add(0x0028, 0x0004, "CS", Encoding.ASCII.GetBytes(photometric.PadRight(12)));
             Add(0x0028, 0x0010, "US", Us(1));
             Add(0x0028, 0x0011, "US", Us(Pixels.Length));
-            Add(0x0028, 0x0100, "US", Us(16));
+            Add(0x0028, 0x0100, "US", Us(bitsAllocated));
             Add(0x0028, 0x0101, "US", Us(16));
             Add(0x0028, 0x0102, "US", Us(15));
             Add(0x0028, 0x0103, "US", Us(0));
