@@ -1,15 +1,12 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
 using BrariTia.NdtAssistant.Foundation.Multiplatform.DependencyInjection;
 using BrariTia.NdtAssistant.Foundation.Multiplatform.FileSystem;
 using BrariTia.NdtAssistant.Foundation.UserInterface;
-using BrariTia.NdtAssistant.PortableApp.Navigation;
-using BrariTia.NdtAssistant.PortableApp.Views.Dashboard;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
 using Xamarin.Forms;
@@ -24,52 +21,13 @@ namespace NdtAssistant.Tests.App
     }
 
     /// <summary>
-    /// Plays the platform module: the logger, storage in a temp folder and toasts.
+    /// Plays the platform module: the logger, storage in a temp folder and toasts; the tool page tests
+    /// start the app with it. The walk through the whole menu is HelpTests'.
     /// </summary>
     [Collection(nameof(AppStartTests))]
     public class AppStartTests : Autofac.Module, IPlatformModule, IStoragePathProvider, IToastNotifier
     {
         private readonly string _folder = Directory.CreateTempSubdirectory("ndt-app-").FullName;
-
-        [Fact]
-        public Task EveryMainMenuEntryOpensItsPage() => OnMainThread(() =>
-        {
-            var navigation = StartApp();
-            var pinnedTools = ((DashboardView)((ContentPage)navigation.NavigationStack[0]).Content).ViewModel.PinnedToolsViewModel;
-            Run(() => pinnedTools.ManagePinnedToolsCommand.Execute(null), () => navigation.NavigationStack.Count == 2);
-            Assert.Equal(2, navigation.NavigationStack.Count);
-            Run(() => navigation.PopAsync(), () => navigation.NavigationStack.Count == 1);
-
-            Run(() => pinnedTools.OpenToolMenuCommand.Execute(null), () => navigation.NavigationStack.Last() is MenuPage);
-
-            Assert.Equal(31, OpenEveryEntry((MenuPage)navigation.NavigationStack.Last(), navigation));
-        });
-
-        /// <summary>
-        /// Taps every entry of the menu, goes through submenus, and goes back after each; gives the
-        /// number of tool pages opened.
-        /// </summary>
-        private int OpenEveryEntry(MenuPage menu, INavigation navigation)
-        {
-            var opened = 0;
-            foreach (var item in menu.ViewModel.MenuItems.ToList())
-            {
-                var depth = navigation.NavigationStack.Count;
-                Run(() => item.Command.Execute(null), () => navigation.NavigationStack.Count > depth);
-                Assert.True(navigation.NavigationStack.Count > depth, $"{item.Text} opened no page");
-
-                // The image viewer asks for a file at once, so the file browser may be on top of it.
-                var page = navigation.NavigationStack[depth];
-                opened += page is MenuPage submenu ? OpenEveryEntry(submenu, navigation) : 1;
-                while (navigation.NavigationStack.Count > depth)
-                {
-                    var top = navigation.NavigationStack.Last();
-                    Run(() => navigation.PopAsync(), () => !navigation.NavigationStack.Contains(top));
-                }
-            }
-
-            return opened;
-        }
 
         /// <summary>
         /// Starts the app as the host does: this thread becomes the main thread, then the platform is set up.

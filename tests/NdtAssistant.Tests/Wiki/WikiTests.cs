@@ -74,13 +74,11 @@ namespace NdtAssistant.Tests.Wiki
             var view = new DocumentBrowserView(browser, new InlineDispatcher(), scope.Resolve<IEnumerable<IRenderStrategy>>());
             Assert.Equal("Blank document", view.ViewModel.Title);
 
+            // Following a link from the home page and going back is HelpTests', through the app.
             view.ViewModel.HomePage = "local://BrariTia.NdtAssistant.Wiki.Homepage.md";
-            var labels = Tree(view).OfType<Label>().ToList();
-            Assert.Contains(labels, l => l.Text == "Geometry" && l.FontAttributes == FontAttributes.Bold);
-            var link = labels.Single(l => l.Text == "• Welding");
-            ((TapGestureRecognizer)link.GestureRecognizers.Single()).SendTapped(link);
+            Assert.Contains(Tree(view).OfType<Label>(), l => l.Text == "Geometry" && l.FontAttributes == FontAttributes.Bold);
 
-            Assert.Equal("Welding", view.ViewModel.Title);
+            browser.GoTo("local://BrariTia.NdtAssistant.Wiki.Iqi.NormGlossary.Welding.csv");
             var cells = Tree(view).OfType<Grid>().Single().Children.OfType<Label>().ToList();
             Assert.Equal(FontAttributes.Bold, cells[0].FontAttributes);
             Assert.Contains(cells, c => c.Text == "ISO 17636-1");
@@ -90,9 +88,6 @@ namespace NdtAssistant.Tests.Wiki
             browser.GoTo("https://example.org/");
             Assert.Contains(Tree(view).OfType<Label>(), l => l.Text == "https://example.org/");
 
-            view.ViewModel.GoBackCommand.Execute(null);
-            view.ViewModel.GoBackCommand.Execute(null);
-            Assert.Equal("Welding", view.ViewModel.Title);
             view.ViewModel.GoHomeCommand.Execute(null);
             Assert.Equal("NDT Assistant Wiki", view.ViewModel.Title);
         }
