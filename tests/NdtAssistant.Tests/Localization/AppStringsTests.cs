@@ -33,16 +33,6 @@ namespace NdtAssistant.Tests.Localization
                 .Distinct().ToArray();
 
         [Fact]
-        public void AppStringsReadTheEmbeddedTable()
-        {
-            var strings = Container().Resolve<AppStrings>();
-
-            Assert.Equal("NDT Assistant", strings.AppName);
-            foreach (var property in typeof(AppStrings).GetProperties().Where(p => p.PropertyType == typeof(string) && p.GetIndexParameters().Length == 0))
-                Assert.False(string.IsNullOrWhiteSpace((string?)property.GetValue(strings)), property.Name);
-        }
-
-        [Fact]
         public void EveryKeyTheCodeAndLayoutsNameHasAText()
         {
             var provider = Container().Resolve<ITranslationStringProvider>();

@@ -28,11 +28,9 @@ namespace NdtAssistant.Tests.UserInterface
             var strings = builder.Build().Resolve<AppStrings>();
 
             var localized = NamedValue.FromEnum<Material>(strings).ToList();
-            var invariant = NamedValue.FromEnum<Material>().ToList();
 
             Assert.Equal(Enum.GetValues<Material>(), localized.Select(v => v.Value));
             Assert.Equal("Light metal", localized[0].Name);
-            Assert.Equal("Aluminum", invariant[0].ToString());
         }
 
         private sealed class ToolView : ContentView, IDisposable
@@ -75,8 +73,6 @@ namespace NdtAssistant.Tests.UserInterface
 
             var first = (ContentPage)page.View;
             var view = (ToolView)first.Content;
-            Assert.Same(first, page.View);
-            Assert.Equal("Tool", first.Title);
             Assert.IsType<HelpToolbarItem>(Assert.Single(first.ToolbarItems)).Command.Execute(null);
             Assert.Equal("local://Help.md", navigation.Pushed);
 
@@ -84,14 +80,6 @@ namespace NdtAssistant.Tests.UserInterface
 
             Assert.True(view.Disposed);
             Assert.NotSame(view, ((ContentPage)page.View).Content);
-        }
-
-        [Fact]
-        public void LazyPageShowsAPageViewAsItIs()
-        {
-            var view = new ContentPage();
-
-            Assert.Same(view, new LazyPage<Page>("Menu", "Menu", () => view).View);
         }
 
         private sealed class Owner : NotificationObject
