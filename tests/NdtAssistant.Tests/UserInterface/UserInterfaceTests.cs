@@ -12,11 +12,14 @@ using BrariTia.NdtAssistant.Localization;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
 using NdtAssistant.Localization;
+using NdtAssistant.Tests.App;
 using Xamarin.Forms;
 using Xunit;
 
 namespace NdtAssistant.Tests.UserInterface
 {
+    // Sets the help button's navigation handler, which the app tests share, so it runs with them.
+    [Collection(nameof(AppStartTests))]
     public class UserInterfaceTests
     {
         [Fact]

@@ -9,11 +9,14 @@ using BrariTia.Foundation.DocumentBrowser;
 using BrariTia.Foundation.DocumentBrowser.Contracts;
 using BrariTia.Foundation.DocumentBrowser.Xamarin;
 using BrariTia.NdtAssistant.Wiki;
+using NdtAssistant.Tests.App;
 using Xamarin.Forms;
 using Xunit;
 
 namespace NdtAssistant.Tests.Wiki
 {
+    // Sets up the main looper and Forms, which the app tests share, so it runs with them.
+    [Collection(nameof(AppStartTests))]
     public class WikiTests
     {
         private class InlineDispatcher : IDispatcher
