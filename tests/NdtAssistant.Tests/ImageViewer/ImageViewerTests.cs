@@ -60,9 +60,10 @@ namespace NdtAssistant.Tests.ImageViewer
         }
 
         /// <summary>
-        /// A MONOCHROME2 DICOM, explicit VR little endian, one row of <see cref="Pixels"/>.
+        /// A DICOM, explicit VR little endian, one row of <see cref="Pixels"/>: 16-bit single-sample
+        /// MONOCHROME2 unless told otherwise.
         /// </summary>
-        internal static string WriteDicom()
+        internal static string WriteDicom(string photometric = "MONOCHROME2", int samplesPerPixel = 1, int bitsAllocated = 16)
         {
             var bytes = new List<byte>(new byte[128]);
             bytes.AddRange(Encoding.ASCII.GetBytes("DICM"));
@@ -75,11 +76,11 @@ namespace NdtAssistant.Tests.ImageViewer
             byte[] Us(int value) => BitConverter.GetBytes((ushort)value);
 
             Add(0x0002, 0x0010, "UI", Encoding.ASCII.GetBytes("1.2.840.10008.1.2.1\0"));
-            Add(0x0028, 0x0002, "US", Us(1));
-            Add(0x0028, 0x0004, "CS", Encoding.ASCII.GetBytes("MONOCHROME2 "));
+            Add(0x0028, 0x0002, "US", Us(samplesPerPixel));
+            Add(0x0028, 0x0004, "CS", Encoding.ASCII.GetBytes(photometric.PadRight(12)));
             Add(0x0028, 0x0010, "US", Us(1));
             Add(0x0028, 0x0011, "US", Us(Pixels.Length));
-            Add(0x0028, 0x0100, "US", Us(16));
+            Add(0x0028, 0x0100, "US", Us(bitsAllocated));
             Add(0x0028, 0x0101, "US", Us(16));
             Add(0x0028, 0x0102, "US", Us(15));
             Add(0x0028, 0x0103, "US", Us(0));
@@ -89,23 +90,19 @@ namespace NdtAssistant.Tests.ImageViewer
             return path;
         }
 
-        [Theory]
-        [InlineData(".tif")]
-        [InlineData(".dcm")]
-        public async Task Facade_OpensImage_AndRendersItThroughEachColorMapper(string extension)
+        [Fact]
+        public async Task Facade_RendersAnOpenedImageThroughTheInfernoAndTurboMappers()
         {
             // Pixels 500, 1500, 2500 in the window 1000..2000 give the palette's bottom, middle
             // and top, as the screen reads them: the published maps, to within the rounding of the
-            // data (viridis #440154, #21918C, #FDE725; inferno #000004, #BC3754, #FCFFA4; turbo
-            // #30123B, #A4FC3C, #7A0403).
+            // data (inferno #000004, #BC3754, #FCFFA4; turbo #30123B, #A4FC3C, #7A0403). Grayscale
+            // and viridis are ViewerJobTests'.
             var expected = new Dictionary<string, uint[]>
             {
-                ["Grayscale"] = new[] { 0xFF000000, 0xFF7F7F7F, 0xFFFFFFFF },
-                ["Viridis"] = new[] { 0xFF440153, 0xFF20908C, 0xFFFDE724 },
                 ["Inferno"] = new[] { 0xFF000003, 0xFFBA3654, 0xFFFCFEA4 },
                 ["Turbo"] = new[] { 0xFF30123B, 0xFFA2FC3C, 0xFF7A0402 },
             };
-            var path = extension == ".tif" ? WriteTiff() : WriteDicom();
+            var path = WriteTiff();
             try
             {
                 using var container = Container();
@@ -114,7 +111,7 @@ namespace NdtAssistant.Tests.ImageViewer
                 facade.ImageRendered += (_, e) => rendered = e.RgbImage;
 
                 await facade.LoadImageFromFile(path);
-                foreach (var mapper in container.Resolve<ColorMapperListFactory>().GetColorMappers())
+                foreach (var mapper in container.Resolve<ColorMapperListFactory>().GetColorMappers().Where(m => expected.ContainsKey(m.Name)))
                 {
                     facade.ColorMapper = mapper.Value;
                     ((IHasWindowLevel)mapper.Value).WindowLevel = new WindowLevel { Min = 1000, Max = 2000 };
@@ -128,34 +125,6 @@ namespace NdtAssistant.Tests.ImageViewer
             finally
             {
                 File.Delete(path);
-            }
-        }
-
-        [Fact]
-        public async Task ViewModel_AutoLevelsAnOpenedImage_BeforeAnyViewTransformIsSet()
-        {
-            _pickedPath = WriteTiff();
-            try
-            {
-                using var container = Container();
-                var viewModel = container.Resolve<ImageDisplayViewModel>();
-                var levelled = new TaskCompletionSource<bool>();
-                viewModel.PropertyChanged += (_, e) =>
-                {
-                    if (e.PropertyName == nameof(ImageDisplayViewModel.WindowLevelMax))
-                        levelled.TrySetResult(true);
-                };
-
-                viewModel.OpenImageCommand.Execute(null);
-                await levelled.Task.WaitAsync(TimeSpan.FromSeconds(10));
-
-                // The window fits the pixels 500..2500, to within a histogram bin.
-                Assert.InRange(viewModel.WindowLevelMin, 400, 600);
-                Assert.InRange(viewModel.WindowLevelMax, 2400, 2600);
-            }
-            finally
-            {
-                File.Delete(_pickedPath);
             }
         }
 

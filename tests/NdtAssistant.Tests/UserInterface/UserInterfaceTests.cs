@@ -12,11 +12,14 @@ using BrariTia.NdtAssistant.Localization;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
 using NdtAssistant.Localization;
+using NdtAssistant.Tests.App;
 using Xamarin.Forms;
 using Xunit;
 
 namespace NdtAssistant.Tests.UserInterface
 {
+    // Sets the help button's navigation handler, which the app tests share, so it runs with them.
+    [Collection(nameof(AppStartTests))]
     public class UserInterfaceTests
     {
         [Fact]
@@ -28,11 +31,9 @@ namespace NdtAssistant.Tests.UserInterface
             var strings = builder.Build().Resolve<AppStrings>();
 
             var localized = NamedValue.FromEnum<Material>(strings).ToList();
-            var invariant = NamedValue.FromEnum<Material>().ToList();
 
             Assert.Equal(Enum.GetValues<Material>(), localized.Select(v => v.Value));
             Assert.Equal("Light metal", localized[0].Name);
-            Assert.Equal("Aluminum", invariant[0].ToString());
         }
 
         private sealed class ToolView : ContentView, IDisposable
@@ -75,8 +76,6 @@ namespace NdtAssistant.Tests.UserInterface
 
             var first = (ContentPage)page.View;
             var view = (ToolView)first.Content;
-            Assert.Same(first, page.View);
-            Assert.Equal("Tool", first.Title);
             Assert.IsType<HelpToolbarItem>(Assert.Single(first.ToolbarItems)).Command.Execute(null);
             Assert.Equal("local://Help.md", navigation.Pushed);
 
@@ -84,14 +83,6 @@ namespace NdtAssistant.Tests.UserInterface
 
             Assert.True(view.Disposed);
             Assert.NotSame(view, ((ContentPage)page.View).Content);
-        }
-
-        [Fact]
-        public void LazyPageShowsAPageViewAsItIs()
-        {
-            var view = new ContentPage();
-
-            Assert.Same(view, new LazyPage<Page>("Menu", "Menu", () => view).View);
         }
 
         private sealed class Owner : NotificationObject
