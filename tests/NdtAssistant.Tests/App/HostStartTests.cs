@@ -39,8 +39,9 @@ namespace NdtAssistant.Tests.App
             var levelled = (viewModel.WindowLevelMin, viewModel.WindowLevelMax);
 
             // The 3x1 image fills the 411 wide canvas (element 3, after two toolbar items), 137 units a pixel, from
-            // 269 down; the finger goes over its first two pixels (500 and 1500). In panning mode that is no window.
-            const string overTwoPixels = "drag 3 5 250 290 420";
+            // 269 down; the finger goes up and left over its first two pixels (500 and 1500). In panning mode that
+            // is no window.
+            const string overTwoPixels = "drag 3 290 420 5 250";
             ConsoleScreen.Refresh();
             Assert.Null(ConsoleScreen.Execute(overTwoPixels));
             Assert.Equal(levelled, (viewModel.WindowLevelMin, viewModel.WindowLevelMax));

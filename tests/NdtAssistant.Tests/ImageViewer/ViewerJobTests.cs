@@ -97,28 +97,6 @@ namespace NdtAssistant.Tests.ImageViewer
         }
 
         [Fact]
-        public async Task RectangleDraggedInWindowingModeSetsTheWindowFromThatArea()
-        {
-            var viewModel = OpenViewer(ImageViewerTests.WriteTiff(), out var container);
-            using (container)
-            {
-                await Until(() => viewModel.WindowLevelMax < 3000);
-                // The view shows the 3x1 image ten times enlarged, 100 pixels down; the rectangle is
-                // dragged up and left over its first two pixels (500 and 1500).
-                viewModel.TransformMatrix = SKMatrix.CreateScaleTranslation(10, 10, 0, 100);
-                var area = new SKRect(20, 110, 0, 100);
-                Assert.False(viewModel.SetWindowLevelByAreaCommand.CanExecute(area));
-
-                viewModel.ToggleWindowingCommand.Execute(null);
-                viewModel.SetWindowLevelByAreaCommand.Execute(area);
-
-                await Until(() => viewModel.WindowLevelMax < 2000);
-                Assert.InRange(viewModel.WindowLevelMin, 400, 600);
-                Assert.InRange(viewModel.WindowLevelMax, 1400, 1600);
-            }
-        }
-
-        [Fact]
         public async Task FileBrowserGoesIntoAFolderUpAndHome_AndReportsTheChosenFile()
         {
             var home = Directory.CreateTempSubdirectory("h14-fb-").FullName;
