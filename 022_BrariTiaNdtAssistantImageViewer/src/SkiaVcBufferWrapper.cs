@@ -15,7 +15,7 @@ namespace BrariTia.NdtAssistant.ImageViewer
     {
         private readonly IVCImageBuffer<T> _imageBuffer;
         private readonly SKImage _skImage;
-        private readonly GCHandle _gcHandle;
+        private GCHandle _gcHandle;
 
         public SkiaVcBufferWrapper(IVCImageBuffer<T> imageBuffer)
         {
@@ -47,7 +47,9 @@ namespace BrariTia.NdtAssistant.ImageViewer
 
         private void ReleaseUnmanagedResources()
         {
-            _gcHandle.Free();
+            // Free clears the handle, so a second Dispose finds it no longer allocated.
+            if (_gcHandle.IsAllocated)
+                _gcHandle.Free();
         }
 
         /// <summary>

@@ -159,6 +159,7 @@ namespace BrariTia.NdtAssistant.ImageViewer.CanvasLayers
                     // Pushes the new bitmap's matrix into the bindable Matrix right away, since no
                     // PropertyChanged fires for the initial value.
                     this.SynchronizeMatrix(this._bitmap);
+                    this.InvalidateBufferInternal();
                     return;
                 }
 

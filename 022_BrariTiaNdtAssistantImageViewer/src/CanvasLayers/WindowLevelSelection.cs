@@ -78,8 +78,8 @@ namespace BrariTia.NdtAssistant.ImageViewer.CanvasLayers
         public void Paint(SKCanvas canvas)
         {
             // Translucent red fill with an opaque dark red outline.
-            SKPaint fillBright = new SKPaint { Color = new SKColor(0xff, 0x80, 0x80, 0x9f) };
-            SKPaint strokeBright = new SKPaint() { Color = new SKColor(0xc8, 0x00, 0x00, 0xff), IsStroke = true };
+            using SKPaint fillBright = new SKPaint { Color = new SKColor(0xff, 0x80, 0x80, 0x9f) };
+            using SKPaint strokeBright = new SKPaint() { Color = new SKColor(0xc8, 0x00, 0x00, 0xff), IsStroke = true };
             if (this.IsEnabled && (this._touchSelection != Default))
             {
                 canvas.DrawRect(this._touchSelection.GetRect(), fillBright);

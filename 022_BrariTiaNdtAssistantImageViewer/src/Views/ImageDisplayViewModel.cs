@@ -380,7 +380,8 @@ namespace BrariTia.NdtAssistant.ImageViewer.Views
             _logger.LogError($"[{GetType().Name}] A task threw an exception:\n" +
                              $"{exception.GetType().Name}:\n{exception}");
 
-            System.Diagnostics.Debugger.Break();
+            if (System.Diagnostics.Debugger.IsAttached)
+                System.Diagnostics.Debugger.Break();
         }
 
         private void RaiseImageInvalidated()
