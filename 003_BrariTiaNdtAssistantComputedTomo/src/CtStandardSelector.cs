@@ -46,7 +46,7 @@ namespace BrariTia.NdtAssistant.ComputedTomography.Domain.Impl
             // data carries the highest tube voltage the table offers.
             if (materialThickness.IsGreaterThan(standard.Values.Last().MaterialThickness))
             {
-                throw new ArgumentOutOfRangeException("Standard doesn't specify voltages for this high thicknessess.")
+                throw new ArgumentOutOfRangeException(nameof(materialThickness), "Standard doesn't specify voltages for this high thicknessess.")
                 {
                     Data = { { "MaximumVoltage", standard.Values.Last().TubeVoltage } }
                 };

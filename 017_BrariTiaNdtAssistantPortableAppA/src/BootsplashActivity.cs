@@ -120,7 +120,19 @@ namespace BrariTia.NdtAssistant.PortableApp.Android
             var pathProvider = new StoragePathProvider();
             var baseDir = Path.Combine(pathProvider.GetCachePath(), "content");
             
-            using (var contentStream = ApplicationContext.ContentResolver.OpenInputStream(uri))
+            Stream contentStream;
+            try
+            {
+                contentStream = ApplicationContext.ContentResolver.OpenInputStream(uri);
+            }
+            catch (Exception)
+            {
+                // A file that is gone or a read permission not granted is reported as false too.
+                path = string.Empty;
+                return false;
+            }
+
+            using (contentStream)
             using (var inputStream = new MemoryStream())
             {
                 if (contentStream == null)

@@ -32,7 +32,7 @@ public class LocalFilesRepository : ILocalFilesRepository
     {
         var contents = new List<IDBFileSystemEntry>();
 
-        // Directories marked Delete are hidden here, while the file query has no such filter.
+        // Entries marked Delete are hidden, directories and files alike.
         var dirs = await _dbConnection.DBContext.Table<DBDirectory>()
             .Where(dir => dir.Action != DatabaseAction.Delete &&
                           dir.ParentDirectoryId == directoryId)
@@ -40,7 +40,8 @@ public class LocalFilesRepository : ILocalFilesRepository
             .ToArrayAsync();
 
         var files = await _dbConnection.DBContext.Table<DBImageFile>()
-            .Where(file => file.ParentDirectoryId == directoryId)
+            .Where(file => file.Action != DatabaseAction.Delete &&
+                           file.ParentDirectoryId == directoryId)
             .OrderBy(file => file.Name)
             .ToArrayAsync();
 

@@ -23,7 +23,7 @@ namespace BrariTia.NdtAssistant.Entities.ImageLibrary
         public Guid? ParentDirectoryId { get; set; }
 
         /// <inheritdoc/>
-        [ManyToOne(ParentDirectoryFk, nameof(SubDirectories))]
+        [ManyToOne(nameof(ParentDirectoryId), nameof(SubDirectories))]
         public DBDirectory ParentDirectory { get; set; }
 
         /// <summary>

@@ -35,7 +35,7 @@ namespace BrariTia.NdtAssistant.Entities.ImageLibrary
         public Guid? ParentDirectoryId { get; set; }
 
         /// <inheritdoc/>
-        [ManyToOne(ParentDirectoryFk, nameof(DBDirectory.Files))]
+        [ManyToOne(nameof(ParentDirectoryId), nameof(DBDirectory.Files))]
         public DBDirectory ParentDirectory { get; set; }
     }
 }

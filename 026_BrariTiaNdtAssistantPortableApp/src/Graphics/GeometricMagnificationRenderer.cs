@@ -90,7 +90,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Graphics
 
     private void DrawBeam(SKCanvas c, CanvasScaling s)
     {
-      SKPath path = new SKPath();
+      using SKPath path = new SKPath();
       // The image height on the detector is the magnification times the object height, e.g. 1.5 x
       // 100 = 150 units.
       var h = (float)_viewModel.GeometricMagnification * OBJECT_H;

@@ -34,12 +34,12 @@ namespace BrariTia.NdtAssistant.PortableApp.News
 			using (var client = new HttpClient())
 			{
 				// Get the data.
-				var response = await client.GetAsync(_url);
+				using var response = await client.GetAsync(_url);
 
 				// Check the results.
 				Verify.Assert(response.StatusCode == HttpStatusCode.OK, $"Response should be 200 (OK), but was {(int)response.StatusCode} ({response.StatusCode})");
 
-				var responseStream = await response.Content.ReadAsStreamAsync();
+				using var responseStream = await response.Content.ReadAsStreamAsync();
 
 				// Read the XML.
 				var blogDoc = new XmlDocument();

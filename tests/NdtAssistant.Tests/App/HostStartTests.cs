@@ -31,6 +31,14 @@ namespace NdtAssistant.Tests.App
         }
 
         [Fact]
+        public void SharedFileThatIsGoneLeavesTheDashboard()
+        {
+            using var app = Start(new Intent(Intent.ActionView).SetDataAndType(ContentResolver.ShareFile(Path.Combine(_dataRoot, "gone.tif")), "image/tiff"));
+
+            Assert.IsType<DashboardView>(((ContentPage)app.Top).Content);
+        }
+
+        [Fact]
         public void SharedTiffOpensInTheImageViewer_WhereARectangleDraggedInWindowingModeSetsTheWindow()
         {
             using var app = Start(new Intent(Intent.ActionView).SetDataAndType(ContentResolver.ShareFile(ImageViewerTests.WriteTiff()), "image/tiff"));

@@ -69,6 +69,11 @@ namespace NdtAssistant.Tests.Calculators
             Shows(view, "Ud (µm)", 100, "Ug (µm)", 400, "Ui (µm)", 206.155);
             vm.CalculateMoptCommand.Execute(null);
             Shows(view, "1000", "800", "Geometric magnification", 1.25, "Ug (µm)", 100, "Ui (µm)", 113.137);
+
+            // The mode stays on: the object follows each new detector distance.
+            vm.FocusDetectorDistanceInMilliMeters = 2000;
+            vm.FocusDetectorDistanceInMilliMeters = 1500;
+            Shows(view, "1500", "1200", "Geometric magnification", 1.25);
         });
 
         private static int Beam(GeometricMagnificationView view)

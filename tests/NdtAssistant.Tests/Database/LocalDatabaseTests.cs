@@ -97,6 +97,7 @@ namespace NdtAssistant.Tests.Database
 
             await manager.MoveEntryToGarbageAsync(file);
             Assert.Empty(await welds.GetChildren());
+            Assert.Empty(await repository.GetContentsAsync(file.ParentDirectoryId));
         }
     }
 }

@@ -2,22 +2,28 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using Android.OS;
 using Autofac;
 using BitMiracle.LibTiff.Classic;
+using BrariTia.NdtAssistant.FileBrowser;
 using BrariTia.NdtAssistant.FileBrowser.Contracts;
 using BrariTia.NdtAssistant.FileBrowser.Startup;
 using BrariTia.NdtAssistant.ImageViewer.Backend.ColorMapping;
 using BrariTia.NdtAssistant.ImageViewer.Backend.Contracts;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
+using NdtAssistant.Tests.App;
 using NdtAssistant.Tests.Database;
 using ObriTia.ImageHandling.ImageLoading;
 using ObriTia.ImageHandling.ImageRendering;
 using ObriTia.ImageHandling.Tiff;
+using Xamarin.Forms;
 using Xunit;
 
 namespace NdtAssistant.Tests.FileBrowser
 {
+    // The icon test needs the Forms platform, which the app tests share.
+    [Collection(nameof(AppStartTests))]
     public class FileBrowserTests
     {
         private readonly string _root = Path.Combine(Path.GetTempPath(), "h8-fb-" + Guid.NewGuid().ToString("N"));
@@ -94,6 +100,34 @@ namespace NdtAssistant.Tests.FileBrowser
             Assert.IsNotAssignableFrom<IImageFile>(entries[1]);
             Assert.IsAssignableFrom<IImageFile>(entries[2]);
             Assert.Same(root, entries[0].Parent);
+        }
+
+        [Fact]
+        public async Task FileIconGivenAnotherEntryNoLongerRedrawsForTheOldOne()
+        {
+            await using var container = await StartAsync();
+            string home = Directory.CreateDirectory(Path.Combine(_root, "home")).FullName;
+            WriteTiff16(Path.Combine(home, "a.tif"), 4, 4);
+            WriteTiff16(Path.Combine(home, "b.tif"), 4, 4);
+            var root = await container.Resolve<IFileSystemTreeFactory>().GetRootEntry(home);
+            var entries = (await root.GetChildren()).Cast<IImageFile>().ToList();
+
+            await AppStartTests.OnMainThread(() =>
+            {
+                Looper.PrepareMainLooper();
+                Forms.Init(Android.App.Application.Context, null);
+                // A recycled list cell: its icon gets the next entry.
+                var icon = new FileIcon { FileEntry = entries[0] };
+                icon.FileEntry = entries[1];
+                var shown = icon.Content;
+
+                var loaded = false;
+                entries[0].Thumbnail.PropertyChanged += (_, _) => loaded = true;
+                AppStartTests.Run(() => entries[0].Thumbnail.LoadAsync(), () => loaded);
+
+                Assert.True(loaded);
+                Assert.Same(shown, icon.Content);
+            });
         }
     }
 }

@@ -17,6 +17,9 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.Dashboard
             BindingMode.OneWay,
             null,
             (instance, oldValue, newValue) => {
+                if (oldValue is PinnedToolsViewModel oldVm) {
+                    oldVm.PinnedTools.CollectionChanged -= ((PinnedToolsCard) instance).PinnedToolsOnCollectionChanged;
+                }
                 if (newValue is PinnedToolsViewModel vm) {
                     vm.PinnedTools.CollectionChanged += ((PinnedToolsCard) instance).PinnedToolsOnCollectionChanged;
                 }

@@ -44,6 +44,10 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.GeometricCalculations
                 // view is attached.
                 _geometryCanvas.PaintSurface += _renderer.Render;
             }
+            else
+            {
+                _geometryCanvas.PaintSurface -= _renderer.Render;
+            }
         }
         public void Dispose()
         {

@@ -56,9 +56,13 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.GeometricCalculations
             this.OnChangeOf(vm => vm.PixelPitchInMicroMeters)
                 .Do(vm => vm.ExecuteUseCase());
 
-            // ExecuteMoptUseCase flips UseMopt on every run, so the command toggles the mode
-            // rather than only computing.
-            CalculateMoptCommand = new Command(_ => ExecuteMoptUseCase());
+            // The command flips UseMopt before each run, so it toggles the mode rather than only
+            // computing.
+            CalculateMoptCommand = new Command(_ =>
+            {
+                UseMopt = !UseMopt;
+                ExecuteMoptUseCase();
+            });
 
             // The presets are fetched on a background task (and added on the main thread); bindings
             // take this lock before touching the collection.
@@ -238,12 +242,12 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.GeometricCalculations
         }
 
         /// <summary>
-        /// The toggle runs before the use case, so the first call turns the mode on and computes;
-        /// the next call turns it off and still computes once more.
+        /// Computes the optimal position and leaves UseMopt as it is; the command toggles it, so the
+        /// command's first call turns the mode on and computes, the next turns it off and still
+        /// computes once more.
         /// </summary>
         public void ExecuteMoptUseCase()
         {
-            UseMopt = !UseMopt;
             var input = new InputImpl(this);
 
             ICalculateOptimalMagnificationOutput output = new OutputImpl(this);

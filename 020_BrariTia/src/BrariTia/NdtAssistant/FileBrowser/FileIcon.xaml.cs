@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using BrariTia.NdtAssistant.FileBrowser.Contracts;
 using BrariTia.NdtAssistant.Foundation;
 using BrariTia.NdtAssistant.Foundation.UserInterface.Async;
@@ -20,14 +21,14 @@ namespace BrariTia.NdtAssistant.FileBrowser
         public static readonly BindableProperty FileEntryProperty = BindableProperty.Create("FileEntry", typeof(IFileSystemEntry), typeof(FileIcon), default(IFileSystemEntry), BindingMode.OneWay, null, (instance, oldValue, newValue) => {
             // Subscribe PropertyChanged event in order to maintain its lifetime
             if (oldValue is IImageFile oldImageFile)
-                oldImageFile.Thumbnail.PropertyChanged -= (sender, e) =>
-                    DispatcherExtension.InvokeOnMainThreadBlocking(instance.Dispatcher, () => (instance as FileIcon)?.SelectAndDrawIcon())
-                ;
+                oldImageFile.Thumbnail.PropertyChanged -= ((FileIcon)instance).OnThumbnailChanged;
             if (newValue is IImageFile newImageFile)
-                newImageFile.Thumbnail.PropertyChanged += (sender, e) =>
-                    DispatcherExtension.InvokeOnMainThreadBlocking(instance.Dispatcher, () => (instance as FileIcon)?.SelectAndDrawIcon())
-                ;
+                newImageFile.Thumbnail.PropertyChanged += ((FileIcon)instance).OnThumbnailChanged;
         });
+
+        private void OnThumbnailChanged(object sender, PropertyChangedEventArgs e) =>
+            DispatcherExtension.InvokeOnMainThreadBlocking(Dispatcher, SelectAndDrawIcon);
+
         public IFileSystemEntry FileEntry
         {
             get => (IFileSystemEntry)GetValue(FileEntryProperty);
