@@ -51,11 +51,11 @@ namespace BrariTia.NdtAssistant.ImageLibrary {
             directory.Parent = directory;
 
             IReadOnlyList<IDBFileSystemEntry> contents = await this._filesRepository.GetRootContentsAsync();
-            // Entries marked for garbage are hidden as in sub-folders; directories come first, each
+            // The repository leaves out entries marked for garbage; directories come first, each
             // group sorted by name.
             IEnumerable<IDirectory> directories = contents.Where(e => e is DBDirectory).OrderBy(e => e.Name)
                 .Select(e => this.GetDirectoryEntry((DBDirectory) e, directory));
-            IEnumerable<IImageFile> files = contents.Where(e => e is DBImageFile && e.Action != DatabaseAction.Delete).OrderBy(e => e.Name)
+            IEnumerable<IImageFile> files = contents.Where(e => e is DBImageFile).OrderBy(e => e.Name)
                 .Select(e => this.GetImageFileEntry((DBImageFile) e, directory));
 
             // AddRange enumerates the queries here, so file sizes and thumbnails for root files
