@@ -16,21 +16,18 @@ namespace BrariTia.NdtAssistant.ComputedTomography.Domain.Impl
         {
             // Result is always expressed in millimetres regardless of the input unit.
             var pixelPitchInMillimeters = pixelPitch.GetValueAs(DistanceUnit.MilliMeter);
-            var magnificationValue = magnification;
 
             // For example a 0.2 mm pitch at magnification 4 gives a 0.05 mm voxel.
             return new DistanceValue(
-                (pixelPitchInMillimeters / magnificationValue), DistanceUnit.MilliMeter);
+                (pixelPitchInMillimeters / magnification), DistanceUnit.MilliMeter);
         }
 
         /// <inheritdoc />
         public int NumberOfProjections(int horizontalPixelCount)
         {
-            int horizontalPixels = horizontalPixelCount;
-
             // Uses pi/2 projections per horizontal pixel; 1000 pixels gives 1570.796, rounded to
             // 1571.
-            return (int)Round((PI / 2) * horizontalPixels, MidpointRounding.AwayFromZero);
+            return (int)Round((PI / 2) * horizontalPixelCount, MidpointRounding.AwayFromZero);
         }
 
         /// <inheritdoc />
