@@ -122,7 +122,7 @@ namespace BrariTia.NdtAssistant.ImageLibrary {
         private IDirectory GetDirectoryEntry(DBDirectory dbDirectory, IDirectory parent) {
             // Sub-entries are read from the database on every GetChildren call, so changes show up
             // without reloading.
-            return new LibraryFolder(root => this.GetSubEntries(dbDirectory, root)) {
+            return new LibraryFolder(folder => this.GetSubEntries(dbDirectory, folder)) {
                 FullPath = $"category://{dbDirectory.Id:N}",
                 Name = dbDirectory.Name,
                 Parent = parent
