@@ -13,14 +13,14 @@ namespace System.Runtime.CompilerServices
     {
         public readonly byte[] NullableFlags;
 
-        public NullableAttribute(byte b)
+        public NullableAttribute(byte flag)
         {
-            NullableFlags = new byte[] { b };
+            NullableFlags = new byte[] { flag };
         }
 
-        public NullableAttribute(byte[] b)
+        public NullableAttribute(byte[] flags)
         {
-            NullableFlags = b;
+            NullableFlags = flags;
         }
     }
 }

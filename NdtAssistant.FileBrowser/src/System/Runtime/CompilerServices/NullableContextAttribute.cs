@@ -12,9 +12,9 @@ namespace System.Runtime.CompilerServices
     {
         public readonly byte Flag;
 
-        public NullableContextAttribute(byte b)
+        public NullableContextAttribute(byte flag)
         {
-            Flag = b;
+            Flag = flag;
         }
     }
 }
