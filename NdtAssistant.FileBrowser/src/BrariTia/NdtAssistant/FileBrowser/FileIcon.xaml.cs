@@ -118,7 +118,7 @@ namespace BrariTia.NdtAssistant.FileBrowser
                     canvas.SetMatrix(matrix);
 
                     // Row bytes are Stride * 4 because each pixel is one 32-bit uint.
-                    using (SKImage skiaImage = SKImage.FromPixels(skiaImageInfo, System.IntPtr.Add((System.IntPtr)data, 0), thumbnailBuffer.Stride * 4))
+                    using (SKImage skiaImage = SKImage.FromPixels(skiaImageInfo, (System.IntPtr)data, thumbnailBuffer.Stride * 4))
                     {
                         canvas.DrawImage(skiaImage, 0, 0);
                         canvas.Restore();
