@@ -81,7 +81,7 @@ namespace BrariTia.NdtAssistant.FileBrowser
                 {
                     Icon = "mdi-folder",
                     IconSize = 56,
-                    IconColor = Device.RuntimePlatform == "iOS" ? Color.SkyBlue : Color.Gold
+                    IconColor = Device.RuntimePlatform == Device.iOS ? Color.SkyBlue : Color.Gold
                 };
             }
             else
