@@ -102,7 +102,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.GeometricCalculations
         /// Switches between 2000 and 7000; a detector distance of exactly 2000 still gives 2000,
         /// 2001 gives 7000.
         /// </summary>
-        public double FddLimit => FocusDetectorDistanceInMilliMeters <= 2000 ? 2000 : 7000;
+        public double FddLimit => FocusDetectorDistanceInMilliMeters <= 2000 ? 2000 : FDD_MAX_MILLIMETERS;
 
         private void ExecuteUseCase()
         {
