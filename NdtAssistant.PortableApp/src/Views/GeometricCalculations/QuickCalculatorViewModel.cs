@@ -355,7 +355,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.GeometricCalculations
                 _vm.DetectorUnsharpnessInMicroMeters = value.GetValueAs(ImageResolutionUnit.ResolutionInMicrometer);
             }
 
-            void ICalculateOptimalMagnificationOutput.SetGeometricUnshaprpness(IQuantityValue<ImageResolutionUnit> b)
+            void ICalculateOptimalMagnificationOutput.SetGeometricUnshaprpness(IQuantityValue<ImageResolutionUnit> geometricUnsharpness)
             {
             }
         }
