@@ -35,8 +35,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.GeneralConversions
             _selectedTargetUnit = new NamedValue<TUnit>(default, string.Empty);
             ConvertCommand = new NotificationCommand(this, _ => { ExecuteUseCase(); });
 
-            var presets = NamedValue.FromEnum<TUnit>();
-            SelectableUnits = new ObservableCollection<NamedValue<TUnit>>(presets);
+            SelectableUnits = new ObservableCollection<NamedValue<TUnit>>(NamedValue.FromEnum<TUnit>());
 
             // These handlers fire on every setter call. The setters raise change notifications
             // without comparing values, so reassigning the same unit still converts again.
