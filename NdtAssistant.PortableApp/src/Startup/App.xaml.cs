@@ -125,14 +125,14 @@ namespace BrariTia.NdtAssistant.PortableApp.Startup
 
         private void InitializeMainPage(AppLifetimeServices services)
         {
-            var mainPage = new IconNavigationPage((Xamarin.Forms.Page)services.StartPage.View);
+            var mainPage = new IconNavigationPage(services.StartPage.View);
             // The cast requires the registered event proxy to be the concrete
             // NavigationEventProxy.
             var navigationEventProxy = (NavigationEventProxy)services.NavigationEventProxy;
             navigationEventProxy.Initialize(mainPage);
 
             // Navigation requests go through the start page's own navigation stack.
-            services.NavigationProxy.Inner = ((Xamarin.Forms.NavigableElement)services.StartPage.View).Navigation;
+            services.NavigationProxy.Inner = services.StartPage.View.Navigation;
 
             MainPage = mainPage;
         }

@@ -38,7 +38,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Startup
         public EntityAccess.ITableRegistry TableRegistry { get; }
 
         /// <summary>
-        /// Held as IPage, so App casts its View to a Xamarin.Forms page and navigable element.
+        /// Held as IPage; App puts its View at the bottom of the navigation stack and navigates through it.
         /// </summary>
         public Foundation.UserInterface.Navigation.IPage StartPage { get; }
 

@@ -70,7 +70,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Startup
             // These three delegates read Application.Current each time they are resolved, because
             // none of them is a singleton. Resolving them before the Application exists throws a
             // NullReferenceException on the Dispatcher and Resources lines.
-            builder.Register(c => (Application)Application.Current).As<Application>();
+            builder.Register(c => Application.Current).As<Application>();
             builder.Register(c => Application.Current.Dispatcher).As<IDispatcher>();
             builder.Register(c => Application.Current.Resources).As<ResourceDictionary>();
             builder.RegisterType<AppLifetimeServices>().AsSelf();

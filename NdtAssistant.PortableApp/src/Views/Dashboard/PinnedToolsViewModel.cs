@@ -72,9 +72,8 @@ public class PinnedToolsViewModel
         scope.Items.Clear();
         foreach (var toolName in _dashboardConfig.Get().PinnedTools)
         {
-            // Pins keep the order they have in the config; the cast throws if the library returns
-            // something other than a MenuItem.
-            scope.Items.Add((MenuItem)_menuItemLibrary.Get(toolName));
+            // Pins keep the order they have in the config.
+            scope.Items.Add(_menuItemLibrary.Get(toolName));
         }
     }
 }
