@@ -113,12 +113,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Navigation
 			foreach (var subItem in subItems)
 				viewModel.MenuItems.Add(subItem);
 
-			Func<Xamarin.Forms.Page> pageFactory = () =>
-			{
-				var result = _menuPageFactory(viewModel);
-
-				return result;
-			};
+			Func<Xamarin.Forms.Page> pageFactory = () => _menuPageFactory(viewModel);
 
 			var lazyPage = new LazyPage<Xamarin.Forms.Page>(identifier, title, pageFactory);
 			_pageRegistry.RegisterPage(lazyPage);

@@ -35,8 +35,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Startup
         {
             if (IsFileOpeningRequested)
             {
-                var path = FilePath;
-                OpenImage(path);
+                OpenImage(FilePath);
             }
         }
 
