@@ -143,9 +143,9 @@ namespace BrariTia.NdtAssistant.PortableApp.Graphics
       c.DrawLine(focal_spotX, y, focal_spotX, y2, _axisStroke);
       c.DrawLine(offsetX, y, offsetX, y2, _axisStroke);
 
-      string fddText = $"FOD={_viewModel.FocusObjectDistanceInMilliMeters:F0}mm";
+      string fodText = $"FOD={_viewModel.FocusObjectDistanceInMilliMeters:F0}mm";
       y -= s.ScaleY(20);
-      c.DrawText(fddText, focal_spotX, y, _axisStroke);
+      c.DrawText(fodText, focal_spotX, y, _axisStroke);
     }
 
     private float FodToRefRelDistance()

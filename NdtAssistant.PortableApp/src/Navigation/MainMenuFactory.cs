@@ -19,13 +19,13 @@ namespace BrariTia.NdtAssistant.PortableApp.Navigation
 
 		private readonly IList<MenuItem> _menuItems;
 
-		public MainMenuFactory(INavigationHandler navigationHandler, Func<string, MenuViewModel> menuViewModelFactory, Func<MenuViewModel, MenuPage> menuPageFactory, IPageRegistry pageRegistry, IMenuItemRegistry menuItemRegistry, AppStrings localizedStringStrings)
+		public MainMenuFactory(INavigationHandler navigationHandler, Func<string, MenuViewModel> menuViewModelFactory, Func<MenuViewModel, MenuPage> menuPageFactory, IPageRegistry pageRegistry, IMenuItemRegistry menuItemRegistry, AppStrings strings)
 		{
 			_navigationHandler = navigationHandler;
 			_menuViewModelFactory = menuViewModelFactory;
 			_menuPageFactory = menuPageFactory;
 			_pageRegistry = pageRegistry;
-			_strings = localizedStringStrings;
+			_strings = strings;
 			_menuItemRegistry = menuItemRegistry;
 
 			_menuItems = new List<MenuItem>();

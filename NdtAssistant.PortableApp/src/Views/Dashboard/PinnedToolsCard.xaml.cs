@@ -52,17 +52,17 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.Dashboard
                     int span = ViewModel.PinnedToolsPerRow;
                     double vSpacing = layout.VerticalItemSpacing;
 
-                    double height = Math.Ceiling(ViewModel.PinnedTools.Count / (double) span);
+                    double rows = Math.Ceiling(ViewModel.PinnedTools.Count / (double) span);
                     // With no pinned tools, one empty row is still reserved, so the card never
                     // collapses to zero height.
-                    if (height == 0) {
-                        height++;
+                    if (rows == 0) {
+                        rows++;
                     }
 
                     // Each row takes an item height plus one spacing, with one more spacing added
                     // at the end. Example: 5 tools, 3 per row, spacing 4 gives 2 rows, so 2 * (88
                     // + 4) + 4 = 188.
-                    return height * (PinnedToolItemHeight + vSpacing) + vSpacing;
+                    return rows * (PinnedToolItemHeight + vSpacing) + vSpacing;
                 }
 
                 throw new InvalidOperationException("Unexpected code path. Check XAML, ensure that ItemsLayout is set BEFORE HeightRequest");
