@@ -22,11 +22,11 @@ namespace ObriTia.ImageHandling.ColorMapping
             {
                 // Tables hold the largest input value plus one entries, so any input can be used
                 // as an index directly: 256 for byte and 65536 for ushort.
-                Length = 255;
+                Length = byte.MaxValue;
             }
             else if (typeof(TInputPixel) == typeof(ushort))
             {
-                Length = 65535;
+                Length = ushort.MaxValue;
             }
             else if (typeof(TInputPixel) == typeof(uint))
             {
