@@ -68,8 +68,7 @@ namespace ObriTia.ImageHandling
         public IVCImageBuffer<T> Clone()
         {
             // Copies the whole array, padding included, so the clone is independent.
-            var clone = new VCImageBuffer<T>((T[])_buffer.Clone(), Width, Height, Stride);
-            return clone;
+            return new VCImageBuffer<T>((T[])_buffer.Clone(), Width, Height, Stride);
         }
 
         object ICloneable.Clone()

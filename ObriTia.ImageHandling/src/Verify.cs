@@ -34,8 +34,7 @@ namespace ObriTia.ImageHandling
             // TException needs a public constructor taking a single string, or constructorInfo is
             // null and Invoke fails.
             var constructorInfo = type.GetConstructor(new[] {typeof(string)});
-            var instance = (TException)constructorInfo.Invoke(new object[] { message });
-            throw instance;
+            throw (TException)constructorInfo.Invoke(new object[] { message });
         }
     }
 }

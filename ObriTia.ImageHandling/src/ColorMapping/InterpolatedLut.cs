@@ -103,12 +103,10 @@ namespace ObriTia.ImageHandling.ColorMapping
 
             // Packs alpha 255 with red, green and blue from high byte to low, the same layout the
             // grayscale table uses.
-            var rgba = 0xFF000000
+            return 0xFF000000
                        | ((uint) red << 16)
                        | ((uint) green << 8)
                        | blue;
-
-            return rgba;
         }
     }
 }
