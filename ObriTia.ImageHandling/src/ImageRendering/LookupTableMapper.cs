@@ -41,9 +41,9 @@ namespace ObriTia.ImageHandling.ImageRendering
             }
         }
 
-        public LookupTableMapper(Func<WindowLevel, bool, Lut<ushort, uint>> lookupTable)
+        public LookupTableMapper(Func<WindowLevel, bool, Lut<ushort, uint>> lookupTableFactory)
         {
-            LookupTableFactory = lookupTable;
+            LookupTableFactory = lookupTableFactory;
             // Set through the property; since the default field already equals 0 to 0, a change to
             // 0 to 65535 triggers the first table build.
             WindowLevel = WindowLevel.FullScale16Bit;
