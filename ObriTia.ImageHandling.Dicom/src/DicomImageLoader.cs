@@ -50,8 +50,8 @@ namespace ObriTia.ImageHandling.Dicom {
         }
         private bool IsMonochrome(DicomFile dcm)
         {
-            var ret = dcm.Dataset.GetString(DicomTag.PhotometricInterpretation);
-            return ret == PhotometricInterpretation.Monochrome1.Value || ret == PhotometricInterpretation.Monochrome2.Value;
+            var photometricInterpretation = dcm.Dataset.GetString(DicomTag.PhotometricInterpretation);
+            return photometricInterpretation == PhotometricInterpretation.Monochrome1.Value || photometricInterpretation == PhotometricInterpretation.Monochrome2.Value;
         }
         private int SamplesPerPixel(DicomFile dcm) 
         { 
