@@ -28,9 +28,7 @@ public class DetectorArrayRepository : IDetectorArrayProvider
 
     public async Task<IReadOnlyList<DBDetectorArray>> GetDetectorArraysAsync()
     {
-        var configs = await _dbConnection.DBContext.Table<DBDetectorArray>().ToListAsync();
-
         // The list returned by ToListAsync is handed back as a read-only view of the same list.
-        return configs as IReadOnlyList<DBDetectorArray>;
+        return await _dbConnection.DBContext.Table<DBDetectorArray>().ToListAsync();
     }
 }
