@@ -15,7 +15,7 @@ namespace BrariTia.NdtAssistant.XrayCalculations.UseCase.Impl
                 IEstimateDoseRateInput input,
                 IEstimateDoseRateOutput output)
            {
-               double doseRateInMt = input.GetReferenceDoseRate().GetValueAs(DoseRateUnit.NanoSievertPerHour);
+               double doseRateInNSvPerHour = input.GetReferenceDoseRate().GetValueAs(DoseRateUnit.NanoSievertPerHour);
 
                double distanceInM = input.GetReferenceDistance().GetValueAs(DistanceUnit.Meter);
 
@@ -23,10 +23,10 @@ namespace BrariTia.NdtAssistant.XrayCalculations.UseCase.Impl
 
                // Example: 40 at 2 m moved to 4 m gives 40 * 4 / 16 = 10. A new distance of zero
                // divides by zero.
-               double estDoseRateInMt = doseRateInMt * (MathUtils.Square(distanceInM) /
+               double estDoseRateInNSvPerHour = doseRateInNSvPerHour * (MathUtils.Square(distanceInM) /
                     MathUtils.Square(newDistance));
 
-               output.SetEstimatedDoseRate(new DoseRateValue(estDoseRateInMt, DoseRateUnit.NanoSievertPerHour));
+               output.SetEstimatedDoseRate(new DoseRateValue(estDoseRateInNSvPerHour, DoseRateUnit.NanoSievertPerHour));
           }
      }
 }

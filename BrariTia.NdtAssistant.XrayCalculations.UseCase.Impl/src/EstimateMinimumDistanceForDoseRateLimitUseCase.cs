@@ -16,16 +16,16 @@ namespace BrariTia.NdtAssistant.XrayCalculations.UseCase.Impl
                 IEstimateDistanceInput input,
                 IEstimateDistanceOutput output)
            {
-               double rDoseRateInMtPerHour = input.GetReferenceDoseRate().GetValueAs(DoseRateUnit.NanoSievertPerHour);
+               double rDoseRateInNSvPerHour = input.GetReferenceDoseRate().GetValueAs(DoseRateUnit.NanoSievertPerHour);
 
                double rDistanceInM = input.GetReferenceDistance().GetValueAs(DistanceUnit.Meter);
 
-               double limitDoseRateMtPerHour = input.GetDoseRateLimit().GetValueAs(DoseRateUnit.NanoSievertPerHour);
+               double limitDoseRateNSvPerHour = input.GetDoseRateLimit().GetValueAs(DoseRateUnit.NanoSievertPerHour);
 
                // Example: 100 at 1 m with limit 25 gives sqrt(1 * 100 / 25) = 2 m. A zero limit
                // divides by zero.
-               double minDistanceInM = Math.Sqrt(MathUtils.Square(rDistanceInM) * rDoseRateInMtPerHour / 
-                    limitDoseRateMtPerHour);
+               double minDistanceInM = Math.Sqrt(MathUtils.Square(rDistanceInM) * rDoseRateInNSvPerHour / 
+                    limitDoseRateNSvPerHour);
 
                output.SetMinimumDistance(new DistanceValue(minDistanceInM, DistanceUnit.Meter));
           }
