@@ -1,10 +1,8 @@
 using Xamarin.Forms.Xaml;
-using XamlC = Xamarin.Forms.Xaml.XamlCompilationAttribute;
-using XC = Xamarin.Forms.Xaml.XamlCompilationOptions;
 
 namespace BrariTia.NdtAssistant.PortableApp.Views.ImageQuality;
 
-[XamlC(XC.Compile)]
+[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class IqiEstimatorView
 {
    /// <summary>
