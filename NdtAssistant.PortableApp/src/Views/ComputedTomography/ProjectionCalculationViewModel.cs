@@ -176,7 +176,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.ComputedTomography
             {
                 // The whole-number micrometre pitch is wrapped as a distance so the use case can
                 // convert units.
-                return new DistanceValue ((double)_vm.SelectedDetectorArray.PixelPitchInMicroMeters, DistanceUnit.MicroMeter);
+                return new DistanceValue (_vm.SelectedDetectorArray.PixelPitchInMicroMeters, DistanceUnit.MicroMeter);
             }
 
             public Guid GetDetectorIdOrZero ()
