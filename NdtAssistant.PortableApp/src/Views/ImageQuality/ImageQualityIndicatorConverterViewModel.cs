@@ -194,18 +194,18 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.ImageQuality
                 _vm = vm;
             }
 
-            public void SetTargetResolution(IQuantityValue<ImageResolutionUnit> resolutionUnit)
+            public void SetTargetResolution(IQuantityValue<ImageResolutionUnit> resolution)
             {
                 // Writes only the fields that are not the source, so the user's input is never
                 // overwritten while it is being typed.
                 if (_vm.IsFrequencySelected || _vm.IsDuplexSelected)
                 {
-                    _vm.ResolutionInMicroMeter = resolutionUnit.GetValueAs(ImageResolutionUnit.ResolutionInMicrometer);
+                    _vm.ResolutionInMicroMeter = resolution.GetValueAs(ImageResolutionUnit.ResolutionInMicrometer);
                 }
 
                 if (_vm.IsResolutionSelected || _vm.IsDuplexSelected)
                 {
-                    _vm.SpatialFrequencyInLinePairsPerMilliMeter = resolutionUnit.GetValueAs(ImageResolutionUnit.SpatialFrequencyInLinePairsPerMillimeter);
+                    _vm.SpatialFrequencyInLinePairsPerMilliMeter = resolution.GetValueAs(ImageResolutionUnit.SpatialFrequencyInLinePairsPerMillimeter);
                 }
             }
 
