@@ -44,9 +44,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.ImageQuality
             // labels D1, D2 and so on.
             for (int dn = 0; dn < duplexNoValues.Count; dn++)
             {
-                var nv = new BrariTia.NdtAssistant.Foundation.UserInterface.NamedValue<DuplexNoValues.DuplexNo>((DuplexNoValues.DuplexNo)dn, $"D{dn + 1}");
-
-                selectableDuplexNos.Add(nv);
+                selectableDuplexNos.Add(new BrariTia.NdtAssistant.Foundation.UserInterface.NamedValue<DuplexNoValues.DuplexNo>((DuplexNoValues.DuplexNo)dn, $"D{dn + 1}"));
             }
 
             SelectableDuplexNos = selectableDuplexNos;

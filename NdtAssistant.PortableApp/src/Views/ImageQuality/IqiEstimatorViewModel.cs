@@ -177,8 +177,7 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.ImageQuality
         {
             // The indicator number is the first argument and the type the second, which matches
             // the order used by ResultHeader.
-            var namedValue = new NamedValue<string>(iqiNo, iqiType);
-            ResultSet.Add(namedValue);
+            ResultSet.Add(new NamedValue<string>(iqiNo, iqiType));
         }
 
         public enum IqiStandard

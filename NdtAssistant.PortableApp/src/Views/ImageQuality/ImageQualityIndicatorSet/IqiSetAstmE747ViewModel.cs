@@ -96,12 +96,10 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.ImageQuality.ImageQualityIndic
         {
           // Diameter in millimetres is the value and the wire number the name, matching the header
           // built from IqiDiameterMm and IqiWireNo.
-          var item =
+          _vm.ResultSet.Add(
             new NamedValue<double>(
               w.Diameter.GetValueAs(Foundation.QuantityValues.DistanceUnit.MilliMeter),
-              $"{w.WireNo}");
-
-          _vm.ResultSet.Add(item);
+              $"{w.WireNo}"));
         }
       }
     }

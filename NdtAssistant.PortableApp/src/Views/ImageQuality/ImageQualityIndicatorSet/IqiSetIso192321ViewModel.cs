@@ -96,11 +96,9 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.ImageQuality.ImageQualityIndic
                 {
                     // Diameter in millimetres is the value and "W" plus the wire number is the
                     // name, e.g. wire 10 shows as "W10".
-                    var item = new NamedValue<double>(
+                    _vm.ResultSet.Add(new NamedValue<double>(
                         wire.Diameter.GetValueAs(DistanceUnit.MilliMeter),
-                        $"W{wire.WireNo}");
-
-                    _vm.ResultSet.Add(item);
+                        $"W{wire.WireNo}"));
                 }
             }
         }

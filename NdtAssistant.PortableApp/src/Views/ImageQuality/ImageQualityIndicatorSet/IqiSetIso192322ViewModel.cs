@@ -79,10 +79,9 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.ImageQuality.ImageQualityIndic
                 foreach (var result in elements) {
                     // The diameter is the value and "H" plus the wire number is the name, matching
                     // the header order of diameter first, hole number second.
-                    var item = new NamedValue<double>(
+                    _vm.ResultSet.Add(new NamedValue<double>(
                         result.Diameter.GetValueAs(DistanceUnit.MilliMeter),
-                        $"H{result.WireNo}");
-                    _vm.ResultSet.Add(item);
+                        $"H{result.WireNo}"));
                 }
             }
         }

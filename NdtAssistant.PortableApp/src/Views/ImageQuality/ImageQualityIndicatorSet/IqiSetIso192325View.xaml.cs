@@ -54,12 +54,11 @@ namespace BrariTia.NdtAssistant.PortableApp.Views.ImageQuality.ImageQualityIndic
                 foreach (var result in elements) {
                     // The tuple order must match the header: label "D" plus element number, then
                     // unsharpness, then diameter.
-                    var item = new Tuple<string, double, double>(
+                    _vm.ResultSet.Add(new Tuple<string, double, double>(
                         $"D{result.ElementNo}",
                         result.Unsharpness.GetValueAs(DistanceUnit.MilliMeter),
                         result.Diameter.GetValueAs(DistanceUnit.MilliMeter)
-                    );
-                    _vm.ResultSet.Add(item);
+                    ));
                 }
             }
         }
