@@ -40,9 +40,9 @@ namespace BrariTia.NdtAssistant.ImageQuality.UseCase.Impl
         public void Execute(IEstimateIqiIso108937Input input, IEstimateIqiOutput output)
         {
             var t = input.GetWeldThickness();
-            var ratingHint = input.GetIqiClass();
+            var iqiClass = input.GetIqiClass();
             if (GetIqisOrPrintError(() =>
-                _iso108937Estimator.GetIqisForT(t, ratingHint), output, out Iso108937Iqis iqis))
+                _iso108937Estimator.GetIqisForT(t, iqiClass), output, out Iso108937Iqis iqis))
             {
                 output.AddIqiElement(_strings.IqiWireNo, iqis.SingleWire);
                 output.AddIqiElement(_strings.IqiHoleNo, iqis.HoleNo);
@@ -53,13 +53,13 @@ namespace BrariTia.NdtAssistant.ImageQuality.UseCase.Impl
         public void Execute(IEstimateIqiIso176362Input input, IEstimateIqiOutput output)
         {
             var t = input.GetWeldThickness();
-            var ratingHint = input.GetIqiClass();
+            var iqiClass = input.GetIqiClass();
             var wallType = input.GetWallType();
             var side = input.GetSide();
             // Wall type and side are passed with the thickness and class because this standard's
             // result depends on the exposure geometry.
             if (GetIqisOrPrintError(() =>
-                _iso176362Estimator.GetIqisForT(t, ratingHint, wallType, side), output, out Iso176362Iqis iqis))
+                _iso176362Estimator.GetIqisForT(t, iqiClass, wallType, side), output, out Iso176362Iqis iqis))
             {
                 output.AddIqiElement(_strings.IqiWireNo, iqis.SingleWire);
                 output.AddIqiElement(_strings.IqiHoleNo, iqis.HoleNo);
