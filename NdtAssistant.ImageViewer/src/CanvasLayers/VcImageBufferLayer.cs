@@ -274,8 +274,8 @@ namespace BrariTia.NdtAssistant.ImageViewer.CanvasLayers
                 return 1f;
             }
 
-            float horizontalScale = ((float)canvas.LocalClipBounds.Width) / this.ImageBuffer.Width;
-            float verticalScale = ((float)canvas.LocalClipBounds.Height) / this.ImageBuffer.Height;
+            float horizontalScale = canvas.LocalClipBounds.Width / this.ImageBuffer.Width;
+            float verticalScale = canvas.LocalClipBounds.Height / this.ImageBuffer.Height;
             return Math.Min(horizontalScale, verticalScale);
         }
 
