@@ -28,8 +28,7 @@ namespace BrariTia.NdtAssistant.ImageViewer.Controls.ToolOverlays
             // follows resizes and device scaling.
             _renderer.Width = args.Info.Width;
             _renderer.Height = args.Info.Height;
-            var c = args.Surface.Canvas;
-            _renderer.Paint(c);
+            _renderer.Paint(args.Surface.Canvas);
         }
 
         protected override void OnViewModelChanged(ImageDisplayViewModel? oldValue, ImageDisplayViewModel? newValue)
