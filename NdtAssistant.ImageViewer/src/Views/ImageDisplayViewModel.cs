@@ -314,7 +314,7 @@ namespace BrariTia.NdtAssistant.ImageViewer.Views
             {
                 // The area is clipped to the image bounds, so the histogram is read from pixels
                 // that exist. An area wholly outside the image is left empty by Intersect.
-                imageArea.Intersect(new SKRect(0, 0, imageSrc.Width - 0, imageSrc.Height));
+                imageArea.Intersect(new SKRect(0, 0, imageSrc.Width, imageSrc.Height));
 
                 if (imageSrc is IHasHistogram histogram)
                 {
