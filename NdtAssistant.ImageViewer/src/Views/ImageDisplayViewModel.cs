@@ -85,11 +85,11 @@ namespace BrariTia.NdtAssistant.ImageViewer.Views
 
             OpenImageCommand = new AsyncCommand(async _ => await PickAndOpenImage());
 
-            ShowToolWindowCommand = new NotificationCommand(this, tParam =>
+            ShowToolWindowCommand = new NotificationCommand(this, toolWindowType =>
             {
                 // The parameter must be a Type that was registered with the switcher, or the
                 // dictionary lookup throws.
-                _toolWidgetSwitcher.Toggle((Type)tParam, this);
+                _toolWidgetSwitcher.Toggle((Type)toolWindowType, this);
             });
 
             ToggleWindowingCommand = new NotificationCommand(this, _ => ToggleWindowingMode());
@@ -235,7 +235,7 @@ namespace BrariTia.NdtAssistant.ImageViewer.Views
         public ICommand SetWindowLevelByAreaCommand { get; }
         public ICommand InvertColorMapCommand { get; }
 
-        private void UpdateDisplayBuffer(object c, ImageUpdatedEventArgs args)
+        private void UpdateDisplayBuffer(object sender, ImageUpdatedEventArgs args)
         {
             _sourceImage = args.SourceImage;
             _histogramUpdateHandler.Update(args.SourceImage);
@@ -316,14 +316,14 @@ namespace BrariTia.NdtAssistant.ImageViewer.Views
                 // that exist. An area wholly outside the image is left empty by Intersect.
                 imageArea.Intersect(new SKRect(0, 0, imageSrc.Width, imageSrc.Height));
 
-                if (imageSrc is IHasHistogram histogram)
+                if (imageSrc is IHasHistogram hasHistogram)
                 {
                     // The casts to int truncate toward zero. For example, left 10.7 and width 5.9
                     // become 10 and 5.
                     var imageRect = new ObriTia.ImageHandling.Primitives.Rectangle((int)imageArea.Left, (int)imageArea.Top,
                         (int)imageArea.Width, (int)imageArea.Height);
 
-                    var autoLevel = histogram.GetHistogram(imageRect, resolution: 1023).AutoLevel();
+                    var autoLevel = hasHistogram.GetHistogram(imageRect, resolution: 1023).AutoLevel();
                     // AutoLevel picks the bounds from a 1023-bin histogram of the area. Min and
                     // Max are raised by hand here because SetWindowLevelOnMapper changes the
                     // mapper directly and not through the properties.
