@@ -16,22 +16,20 @@ namespace BrariTia.NdtAssistant.ImageViewer.Backend
         /// </summary>
         public static WindowLevel AutoLevel(this Histogram histogram)
         {
-            var upperCutLimit = 0.01f;
             var lowerCutLimit = 0.01f;
+            var upperCutLimit = 0.01f;
 
             var histogramValues = histogram.AsArray();
             var bucketSum = histogramValues.Sum();
 
-            var maxFound = false;
             var minFound = false;
+            var maxFound = false;
 
             var minBucketSum = 0;
             var maxBucketSum = 0;
 
-            // The variable names are crossed: maxFound and minFound track the lower and upper
-            // limits respectively.
-            var minLimit = (int) (bucketSum * upperCutLimit);
-            var maxLimit = (int) (bucketSum - bucketSum * lowerCutLimit);
+            var minLimit = (int) (bucketSum * lowerCutLimit);
+            var maxLimit = (int) (bucketSum - bucketSum * upperCutLimit);
 
             var minValue = 0;
             // If the upper limit is never exceeded, max stays at the top bucket's value; on an
@@ -40,22 +38,22 @@ namespace BrariTia.NdtAssistant.ImageViewer.Backend
 
             for (var i = 0; i < histogramValues.Length; i++)
             {
-                if (!maxFound)
+                if (!minFound)
                 {
                     minBucketSum += histogram[i];
                     if (minBucketSum > minLimit)
                     {
-                        maxFound = true;
+                        minFound = true;
                         minValue = histogram.EstimateOriginalValue(i);
                     }
                 }
 
-                if (!minFound)
+                if (!maxFound)
                 {
                     maxBucketSum += histogram[i];
                     if (maxBucketSum > maxLimit)
                     {
-                        minFound = true;
+                        maxFound = true;
                         maxValue = histogram.EstimateOriginalValue(i);
                     }
                 }
