@@ -90,8 +90,7 @@ namespace BrariTia.NdtAssistant.ImageViewer.Backend
 
         private void RaiseImageRendered(IBaseImage sourceImage, IVCImageBuffer<uint> viewBuffer)
         {
-            var image = new ImageUpdatedEventArgs(sourceImage, viewBuffer);
-            ImageRendered?.Invoke(this, image);
+            ImageRendered?.Invoke(this, new ImageUpdatedEventArgs(sourceImage, viewBuffer));
         }
 
         public event System.EventHandler<ImageUpdatedEventArgs> ImageRendered;

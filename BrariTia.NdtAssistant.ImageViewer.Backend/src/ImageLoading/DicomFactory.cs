@@ -33,8 +33,7 @@ namespace BrariTia.NdtAssistant.ImageViewer.Backend.ImageLoading
                 GetSupportedExtensions().Contains(Path.GetExtension(source).ToLowerInvariant()),
                 $"Only supports files of type {string.Join(", ", SupportedExtensions)}");
 
-            var image = _imageLoader.Open(source);
-            return new ObriTia.ImageHandling.Image16Slim(image);
+            return new ObriTia.ImageHandling.Image16Slim(_imageLoader.Open(source));
         }
 
         private static readonly string[] SupportedExtensions = {".dcm"};
