@@ -20,7 +20,7 @@ namespace BrariTia.NdtAssistant.ImageViewer.Backend
         private IBaseImage _sourceImage;
         private IVCImageBuffer<uint> _viewBuffer;
         /// <summary>
-        /// Never read in the shown code.
+        /// Never read.
         /// </summary>
         private bool _histogramDirty = true;
 
